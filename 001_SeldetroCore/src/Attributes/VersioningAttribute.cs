@@ -1,0 +1,32 @@
+using Seldetro.Core.Enums;
+using System;
+
+namespace Seldetro.Core.Attributes
+{
+    /// <summary>
+    /// Two attributes with the same ViewModelType compare equal even when their SupportedVersion
+    /// differs, and GetHashCode below follows the same rule.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class VersioningAttribute : Attribute
+    {
+        public VersioningAttribute(ViewModelType viewModelType, string supportedVersion)
+        {
+            ViewModelType = viewModelType;
+            SupportedVersion = Version.Parse(supportedVersion);
+        }
+
+        public ViewModelType ViewModelType { get; }
+        public Version SupportedVersion { get; }
+
+        public override bool Equals(object obj)
+        {
+            return ViewModelType == ((VersioningAttribute)obj)?.ViewModelType;
+        }
+
+        public override int GetHashCode()
+        {
+            return ViewModelType.GetHashCode();
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using Seldetro.Core.Converters;
+
+namespace Seldetro.Core.Infra.ExtensionMethods
+{
+    public static class IntExtensions
+    {
+        /// <summary>
+        /// Zero or negative gives an empty string. Hours wrap at a day, e.g. 1500 minutes gives "1"
+        /// hour and "0" minutes is omitted, since TimeSpan.Hours drops the days.
+        /// </summary>
+        public static string MinuetsToText(this int minuets)
+        {
+            string result = string.Empty;
+
+            if (minuets > 0)
+            {
+                TimeSpan time = TimeSpan.FromMinutes(minuets);
+
+                if (time.Hours > 0)
+                {
+                    // The trailing space separates hours from minutes but remains when minutes are
+                    // zero.
+                    result = $"{time.Hours}{TextSourceValueConverter.Instance.GetTranslation("Hours_Short")} ";
+                }
+
+                if (time.Minutes > 0)
+                {
+                    result += $"{time.Minutes}{TextSourceValueConverter.Instance.GetTranslation("Minutes_Short")}";
+                }
+
+            }
+
+            return result;
+        }
+    }
+}

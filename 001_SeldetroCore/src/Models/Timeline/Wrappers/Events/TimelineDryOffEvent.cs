@@ -1,0 +1,6 @@
+namespace Seldetro.Core.Models.Timeline.Wrappers.Events
+{
+    public class TimelineDryOffEvent : BaseTimelineEvent
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using Seldetro.Core.Infra;
+using Seldetro.Core.Models.Dev;
+using MvvmCross.ViewModels;
+
+namespace Seldetro.Core.ViewModels.Dev
+{
+    /// <summary>
+    /// Kinds of resource that can be listed.
+    /// </summary>
+    public enum ResourceType
+    {
+        Image,
+        Color
+    }
+}

@@ -1,0 +1,36 @@
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using Seldetro.Core.ViewModels;
+using Seldetro.Core.ViewModels.EventActions;
+using Seldetro.Droid.Utiles;
+using Seldetro.Droid.CustomControls.Buttons;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+using MvvmCross.Platforms.Android.Presenters.Attributes;
+using Seldetro.Core.ViewModels.EventActions.Tags;
+using Seldetro.Droid.CustomControls;
+using Seldetro.Droid.CustomControls.Dialogs.WorkingList;
+using Seldetro.Core.Models.Enums;
+using Seldetro.Droid.CustomControls.DateTime;
+
+namespace Seldetro.Droid.Views.Frags.EventActions.Tags
+{
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, true)]
+    [Register("RemoveRfIdTagActionView")]
+    public class RemoveRfIdTagActionView : BaseActionView<RemoveRfIdTagActionViewModel>
+    {
+        private View _rootView;
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+
+            _rootView = this.BindingInflate(Resource.Layout.fragment_remove_rfid, null);
+            // Literal id lookup shared with the RENREVEL remove screen.
+            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(2131231560);
+            
+            return _rootView;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Android.Content;
+using Android.Util;
+using MvvmCross.Platforms.Android.Binding.Views;
+
+namespace Seldetro.Droid.Views.Frags.Reports.Controls
+{
+    /// <summary>
+    /// Supplies the actions adapter through the base constructor so it is in place before any items
+    /// are bound.
+    /// </summary>
+    public class ReportActionsLinearLayout : MvxLinearLayout
+    {
+        public ReportActionsLinearLayout(Context context, IAttributeSet attrs)
+            : base(context, attrs, new ReportActionsAdapter(context))
+        {
+        }
+    }
+}
