@@ -8,14 +8,18 @@ namespace Seldetro.Core.Attributes
     /// </summary>
     public class ApiHomePageAttribute : ApiBaseAttribute
     {
-        public ApiHomePageAttribute(HomePageApi key, RequestMethod method, bool needsAuthentication = true, bool handleUnauthorized = true, bool useRefreshToken = false)
+        public ApiHomePageAttribute(HomePageApi key, RequestMethod method, bool needsAuthentication = true, bool handleUnauthorized = true, bool useRefreshToken = false, bool handleResponseWithUserAlert = false, bool useDevicePairingAuth = false)
             : base(needsAuthentication, handleUnauthorized, useRefreshToken) 
         {
             Key = key;
             Method = method;
+            HandleResponseWithUserAlert = handleResponseWithUserAlert;
+            UseDevicePairingAuth = useDevicePairingAuth;
         }
 
         public HomePageApi Key { get; set; }
         public RequestMethod Method { get; set; }
+        public bool HandleResponseWithUserAlert { get; }
+        public bool UseDevicePairingAuth { get; }
     }
 }

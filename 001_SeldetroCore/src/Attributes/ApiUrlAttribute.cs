@@ -8,12 +8,16 @@ namespace Seldetro.Core.Attributes
     [AttributeUsage(AttributeTargets.Method)]
     public class ApiUrlAttribute : ApiBaseAttribute
     {
-        public ApiUrlAttribute(string url, bool needsAuthentication = true, bool handleUnauthorized = true, bool useRefreshToken = false)
+        public ApiUrlAttribute(string url, bool needsAuthentication = true, bool handleUnauthorized = true, bool useRefreshToken = false, bool useRemote = false, bool useDevicePairingAuth = false)
             : base(needsAuthentication, handleUnauthorized, useRefreshToken) 
         {
             Url = url;
+            UseRemote = useRemote;
+            UseDevicePairingAuth = useDevicePairingAuth;
         }
 
         public string Url { get; }
+        public bool UseRemote { get; }
+        public bool UseDevicePairingAuth { get; }
     }
 }

@@ -10,10 +10,15 @@ namespace Seldetro.Core.Attributes
     [AttributeUsage(AttributeTargets.Class)]
     public class VersioningAttribute : Attribute
     {
-        public VersioningAttribute(ViewModelType viewModelType, string supportedVersion)
+        public VersioningAttribute(ViewModelType viewModelType, string version = "1.0")
         {
             ViewModelType = viewModelType;
-            SupportedVersion = Version.Parse(supportedVersion);
+            SupportedVersion = Version.Parse(version);
+        }
+
+        public VersioningAttribute(string version, ViewModelType type)
+            : this(type, version)
+        {
         }
 
         public ViewModelType ViewModelType { get; }

@@ -344,7 +344,8 @@ namespace Seldetro.Core.Enums
     {
         Positive,
         Intermediate,
-        Negative
+        Negative,
+        Gray
     }
 
     /// <summary>
@@ -659,7 +660,8 @@ namespace Seldetro.Core.Enums
     {
         ExtendedLog,
         DoNotLog,
-        LimitedLog
+        LimitedLog,
+        LogRequestResponse
     }
 
     public enum SwipeDirection
@@ -887,7 +889,8 @@ namespace Seldetro.Core.Enums
         MilkingInWeightViewModel,
         MilkedCowViewModel,
         MilkingEntranceIdActionViewModel,
-        PdfViewerViewModel
+        PdfViewerViewModel,
+        NaN
     }
 
     public enum WandActionType

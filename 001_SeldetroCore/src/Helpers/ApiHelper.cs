@@ -40,7 +40,7 @@ namespace Seldetro.Core.Helpers
             return baseUrl + "/v4" + target;
         }
 
-        public static Dictionary<string, string> GetReportQueryParameters(int limit, string filter, string sort)
+        public static Dictionary<string, string> GetReportQueryParameters(int limit, string filter = null, string sort = null)
         {
             // limit is always sent; sort and filter are added only when non-empty.
             var queryParams = new Dictionary<string, string> { { "limit", limit.ToString() } };
@@ -57,7 +57,7 @@ namespace Seldetro.Core.Helpers
         /// <summary>
         /// The key casing differs per parameter and is sent as written here.
         /// </summary>
-        public static Dictionary<string, string> GetGraphDataQueryParameters(string resolution, string series, string events, string days)
+        public static Dictionary<string, string> GetGraphDataQueryParameters(string resolution, string series, string events, string days = null)
         {
             var queryParams = new Dictionary<string, string>();
 

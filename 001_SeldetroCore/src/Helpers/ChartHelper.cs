@@ -18,7 +18,7 @@ namespace Seldetro.Core.Helpers
     /// </summary>
     public static class ChartHelper
     {
-        public static void AddChartLegend(List<ChartLegendItem> legendItems, SetupInfoModel setupInfo, SeriesNames seriesNames)
+        public static void AddChartLegend(this List<ChartLegendItem> legendItems, SetupInfoModel setupInfo, SeriesNames seriesNames)
         {
             // A null setupInfo, or one not shown in the legend, adds nothing and leaves
             // legendItems unchanged.

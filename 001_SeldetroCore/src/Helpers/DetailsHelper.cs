@@ -242,7 +242,7 @@ namespace Seldetro.Core.Helpers
             {
                 return null;
             }
-            return InitAutoCompleteControl(
+            return InitAutoCompleteControl<SireModel>(
                 infoMetadata: infoMetadata,
                 name: animalDetailModel.Name,
                 valueStr: animalDetailModel.Value?.Name,
@@ -261,7 +261,7 @@ namespace Seldetro.Core.Helpers
             {
                 return null;
             }
-            return InitAutoCompleteControl(
+            return InitAutoCompleteControl<DamModel>(
                   infoMetadata: infoMetadata,
                   name: animalDetailModel.Name,
                   valueStr: animalDetailModel.Value?.Name,
@@ -308,7 +308,7 @@ namespace Seldetro.Core.Helpers
             // Only the RenrevelTag detail gets integer input; other tag details take free text.
             var numericType = animalDetailModel.Name == DetailName.RenrevelTag ? NumericType.Intger : NumericType.None;
 
-            return InitAutoCompleteControl(
+            return InitAutoCompleteControl<TagModel>(
                   infoMetadata: infoMetadata,
                   name: animalDetailModel.Name,
                   valueStr: animalDetailModel.Value?.TagNumber,
@@ -412,7 +412,7 @@ namespace Seldetro.Core.Helpers
                 p.SetValue(valueStr, newValue => animalDetailModel.Value = string.IsNullOrEmpty(newValue) ? null : newValue);
                 return p;
             }
-            return InitAutoCompleteControl(
+            return InitAutoCompleteControl<string>(
                   infoMetadata: infoMetadata,
                   name: animalDetailModel.Name,
                   valueStr: valueStr,

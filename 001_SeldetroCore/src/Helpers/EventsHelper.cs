@@ -9,14 +9,12 @@ using Seldetro.Core.Interfaces;
 using Seldetro.Core.Models.Cows;
 using Seldetro.Core.Models.Enums;
 using MvvmCross;
-using MvvmCross.Binding.Extensions;
 using Newtonsoft.Json.Linq;
 using Seldetro.Core.Models.Events;
 using Seldetro.Core.Models.Events.Lactation;
 using Seldetro.Core.Models.Events.NonLactation;
 using Seldetro.Core.Models.Events.NonLactation.Tags;
 using Seldetro.Core.Models.Events.System;
-using Seldetro.Core.Models.Events.System.Group;
 using Seldetro.Core.Models.Chart.Enums;
 
 namespace Seldetro.Core.Helpers

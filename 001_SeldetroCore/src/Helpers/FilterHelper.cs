@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
-using Seldetro.Core.Converters.StaticConverters;
+using static Seldetro.Core.Converters.StaticConverters;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Filters;
 using Seldetro.Core.Models.Reports;
@@ -84,15 +84,15 @@ namespace Seldetro.Core.Helpers
         }
 
 
-        public static FilterCheckListItem BuildFilterCheckList(string key, string value, bool isLocalization, string calculationName, bool isSelected, bool isDefault, Action<FilterCheckListItem> onSelectDelegate)
+        public static FilterCheckListItem BuildFilterCheckList(string key = null, string title = null, bool isLocalized = false, string calculationName = null, bool isSelectedByDefault = false, bool isDefualt = false, Action<FilterCheckListItem> selectedHandler = null)
         {
             return new FilterCheckListItem()
             {
                 Key = key,
-                Title = isLocalization ? TextSourceConverter.GetTranslation(GetTranslateKeyFilter(value, calculationName)) : value,
-                IsSelected = isSelected,
-                IsDefualt = isDefault,
-                OnSelectDelegate = onSelectDelegate,
+                Title = isLocalized ? TextSourceConverter.GetTranslation(GetTranslateKeyFilter(title, calculationName)) : title,
+                IsSelected = isSelectedByDefault,
+                IsDefualt = isDefualt,
+                OnSelectDelegate = selectedHandler,
             };
         }
     }

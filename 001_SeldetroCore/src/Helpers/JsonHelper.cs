@@ -25,7 +25,7 @@ namespace Seldetro.Core.Helpers
         /// Returns default(T) when parsing fails or the path selects nothing. Errors are logged and
         /// never thrown.
         /// </summary>
-        public static T DeSerializerResponse<T>(string sReader, string path = null)
+        public static T DeSerializerResponse<T>(this string sReader, string path = null)
         {
             var jsonSerializerSettings = new JsonSerializerSettings { DateTimeZoneHandling = DateTimeZoneHandling.Local };
             var response = default(T);

@@ -72,7 +72,7 @@ namespace Seldetro.Core.Helpers
             {
                 case LactationStatuses.Heifer:
                     // A Heifer gets the beef icon unless the farm plan is Dairy.
-                    if (Mvx.IoCProvider.Resolve<ILoginService>().FarmModePlan == FarmModePlan.Dairy)
+                    if (Mvx.IoCProvider.Resolve<ILoginService>().FarmModePlan == FarmMode.Dairy)
                         icon = "status_heifer";
                     else
                         icon = "status_heifer_beef";

@@ -75,7 +75,7 @@ namespace Seldetro.Core.Helpers
         /// </summary>
         public static WandType GetWandType(string wandName)
         {
-            if (RegexHelper.StartWith(wandName,AppConsts.Wand.AllflexStartingNames))
+            if (RegexHelper.StartWith(wandName,AppConsts.Wand.ValbelioStartingNames))
             {
                 return WandType.Allflex;
             }

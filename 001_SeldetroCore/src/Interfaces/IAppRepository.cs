@@ -4,7 +4,6 @@ using Seldetro.Core.Infra;
 using Seldetro.Core.Models.Chart.Setup;
 using Seldetro.Core.Models.Filters;
 using Seldetro.Core.Models.Infra;
-using Seldetro.Core.Utils;
 using Seldetro.Core.ViewModels;
 using Seldetro.Core.ViewModels.Chart;
 using Seldetro.Core.ViewModels.Menus;

@@ -26,7 +26,7 @@ namespace Seldetro.Core.Interfaces
         /// </summary>
         bool IsClientVersionAllowed(string current, SupportedClientVersionsModel supportedClient, DeviceOperationSystem os);
 
-        void ShowClientUpdateVersionDialog(Func<Task> cancelAction);
+        void ShowClientUpdateVersionDialog(Func<Task> cancelAction = null);
 
         Task ClearCacheVariables();
 

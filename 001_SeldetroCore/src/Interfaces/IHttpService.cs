@@ -9,7 +9,7 @@ namespace Seldetro.Core.Interfaces
 	/// </summary>
 	public interface IHttpService
 	{
-		Task<WebResult<T>> GetAsync<T>(ApiData apiData, System.Collections.Generic.Dictionary<string, string> args = null, string path = null);
+		Task<WebResult<T>> GetAsync<T>(ApiData apiData, System.Collections.Generic.Dictionary<string, string> args = null, string itemKey = null);
 
 		Task<WebResult<T>> PostAsync<TSend, T>(ApiData apiData, TSend objectToSend, string path = null);
 
@@ -21,7 +21,7 @@ namespace Seldetro.Core.Interfaces
 		/// <summary>
 		/// Only Get and Put accept query arguments; path is optional on every verb.
 		/// </summary>
-		Task<WebResult<T>> PutAsync<TSend, T>(ApiData apiData, TSend objectToSend, System.Collections.Generic.Dictionary<string, string> args = null, string path = null);
+		Task<WebResult<T>> PutAsync<TSend, T>(ApiData apiData, TSend objectToSend = default(TSend), System.Collections.Generic.Dictionary<string, string> args = null, string path = null);
 
 		Task<WebResult<T>> DeleteAsync<T>(ApiData apiData, string path = null);
 

@@ -3,7 +3,6 @@ namespace Seldetro.Core.Interfaces
     using System.Threading.Tasks;
     using Seldetro.Core.Enums;
     using Seldetro.Core.ViewModels;
-    using Seldetro.Core.ViewModels.Dialog;
     using MvvmCross.ViewModels;
 
     /// <summary>

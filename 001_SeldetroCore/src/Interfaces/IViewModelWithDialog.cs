@@ -1,4 +1,3 @@
-using Seldetro.Core.ViewModels.Dialog;
 
 namespace Seldetro.Core.Interfaces
 {

@@ -9,7 +9,7 @@ namespace Seldetro.Core.Messages
     {
         public bool ToRefresh { get; }
 
-        public RefreshMessage(object sender, bool toRefresh) : base(sender)
+        public RefreshMessage(object sender, bool toRefresh = true) : base(sender)
         {
             ToRefresh = toRefresh;
         }

@@ -30,6 +30,7 @@ using Seldetro.Core.Models.Notes;
 using Seldetro.Core.Models.Outbox;
 using Seldetro.Core.Models.Parlors;
 using Seldetro.Core.Models.Reports;
+using Seldetro.Core.Models.Reports.Enums;
 using Seldetro.Core.Models.Requests;
 using Seldetro.Core.Models.Search;
 using Seldetro.Core.Models.SortingGate;
@@ -43,6 +44,7 @@ using Seldetro.Core.Models.WorkingList.ApiModels;
 using MvvmCross;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Models.DataFetcher;
+using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Terminal.AllMilkingPoints;
 using Seldetro.Core.Models.WorkingList;
 
@@ -185,7 +187,7 @@ namespace Seldetro.Core.Services
             {
                 // This replaces Data on the cached WebResult object itself. If the cache hands
                 // back a shared instance, the filtered list can replace the cached one.
-                result.Data = result.Data.Where(r => r.Category != ReportCategory.NoCategory && (!favoriteOnly || r.IsFavorite)).ToList();
+                result.Data = result.Data.Where(r => r.Category != ReportCategory.Null && (!favoriteOnly || r.IsFavorite)).ToList();
             }
             return result;
         });
@@ -221,6 +223,21 @@ namespace Seldetro.Core.Services
         public virtual Task<WebResult<GroupsBreedingMetaDataModel>> GetGroupBreedingMetaData() => Task.Run(async () => await _apiService.GroupCard.GetGroupBreedingMetaData().ConfigureAwait(false));
 
         public virtual Task<WebResult<CollectionResult<GroupRoutineNoteModel>>> GetNotesList() => Task.Run(async () => await _apiService.GroupRoutine.GetNotesList().ConfigureAwait(false));
+
+        public virtual Task<WebResult<CollectionResult<GroupRoutineNoteModel>>> GetGroupRoutineNotes() => GetNotesList();
+
+        /// <summary>
+        /// Asks the server for the farm's search entities and keeps only the groups.
+        /// </summary>
+        public virtual Task<WebResult<CollectionResult<SearchEntity>>> GetGroups() => Task.Run(async () =>
+        {
+            var res = await _apiService.Entity.GetSearchEntities().ConfigureAwait(false);
+            if (res.SucessWithData && res.Data.Result != null)
+            {
+                res.Data.Result = res.Data.Result.Where(e => e.EntityType == EntityTypes.Group).ToList();
+            }
+            return res;
+        });
 
         public virtual Task<WebResult<GroupRoutineNoteMetadata>> GetGroupRoutineNoteMetaData() => Task.Run(async () => await _apiService.GroupRoutine.GetGroupRoutineNoteMetaData().ConfigureAwait(false));
 

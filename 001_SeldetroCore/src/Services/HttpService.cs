@@ -59,9 +59,9 @@ namespace Seldetro.Core.Services
         }
 
         #region Public Methods
-        public Task<WebResult<T>> GetAsync<T>(ApiData apiData, Dictionary<string, string> args = null, string path = null)
+        public Task<WebResult<T>> GetAsync<T>(ApiData apiData, Dictionary<string, string> args = null, string itemKey = null)
         {
-            return SendAsync<EmpyWebResult, T>(apiData, HttpMethod.Get, args: args, path: path);
+            return SendAsync<EmpyWebResult, T>(apiData, HttpMethod.Get, args: args, path: itemKey);
         }
 
         public Task<WebResult<T>> PostAsync<TSend, T>(ApiData apiData, TSend objectToSend, string path = null)
@@ -69,7 +69,7 @@ namespace Seldetro.Core.Services
             return SendAsync<TSend, T>(apiData, HttpMethod.Post, objectToSend: objectToSend, path: path);
         }
 
-        public Task<WebResult<T>> PutAsync<TSend, T>(ApiData apiData, TSend objectToSend, Dictionary<string, string> args = null, string path = null)
+        public Task<WebResult<T>> PutAsync<TSend, T>(ApiData apiData, TSend objectToSend = default(TSend), Dictionary<string, string> args = null, string path = null)
         {
             return SendAsync<TSend, T>(apiData, HttpMethod.Put, objectToSend: objectToSend, args: args, path: path);
         }

@@ -334,10 +334,10 @@ namespace Seldetro.Core.Services
                 var serverVersion = loginService.ServerVersion.ToString(2);
                 var clientVersion = loginService.MobileVersion.ToString(2);
 
-                var presignedS3PathData = await AppServices.GetIocDependcy<IDataService>().GetTranslationsPresignedUrl(new TranslationPresignedUrlRequest(languages: langList,
+                var presignedS3PathData = await AppServices.GetIocDependcy<IDataService>().GetTranslationsPresignedUrl(new TranslationPresignedUrlRequest(langList: langList,
                         farmMode: FarmMode.Dairy,
-                        clientVersion: clientVersion,
-                        serverVersion: serverVersion));
+                        currentMobileVersion: clientVersion,
+                        currentServerVersion: serverVersion));
 
                 if (presignedS3PathData.SucessWithData && presignedS3PathData.Data.Succeeded && presignedS3PathData.Data.Result.S3PathUrls.IsNotNullOrEmpty())
                 {

@@ -49,13 +49,13 @@ namespace Seldetro.Core.Services
         {
             // Info passes only when MinVerbosityLevel is at or below info; errors are never
             // filtered by level.
-            if (MinVerbosityLevel > VerbosityLevel.info) return;
+            if (MinVerbosityLevel > VerbosityLevel.Info) return;
             _logProviders?.ForEach(provider => provider.Info(tag, text));
         }
 
         public void Warn(string tag, string text)
         {
-            if (MinVerbosityLevel > VerbosityLevel.warn) return;
+            if (MinVerbosityLevel > VerbosityLevel.Warn) return;
             _logProviders?.ForEach(provider => provider.Warn(tag, text));
         }
 

@@ -7,7 +7,6 @@ using Seldetro.Core.IProviders;
 using Seldetro.Core.Models.DataFetcher;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Infra;
-using Seldetro.Core.Models.Interfaces;
 using Seldetro.Core.Models.System;
 using Seldetro.Core.Models.System.Login;
 using Seldetro.Core.ViewModels.Account;

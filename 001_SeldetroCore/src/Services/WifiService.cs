@@ -79,7 +79,7 @@ namespace Seldetro.Core.Services
         private bool CheckWifiQuality()
         {
             // Only Android reports bandwidths; other platforms count any Wi-Fi as good.
-            if (_deviceInfoProvider.GetDeviceOperationSystem() == OperationSystemType.Android)
+            if (_deviceInfoProvider.GetDeviceOperationSystem() == DeviceOperationSystem.Android)
             {
                 // Good means some link faster than 1,000,000, in the plugin's bandwidth units.
                 return CrossConnectivity.Current.Bandwidths.Any(speed => speed > 1000000);

@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reactive.Linq;
 using System.Runtime.CompilerServices;
-using Akavache;
 using Seldetro.Core.Enums;
-using Seldetro.Core.Gestures;
 using Seldetro.Core.Infra;
-using Seldetro.Core.Models.Reports.ReportRows;
-using Seldetro.Core.ViewModels.Gestures;
 using Seldetro.Core.ViewModels.Reports;
 using Seldetro.Core.Infra.ExtensionMethods;
 using Seldetro.Core.Models.Infra;
@@ -16,7 +11,6 @@ using Seldetro.Core.Models.Wrappers;
 using System.Threading.Tasks;
 using MvvmCross.ViewModels;
 using Seldetro.Core.Models.Reports;
-using Seldetro.Core.Models.Infra.DragAndDrop;
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Interfaces;
 

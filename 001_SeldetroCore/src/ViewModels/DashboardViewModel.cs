@@ -236,7 +236,7 @@ namespace Seldetro.Core.ViewModels
                             // A missing colour code is treated as Bad, so a KPI that has a value
                             // but no colour code is shown in the Bad colour.
                             var mainValueColor = !kpiValueSource.Equals(noKpiValue)
-                                ? ReportHelper.GetIconColorByKpiColorCode(kpiOfCat.ColorCode ?? KpiColorCode.Bad)
+                                ? ReportHelper.GetIconColorByKpiColorCode(kpiOfCat.ColorCode ?? KpiColorCode.Negative)
                                 : "#FFFFFF";
                             var mainValuePostfix = kpiOfCat.MainValue?.Type == KpiValueType.Percentage ? "%" : string.Empty;
 

@@ -136,8 +136,8 @@ namespace Seldetro.Droid.CustomViews
 
         private void InitAnimations()
         {
-            LeftToRightAnimation = AnimationUtils.LoadAnimation(View.Context, Core.Resource.Animation.slide_from_right);
-            RightToLeftAnimation = AnimationUtils.LoadAnimation(View.Context, Core.Resource.Animation.slide_from_left);
+            LeftToRightAnimation = AnimationUtils.LoadAnimation(View.Context, Resource.Animation.slide_from_right);
+            RightToLeftAnimation = AnimationUtils.LoadAnimation(View.Context, Resource.Animation.slide_from_left);
         }
         /// <summary>
         /// Called by the IsEditable setter and by EnsureTouchListener; it keeps the swipe element's

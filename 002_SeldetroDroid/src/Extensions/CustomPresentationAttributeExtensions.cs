@@ -17,11 +17,11 @@ namespace Seldetro.Droid.Extensions
             if (IsNavigatedFromLogin(request))
             {
                 return new MvvmCross.Platforms.Android.Presenters.Attributes.MvxFragmentPresentationAttribute(typeof(StartViewModel),
-                                                                                          Core.Resource.Id.content_frame,
+                                                                                          Resource.Id.content_frame,
                                                                                           true);
             }
 
-            return new MvvmCross.Platforms.Android.Presenters.Attributes.MvxFragmentPresentationAttribute(typeof(MainViewModel), Core.Resource.Id.content_frame, addMainContentToBackStack);
+            return new MvvmCross.Platforms.Android.Presenters.Attributes.MvxFragmentPresentationAttribute(typeof(MainViewModel), Resource.Id.content_frame, addMainContentToBackStack);
         }
 
         private static bool IsNavigatedFromLogin(MvxViewModelRequest request)

@@ -1,4 +1,3 @@
-using MvvmCross.Binding.Extensions;
 using System;
 using System.Linq;
 

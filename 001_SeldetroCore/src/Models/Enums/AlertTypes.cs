@@ -13,6 +13,10 @@ namespace Seldetro.Core.Models.Enums
         GroupRoutine,
         Distress,
         Update,
-        System
+        System,
+        Incidents,
+        Incidents1,
+        Incidents2,
+        Incidents3
     }
 }

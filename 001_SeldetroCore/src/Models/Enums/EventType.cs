@@ -65,6 +65,7 @@ namespace Seldetro.Core.Models.Enums
         WeanedCalf,
         Unsort,
         EditAnimalDetails,
-        AutomaticNaturalBreeding
+        AutomaticNaturalBreeding,
+        ServicesAndAbortion
     }
 }

@@ -9,6 +9,9 @@ namespace Seldetro.Core.Models.Enums
     public enum FarmMode
     {
         Dairy,
-        Beef
+        Beef,
+        Basic,
+        Enhanced,
+        Premium
     }
 }

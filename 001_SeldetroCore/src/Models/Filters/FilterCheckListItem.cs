@@ -48,7 +48,7 @@ namespace Seldetro.Core.Models.Filters
 		/// Created on first access and reused afterwards, so bindings always get the same command
 		/// instance.
 		/// </summary>
-		public System.Windows.Input.ICommand SelectCommand => _selectCommand ?? (_selectCommand = new MvxCommand(OnSelect));
+		public global::System.Windows.Input.ICommand SelectCommand => _selectCommand ?? (_selectCommand = new MvxCommand(OnSelect));
 
 		#endregion Commands
 

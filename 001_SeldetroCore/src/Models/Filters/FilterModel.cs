@@ -1,6 +1,5 @@
 namespace Seldetro.Core.Models.Filters
 {
-	using Seldetro.Core.Embeddeds;
 	using Seldetro.Core.Helpers;
 	using Seldetro.Core.Infra.ExtensionMethods;
 	using Seldetro.Core.Models.Enums;
@@ -8,8 +7,8 @@ namespace Seldetro.Core.Models.Filters
 	using Seldetro.Core.Models.Reports.Enums;
 	using MvvmCross.Commands;
 	using MvvmCross.ViewModels;
-	using System.Collections.Generic;
-	using System.Windows.Input;
+	using global::System.Collections.Generic;
+	using global::System.Windows.Input;
 
 	/// <summary>
 	/// FilterPath is rebuilt whenever FilterSelectedKeys or FilterCondition is set, and HasValue
@@ -136,7 +135,7 @@ namespace Seldetro.Core.Models.Filters
 
 		#region Commands
 
-		public System.Windows.Input.ICommand ClearCommand
+		public global::System.Windows.Input.ICommand ClearCommand
 		{
 			get
 			{

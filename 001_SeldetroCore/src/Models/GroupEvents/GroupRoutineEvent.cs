@@ -4,8 +4,8 @@ namespace Seldetro.Core.Models.GroupEvents
 	using Seldetro.Core.Models.Enums;
 	using Seldetro.Core.Models.Group;
 	using Newtonsoft.Json;
-	using System;
-	using System.Collections.Generic;
+	using global::System;
+	using global::System.Collections.Generic;
 
 	public class GroupRoutineEvent
 	{

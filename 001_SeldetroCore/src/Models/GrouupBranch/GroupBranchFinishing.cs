@@ -1,4 +1,3 @@
-using Seldetro.Core.Embeddeds;
 using Seldetro.Core.Interfaces;
 using Newtonsoft.Json;
 

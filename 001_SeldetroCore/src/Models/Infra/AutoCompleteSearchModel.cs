@@ -10,7 +10,6 @@ using Seldetro.Core.Infra.ExtensionMethods;
 
 using Seldetro.Core.Enums;
 using Seldetro.Core.Helpers;
-using Seldetro.Core.Resources;
 
 namespace Seldetro.Core.Models.Infra
 {
@@ -21,6 +20,7 @@ namespace Seldetro.Core.Models.Infra
 	public class AutoCompleteSearchModel<T> : MvxNotifyPropertyChanged
     {
 		private readonly bool _isAnimals;
+		private readonly bool _ignoreCase;
 		/// <summary>
 		/// Resolved from the MvvmCross container when the instance is created, so the IoC provider
 		/// must be set up first.
@@ -31,11 +31,12 @@ namespace Seldetro.Core.Models.Infra
 		/// With isAnimals, when the repository supports third-party search, filtering uses
 		/// GetEnding(5) on names instead of SearchHelper.
 		/// </summary>
-		public AutoCompleteSearchModel(bool isAnimals)
+		public AutoCompleteSearchModel(bool isAnimals = false, bool ignoreCase = false)
         {
             Suggestions = new ObservableCollection<SelectItemModel<T>>();
             SuggestionsList = new List<SelectItemModel<T>>();
 			_isAnimals = isAnimals;
+			_ignoreCase = ignoreCase;
 		}
 
 
@@ -221,21 +222,26 @@ namespace Seldetro.Core.Models.Infra
 
 		/// <summary>
 		/// Matches on GetEnding(5) of the entity name, or else of a non-empty alias. Models that
-		/// are not a SearchEntity use the caption. Contains is case-sensitive, and an empty term
-		/// matches every item.
+		/// are not a SearchEntity use the caption. Contains is case-sensitive unless ignoreCase was
+		/// given, and an empty term matches every item.
 		/// </summary>
 		private bool ContainsSearchTerm(SelectItemModel<T> item)
 		{
 			if (item.Model is SearchEntity searchEntity)
 			{
-				bool result = searchEntity.EntityName.DisplayValue.GetEnding(5).Contains(_searchTerm);
+				bool result = ContainsText(searchEntity.EntityName.DisplayValue.GetEnding(5));
 				if (!result && !string.IsNullOrEmpty(searchEntity.EntityAlias))
 				{
-					result = searchEntity.EntityAlias.GetEnding(5).Contains(_searchTerm);
+					result = ContainsText(searchEntity.EntityAlias.GetEnding(5));
 				}
 				return result;
 			}
-			return item.Caption.GetEnding(5).Contains(_searchTerm);
+			return ContainsText(item.Caption.GetEnding(5));
+		}
+
+		private bool ContainsText(string value)
+		{
+			return _ignoreCase ? value.IndexOf(_searchTerm, StringComparison.OrdinalIgnoreCase) >= 0 : value.Contains(_searchTerm);
 		}
 
 		/// <summary>

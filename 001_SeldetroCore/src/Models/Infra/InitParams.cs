@@ -1,5 +1,7 @@
 using Seldetro.Core.Converters;
 using Seldetro.Core.Enums;
+using Seldetro.Core.Models.Group;
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace Seldetro.Core.Models.Infra
@@ -13,6 +15,8 @@ namespace Seldetro.Core.Models.Infra
 		public bool BooleanValue { get; set; }
 
 		public int EntityId { get; set; }
+
+		public List<LightGroupModel> WhiteListGroups { get; set; }
 
 		/// <summary>
 		/// Read and written through StringEnumNotExistConverter instead of the default enum

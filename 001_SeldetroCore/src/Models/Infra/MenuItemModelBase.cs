@@ -1,6 +1,5 @@
 using Seldetro.Core.Enums;
 using Seldetro.Core.ViewModels;
-using MvvmCross.Binding.BindingContext;
 using MvvmCross.ViewModels;
 using System;
 

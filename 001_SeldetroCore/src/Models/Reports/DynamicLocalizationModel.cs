@@ -16,7 +16,7 @@ namespace Seldetro.Core.Models.Reports
         /// <summary>
         /// When isLocalization is true, value is a translation key, not display text.
         /// </summary>
-        public DynamicLocalizationModel(string value, bool isLocalization)
+        public DynamicLocalizationModel(string value, bool isLocalization = false)
         {
             Value = value;
             IsLocalization = isLocalization;

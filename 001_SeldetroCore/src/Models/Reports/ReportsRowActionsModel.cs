@@ -29,6 +29,6 @@ namespace Seldetro.Core.Models.Reports
         
         public int EventId { get; set; }
         [JsonConverter(typeof(EpochDateTimeConverter))]
-        public System.DateTime EventStartDateTime { get; set; }
+        public global::System.DateTime EventStartDateTime { get; set; }
     }
 }

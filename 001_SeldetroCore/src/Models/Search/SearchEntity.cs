@@ -18,7 +18,7 @@ namespace Seldetro.Core.Models.Search
         /// Only Female and Male entity types count as animals; every other type is treated as
         /// non-animal.
         /// </summary>
-        public bool IsAnimal => EntityType == EntityTypes.Female || EntityType == EntityTypes.Male;
+        public bool IsAnimal => EntityType == EntityTypes.Cow || EntityType == EntityTypes.Male;
         /// <summary>
         /// Throws if EntityName is null. The alias is added in parentheses with no space before it,
         /// so "Daisy" with alias "12" gives "Daisy(12)".

@@ -27,6 +27,7 @@ namespace Seldetro.Core.Models.Wrappers
         private string _filterEnabledColor = "#168C84";
         private string _filterBackgroundEnabledColor = "#e7f8f6";
         private ICommand _onClickLeftIcon;
+        private ICommand _onClickRightIcon;
         private ICommand _showSortFilterModeCommand;
 
         public bool ShowFilterIcon { get => _showFilterIcon; set => SetProperty(ref _showFilterIcon, value); }
@@ -64,15 +65,17 @@ namespace Seldetro.Core.Models.Wrappers
         public string FilterEnabledColor { get => _filterEnabledColor; set => SetProperty(ref _filterEnabledColor, value); }
         public string FilterBackgroundEnabledColor { get => _filterBackgroundEnabledColor; set => SetProperty(ref _filterBackgroundEnabledColor, value); }
         public ICommand OnClickLeftIcon { get => _onClickLeftIcon; set => SetProperty(ref _onClickLeftIcon, value); }
+        public ICommand OnClickRightIcon { get => _onClickRightIcon; set => SetProperty(ref _onClickRightIcon, value); }
         public ICommand ShowSortFilterModeCommand { get => _showSortFilterModeCommand; set => SetProperty(ref _showSortFilterModeCommand, value); }
 
         /// <summary>
         /// Reset runs last, so a new toolbar always starts with no icons and empty texts.
         /// </summary>
-        public CardToolbarWrapper(ICommand onClickLeftIcon, string leftIconColor, string rightIconColor)
+        public CardToolbarWrapper(ICommand onClickLeftIcon = null, string leftIconColor = null, string rightIconColor = null, ICommand rightCommand = null)
         {
             FilterIcon = "filter_add";
             OnClickLeftIcon = onClickLeftIcon;
+            OnClickRightIcon = rightCommand;
             LeftIconColor = leftIconColor;
             RightIconColor = rightIconColor;
             Reset();

@@ -60,7 +60,7 @@ namespace Seldetro.Core.Models.Wrappers
 
         public ICommand LeftClickCommand => _leftCommand ?? (_leftCommand = new MvxAsyncCommand(OnLeftClickCommand));
 
-        private async System.Threading.Tasks.Task OnLeftClickCommand()
+        private async global::System.Threading.Tasks.Task OnLeftClickCommand()
         {
             // The main settings menu has nothing to close, so the left button toggles the side bar
             // there; elsewhere it closes the owning view model.

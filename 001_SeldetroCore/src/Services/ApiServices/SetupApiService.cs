@@ -5,7 +5,6 @@ using Seldetro.Core.Models.Compatibility;
 using Seldetro.Core.Models.DataFetcher;
 using Seldetro.Core.Models.DataSharing;
 using Seldetro.Core.Models.Infra;
-using Seldetro.Core.Models.Jobs;
 using Seldetro.Core.Models.Outbox;
 using Seldetro.Core.Models.System.About;
 using Seldetro.Core.Models.System.BizModel;

@@ -4,7 +4,6 @@ using Seldetro.Core.Interfaces.ApiServices;
 using Seldetro.Core.Models.Events.MetaData;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.Responses;
-using Seldetro.Core.Services.Connectivity.Contracts;
 using System.Threading.Tasks;
 
 namespace Seldetro.Core.Services.ApiServices

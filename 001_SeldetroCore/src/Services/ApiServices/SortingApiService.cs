@@ -5,7 +5,6 @@ using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.Reports;
 using Seldetro.Core.Models.Requests;
 using Seldetro.Core.Models.SortingGate;
-using Seldetro.Core.Services.Connectivity.Contracts;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -6,7 +6,6 @@ using Seldetro.Core.Models.Parlors;
 using Seldetro.Core.Models.Terminal.AllMilkingPoints;
 using Seldetro.Core.Models.Terminal.MilkingEffectiveness;
 using Seldetro.Core.Models.Terminal.MilkingPoint;
-using Seldetro.Core.Services.Connectivity.Contracts;
 using System.Threading.Tasks;
 
 namespace Seldetro.Core.Services.ApiServices

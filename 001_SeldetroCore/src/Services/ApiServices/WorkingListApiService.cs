@@ -3,7 +3,6 @@ using Seldetro.Core.Helpers;
 using Seldetro.Core.Interfaces.ApiServices;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.WorkingList.ApiModels;
-using Seldetro.Core.Services.Connectivity.Contracts;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -9,7 +9,6 @@ using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.System;
 using Seldetro.Core.Models.System.Login;
-using Seldetro.Core.ViewModels.MainView;
 using MvvmCross.Commands;
 
 namespace Seldetro.Core.ViewModels.Account

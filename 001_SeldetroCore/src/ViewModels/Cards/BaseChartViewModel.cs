@@ -247,7 +247,7 @@ namespace Seldetro.Core.ViewModels.Cards
 		/// on screen. If the server returns nothing, setup navigation stays disabled until the next
 		/// refresh. IsLoading and the network-error hook are always reset in the finally block.
 		/// </summary>
-		public async Task RefreshChartData(bool register = true)
+		public async Task RefreshChartData(bool register = true, bool needToForceFullRefresh = false)
 		{
 			NavigatedToSubPage = false;
 			_canNavigateSetup = true;
@@ -262,6 +262,10 @@ namespace Seldetro.Core.ViewModels.Cards
 
 				GraphResult = null;
 				ClearChartData();
+				if (needToForceFullRefresh)
+				{
+					_chartSettings?.Clear();
+				}
 				// The setting has to be resolved before the result. SetGraphResult for shift milk
 				// rewrites the series of this setting.
 				await SetCurrentChartSetting();
@@ -814,7 +818,7 @@ namespace Seldetro.Core.ViewModels.Cards
 					var seriesName = (SeriesNames)Enum.Parse(typeof(SeriesNames), "Shift" + (graphResult.Series.IndexOf(serie) + 1));
 					if (serie != null)
 					{
-						serie.SeriesName = seriesName;
+						serie.SeriesName = seriesName.ToString();
 					}
 
 					serie.ShiftName = seriesName;

@@ -73,7 +73,7 @@ namespace Seldetro.Core.ViewModels.Chart
         {
             // A JSON round-trip clone, so later edits to ProtectedSetupModel do not reach the
             // snapshot.
-            _originalSetup = await JsonHelper.CloneObjectAsync( ProtectedSetupModel );
+            _originalSetup = await JsonHelper.CloneObjectAsync<T>( ProtectedSetupModel );
         }
 
         public bool DidDataChange ( )

@@ -7,7 +7,6 @@ using Seldetro.Core.Models.Chart.ShiftMilk;
 using Seldetro.Core.Models.Chart.Setup;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.NavigationsArgs;
-using Seldetro.Core.Providers.Interfaces;
 using Seldetro.Core.ViewModels.Setup;
 using System;
 using System.Collections.ObjectModel;

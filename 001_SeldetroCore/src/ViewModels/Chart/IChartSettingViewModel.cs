@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Seldetro.Core.Models.Chart;
-using Seldetro.Core.Models.Chart.Broker;
 using Seldetro.Core.Models.Chart.Enums;
 using Seldetro.Core.Models.Chart.Setup;
 

@@ -1,5 +1,4 @@
 using Seldetro.Core.Infra;
-using Seldetro.Core.Models.Dev;
 using MvvmCross.ViewModels;
 
 namespace Seldetro.Core.ViewModels.Dev

@@ -1,6 +1,6 @@
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
-using Seldetro.Core.Infra.AppConsts;
+using static Seldetro.Core.Infra.AppConsts;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.Infra.Interface;
 using MvvmCross.Commands;

@@ -241,7 +241,7 @@ namespace Seldetro.Core.ViewModels.EventActions
                 IsLoading = true;
                 eventModel.AnimalId = EventAction.EntityId;
 
-                if (ViewMode == ViewMode.Add)
+                if (ViewMode == ViewMode.New)
                 {
                     // New events combine the picked date and time; in edit mode only StartDate is
                     // sent, so its own time part is used.
@@ -300,9 +300,9 @@ namespace Seldetro.Core.ViewModels.EventActions
                 // Tracking runs in finally, so the attempt is recorded whether it succeeded,
                 // failed or threw.
                 AppServices.AnalyticBizModelProvider.TrackEvent(
-                    eventName: "cow_add_event",
-                    value: eventModel.Type.ToString(),
-                    isTrue: IsFinishingEntity);
+                    action: "cow_add_event",
+                    data: eventModel.Type.ToString(),
+                    isCoexistEntity: IsFinishingEntity);
 
                 IsLoading = false;
             }

@@ -15,7 +15,6 @@ using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Events.Lactation;
 using Seldetro.Core.Models.Events.MetaData;
 using Seldetro.Core.Models.Infra;
-using Seldetro.Core.Resources.TextResources;
 using MvvmCross.Commands;
 using Newtonsoft.Json;
 

@@ -10,7 +10,6 @@ using Seldetro.Core.Models.Events;
 using Seldetro.Core.Models.Events.MetaData;
 using Seldetro.Core.Models.Events.NonLactation;
 using Seldetro.Core.Models.Infra;
-using Seldetro.Core.Resources.TextResources;
 
 namespace Seldetro.Core.ViewModels.EventActions
 {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Messages;
 using MvvmCross.Commands;
-using Seldetro.Core.Attributes.Decoraters;
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Events.Lactation;

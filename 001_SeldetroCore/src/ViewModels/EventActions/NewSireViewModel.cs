@@ -1,15 +1,10 @@
 using Seldetro.Core.Attributes;
-using Seldetro.Core.Attributes.Decoraters;
-using Seldetro.Core.Dal;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Infra;
 using Seldetro.Core.Models.Cows;
 using Seldetro.Core.Models.Events.MetaData;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.Responses;
-using Seldetro.Core.Resources;
-using Seldetro.Core.ViewModels.Calendar.Shared;
-using Seldetro.Core.ViewModels.EventActions.Shared;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Seldetro.Core.Attributes;
-using Seldetro.Core.Attributes.Decoraters;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Helpers;
 using Seldetro.Core.Infra.ExtensionMethods;

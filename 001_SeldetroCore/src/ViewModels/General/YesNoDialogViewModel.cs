@@ -77,7 +77,7 @@ namespace Seldetro.Core.ViewModels.General
         /// The two callbacks are independent. Passing null for one of them disables only that
         /// branch.
         /// </summary>
-        public YesNoDialogViewModel(Func<Task> yesFunction, Func<Task> noFunction)
+        public YesNoDialogViewModel(Func<Task> yesFunction, Func<Task> noFunction = null)
         {
             _yesFunction = yesFunction;
             _noFunction = noFunction;

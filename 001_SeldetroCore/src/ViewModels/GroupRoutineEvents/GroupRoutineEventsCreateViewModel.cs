@@ -7,7 +7,6 @@ using System.Windows.Input;
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Infra.ExtensionMethods;
-using Seldetro.Core.Infra.Extensions;
 using Seldetro.Core.Interfaces;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.GroupEvents;

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Infra.ExtensionMethods;
-using Seldetro.Core.Infra.Extensions;
 using Seldetro.Core.Models.GroupEvents;
 using Seldetro.Core.Models.GroupEvents.Wrappers;
 using Seldetro.Core.Models.Infra;

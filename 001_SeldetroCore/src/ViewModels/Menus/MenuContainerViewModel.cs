@@ -1,6 +1,5 @@
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Models.Infra;
-using Seldetro.Core.ViewModels.Tasks;
 using Seldetro.Core.ViewModels.WorkingList;
 using MvvmCross.Base;
 using MvvmCross.Commands;
@@ -8,9 +7,7 @@ using Seldetro.Core.Enums;
 using Seldetro.Core.Infra;
 using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;
-using MvvmCross.Presenters;
 using MvvmCross.ViewModels;
-using MvvmCross.Views;
 
 namespace Seldetro.Core.ViewModels.Menus
 {

@@ -3,7 +3,6 @@ using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Infra;
 using Seldetro.Core.Models.Infra;
-using Seldetro.Core.ViewModels.Tasks;
 using Seldetro.Core.ViewModels.WorkingList;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;

@@ -6,7 +6,6 @@ using Seldetro.Core.Enums;
 using Seldetro.Core.Infra;
 using Seldetro.Core.Interfaces;
 using Seldetro.Core.IProviders;
-using Seldetro.Core.ViewModels.Animals;
 using Seldetro.Core.ViewModels.WorkingList.Dialogs;
 using MvvmCross;
 using MvvmCross.Commands;
@@ -21,6 +20,7 @@ namespace Seldetro.Core.ViewModels.NFC
 
         private DeleteDialogViewModel _messageDialogViewModel;
         private Action<string> _onTagReadAction;
+        private readonly bool _autoAdjustIsScanning;
         private readonly Lazy<ILocalizationService> _localizationService = new Lazy<ILocalizationService>(AppServices.GetIocDependcy<ILocalizationService>);
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Seldetro.Core.ViewModels.NFC
 
         #region Constructors
 
-        public NfcViewModel(Action<string> onTagRead, bool withAbilityCheck = true)
+        public NfcViewModel(Action<string> onTagRead, bool withAbilityCheck = true, bool autoAdjustIsScanning = true)
         {
             // Without the check IsNfcVisible stays false; callers that skip it must set visibility
             // themselves.
@@ -79,6 +79,7 @@ namespace Seldetro.Core.ViewModels.NFC
             }
             
             OnTagReadAction = onTagRead;
+            _autoAdjustIsScanning = autoAdjustIsScanning;
         }
 
         #endregion
@@ -115,7 +116,7 @@ namespace Seldetro.Core.ViewModels.NFC
             // instance's current OnTagReadAction.
             NfcProvider.Value.AskPermission = AskPermission;
             NfcProvider.Value.OnTagRead = OnTagReadAction;
-            NfcProvider.Value.DidStartScan = OnScanStatusChanged;
+            NfcProvider.Value.DidStartScan = _autoAdjustIsScanning ? OnScanStatusChanged : (Action<bool>)null;
 
             try
             {

@@ -1,6 +1,5 @@
 using System;
 using Seldetro.Core.Models.Infra;
-using Seldetro.Core.Models.Infra.System;
 using Seldetro.Core.Models.System.Login;
 using MvvmCross.ViewModels;
 

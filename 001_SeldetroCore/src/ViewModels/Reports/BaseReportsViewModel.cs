@@ -1161,11 +1161,11 @@ namespace Seldetro.Core.ViewModels.Reports
         private async Task OpenPregnancyCheck(ReportActionItem item, bool positive)
         {
             CloseSwipe = true;
-            var navigationParams = GetArgsForAction(EventsCategories.ReproductionAndGeneral, item, positive ? EventType.Pregnant : EventType.NotPregnant);
+            var navigationParams = GetArgsForAction(EventsCategories.ReproductionAndGeneral, item, positive ? EventType.PositivePregnancyTest : EventType.NegativePregnancyTest);
             RegisterRefreshMessage();
             AppServices.AnalyticBizModelProvider.TrackEvent("report_list_action_click", positive ? "positive_pregnancy_check" : "negative_pregnancy_check", IsFinishingEntity);
             await AppServices.NavigationService.NavigateToView(
-                                                               positive ? ViewModelType.PositivePregnancyCheckActionViewModel : ViewModelType.NegativePregnancyCheckActionViewModel, navigationParams);
+                                                               positive ? ViewModelType.PositivePregnancyTestActionViewModel : ViewModelType.NegativePregnancyTestActionViewModel, navigationParams);
         }
 
         private async Task OpenQuickSort(ReportActionItem item)
@@ -1292,7 +1292,7 @@ namespace Seldetro.Core.ViewModels.Reports
                                                    EntityId = item.NavigationId.Value,
                                                    EntityName = item.DisplayTitle
                                                }),
-                    OperationType = CurrentItem == ApplicationPackage.Finishing ? BeefOperationType.OutWard : BeefOperationType.InWard
+                    OperationType = CurrentItem == ApplicationPackage.Finishing ? BeefOperationType.BeefFinishing : BeefOperationType.BeefBreeding
                 };
                 // A report-wide navigation target wins; with SpecialField, or none, the per-row
                 // navigation entry is used, and if missing NavigationParams stays at its default.

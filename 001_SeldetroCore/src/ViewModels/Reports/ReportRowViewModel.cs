@@ -11,7 +11,6 @@ using Seldetro.Core.Models.Reports;
 using Seldetro.Core.Models.Reports.Client;
 using Seldetro.Core.Models.Wrappers;
 using Seldetro.Core.ViewModels.Reports.Dialogs;
-using Seldetro.Core.Views.Infrastracture.Attributes;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 

@@ -14,9 +14,7 @@ using Seldetro.Core.Models.Reports;
 using Seldetro.Core.Models.Reports.Client;
 using Seldetro.Core.Models.Reports.Enums;
 using Seldetro.Core.Models.System.BizModel;
-using Seldetro.Core.Views.Infrastracture.Attributes;
 using MvvmCross.Commands;
-using Color = SkiaSharp.SKColor;
 
 namespace Seldetro.Core.ViewModels.Reports
 {

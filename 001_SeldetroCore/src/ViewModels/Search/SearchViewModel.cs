@@ -7,7 +7,6 @@ using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.Responses;
 using Seldetro.Core.Models.Search;
-using Seldetro.Core.Services.Interfaces;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 
@@ -29,7 +28,7 @@ namespace Seldetro.Core.ViewModels.Search
             EntityType = NavigationParameter.Paramater;
 
             // Only the animal kind gets a hint text; every other kind shows an empty placeholder.
-            SearchPlaceholder = EntityType == EntityTypes.Animal ? TextSource["Search_ByCowId"] : string.Empty;
+            SearchPlaceholder = EntityType == EntityTypes.Cow ? TextSource["Search_ByCowId"] : string.Empty;
         }
 
         private EntityTypes EntityType { get; set; }

@@ -126,7 +126,7 @@ namespace Seldetro.Core.ViewModels.Settings
             }
 
             // Routine events need both the enhanced farm mode and the premium bundle.
-            if (this.AppServices.LoginService.FarmModePlan == DeiverFarmPlansMode.Enhanced
+            if (this.AppServices.LoginService.FarmModePlan == Models.Enums.FarmMode.Enhanced
                 && this.AppServices.LoginService.LoginData.BizModeParameters.ApplicationBundle ==
                 ApplicationPlan.Premium)
             {

@@ -63,6 +63,7 @@ namespace Seldetro.Core.Models.Chart.Enums
         Insemination,
         PreventInsemination,
         TransferGroup,
-        PregnancyTermination
+        PregnancyTermination,
+        None
     }
 }

@@ -25,6 +25,8 @@ namespace Seldetro.Core.Models.Chart.Enums
         FinishingHealthGraph = 21,
         FinishingGroupConsistencyGraph = 22,
         FinishingGroupDailyHeatStressGraph = 23,
-        ExpectedCalving = 20
+        ExpectedCalving = 20,
+        ActivityAlertShiftMilk = 24,
+        MilkingAlertShiftMilk = 25
     }
 }

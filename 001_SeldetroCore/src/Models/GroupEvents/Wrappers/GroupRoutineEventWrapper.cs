@@ -6,8 +6,8 @@ namespace Seldetro.Core.Models.GroupEvents.Wrappers
 	using Seldetro.Core.Interfaces;
 	using Seldetro.Core.Models.Enums;
 	using MvvmCross.ViewModels;
-	using System;
-	using System.Linq;
+	using global::System;
+	using global::System.Linq;
 
 	public class GroupRoutineEventWrapper : MvxNotifyPropertyChanged
 	{

@@ -4,7 +4,7 @@ namespace Seldetro.Core.Models.GroupEvents.Wrappers
 	using Seldetro.Core.Models.Enums;
 	using Seldetro.Core.Models.Group;
 	using Newtonsoft.Json;
-	using System.Collections.Generic;
+	using global::System.Collections.Generic;
 
 	public class GroupRoutineEventsMetadata
 	{

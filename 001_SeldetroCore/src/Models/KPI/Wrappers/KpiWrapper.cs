@@ -5,8 +5,8 @@ namespace Seldetro.Core.Models.KPI.Wrappers
 	using Seldetro.Core.Models.Wrappers;
 	using Seldetro.Core.ViewModels.KPI;
 	using MvvmCross.ViewModels;
-	using System.Linq.Expressions;
-	using System.Windows.Input;
+	using global::System.Linq.Expressions;
+	using global::System.Windows.Input;
 
 	/// <summary>
 	/// View-model row for one KPI tile. The favourite and open flags each drive a derived icon

@@ -22,6 +22,8 @@ namespace Seldetro.Core.Models.Reports.Enums
 
         Herd = 6,
 
-        Parlor = 7
+        Parlor = 7,
+
+        Male = 8
     }
 }

@@ -26,6 +26,12 @@ namespace Seldetro.Core.Models.System.Login
 
         SupportUser,
 
-        SuperUser
+        SuperUser,
+
+        HerdCoordinator,
+
+        NutritionAdvisor,
+
+        Owner
     }
 }

@@ -9,5 +9,9 @@ namespace Seldetro.Core.Models.System.Login
         public FarmRole FarmRole { get; set; }
         
         public string MessagingLanguage { get; set; }
+
+        public string UserId { get; set; }
+
+        public string Password { get; set; }
     }
 }

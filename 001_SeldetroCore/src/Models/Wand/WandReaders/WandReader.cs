@@ -71,7 +71,7 @@ namespace Seldetro.Core.Models.Wand.WandReaders
             }
 
             var version = await WandService.GetVersion();
-            var minimumFirmwareVersion = wandType == WandType.Agrident ? AppConsts.Wand.MinimumAgridentFirmwareVersion : AppConsts.Wand.MinimumAllflexFirmwareVersion;
+            var minimumFirmwareVersion = wandType == WandType.Agrident ? AppConsts.Wand.MinimumAgridentFirmwareVersion : AppConsts.Wand.MinimumValbelioFirmwareVersion;
             // A null version counts as too old, so a wand that does not report its firmware is
             // rejected.
             if (version == null || version < minimumFirmwareVersion)

@@ -61,7 +61,7 @@ namespace Seldetro.Core.Models.Wand.WandReaders
         /// async void because this is a timer event handler; an exception thrown here is not
         /// observed by any caller.
         /// </summary>
-        private async void FetchDataTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        private async void FetchDataTimer_Elapsed(object sender, global::System.Timers.ElapsedEventArgs e)
         {
             await FetchWorkingListResults();
         }

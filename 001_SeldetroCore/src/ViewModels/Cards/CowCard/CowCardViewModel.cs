@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Models.Cows;
+using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Infra.ExtensionMethods;
 using Seldetro.Core.Models.Chart.Setup;
 using Seldetro.Core.Models.Infra;
@@ -29,7 +30,7 @@ namespace Seldetro.Core.ViewModels.Cards.CowCard
                 {
                     CardChartVm.IsVisibleSelectedGraphView = !CardChartVm.IsVisibleSelectedGraphView;
                 }
-            }), rightIcon: "#FFFFFF");
+            }), rightIconColor: "#FFFFFF");
         }
         public CowEventViewModel CardEventVm { get; set; }
         public CowChartViewModel CardChartVm { get; set; }
@@ -122,7 +123,7 @@ namespace Seldetro.Core.ViewModels.Cards.CowCard
                 ToolbarViewModel.RightIcon = ReportHelper.GetLactationStatus(EntityInfo.Status.GetValueOrDefault());
 
                 //Get entity type
-                EntityType = EntityInfo.Sex == AnimalSex.Female ? EntityTypes.Cow : EntityTypes.Bull;
+                EntityType = EntityInfo.Sex == Sex.Female ? EntityTypes.Cow : EntityTypes.Male;
 
                 //Get application plan
                 EntityApplicationPlan = AppServices.LoginService.LoginData.BizModeParameters?.ApplicationBundle ?? default(ApplicationPlan);

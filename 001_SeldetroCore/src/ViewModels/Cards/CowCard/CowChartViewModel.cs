@@ -6,23 +6,16 @@ using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
 using Seldetro.Core.Models.Chart;
-using Seldetro.Core.Models.Cow;
-using Seldetro.Core.ViewModels.Cards.CowCard.Health;
 using Seldetro.Core.ViewModels.Chart;
 using Seldetro.Core.Infra.ExtensionMethods;
 using Seldetro.Core.Models.Chart.Enums;
 using Seldetro.Core.Models.Chart.ShiftMilk;
-using Seldetro.Core.Infra.Helper;
-using Seldetro.Core.Connections.Seldetro;
 using Seldetro.Core.Interfaces.ApiServices;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Services;
-using Seldetro.Core.ViewModels.Cards.CowCard.Activity;
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
 using Newtonsoft.Json;
-using Seldetro.Core.Diagnostics;
-using Seldetro.Core.Infra.ExtensionMethodsInternal;
 
 namespace Seldetro.Core.ViewModels.Cards.CowCard
 {

@@ -86,7 +86,7 @@ namespace Seldetro.Core.ViewModels.Cards.GroupCard
                 if (GroupChartVm != null && SelectedTab == CardTabs.Chart)
                     GroupChartVm.IsVisibleSelectedGraphView = !GroupChartVm.IsVisibleSelectedGraphView;
                 else if (GroupMembersVm != null && SelectedTab == CardTabs.Members)
-                    GroupMembersVm.ShowSortFilterModeCommand.Execute();
+                    GroupMembersVm.ShowSortFilterModeCommand.Execute(null);
             }))
             {ShowSortFilterModeCommand = new MvxCommand(OnShowSortFilterMode)};
         }

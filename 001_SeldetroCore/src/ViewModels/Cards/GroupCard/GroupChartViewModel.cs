@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Seldetro.Core.Attributes;
-using Seldetro.Core.Constants;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Infra.ExtensionMethods;
 using Seldetro.Core.Interfaces.ApiServices;

@@ -297,7 +297,7 @@ namespace Seldetro.Core.ViewModels.Cards.GroupCard
                     {
                         AppServices.AnalyticBizModelProvider.TrackEvent("group_edit_details",
                                                                         property.Key,
-                                                                        isFinishingGroup: _parentGroupCard.IsFinishingEntity);
+                                                                        isCoexistEntity: _parentGroupCard.IsFinishingEntity);
                     }
                     else
                     {

@@ -6,7 +6,6 @@ using Seldetro.Core.Messages;
 using Seldetro.Core.Models.Chart;
 using Seldetro.Core.Models.Chart.Enums;
 using Seldetro.Core.Models.Chart.Setup;
-using Seldetro.Core.Models.EntityDetails;
 using Seldetro.Core.ViewModels.Chart;
 
 namespace Seldetro.Core.ViewModels.Cards.Infra

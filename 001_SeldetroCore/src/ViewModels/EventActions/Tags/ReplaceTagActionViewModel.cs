@@ -9,7 +9,6 @@ using Seldetro.Core.Models.Events.MetaData;
 using Seldetro.Core.Models.Events.NonLactation.Tags;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.Responses;
-using Seldetro.Core.Resources.Translation;
 using Seldetro.Core.ViewModels.NFC;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Interfaces;
-using Seldetro.Core.Models.Conversion;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Events;
 using Seldetro.Core.Models.Infra;

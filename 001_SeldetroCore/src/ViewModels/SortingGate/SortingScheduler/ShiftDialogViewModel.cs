@@ -4,7 +4,6 @@ using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Extensions;
 using Seldetro.Core.Helpers;
-using Seldetro.Core.Language;
 using Seldetro.Core.Models;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.SortingGate;
@@ -159,7 +158,7 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingScheduler
 					case SchedulerTaskType.Animals:
 						// QuickSort animal tasks open a separate editor from regular animal tasks.
 						if (schedulerTask.Meta.QuickSort)
-							viewModelTypeOpenConfiguration = ViewModelType.QuickSortAnimalsViewModel;
+							viewModelTypeOpenConfiguration = ViewModelType.QuickSortSortingTaskViewModel;
 						else
 							viewModelTypeOpenConfiguration = ViewModelType.AnimalsSortingTaskViewModel;
 						break;

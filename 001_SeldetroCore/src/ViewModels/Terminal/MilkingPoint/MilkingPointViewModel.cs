@@ -14,7 +14,6 @@ using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.Responses;
 using Seldetro.Core.Models.Search;
 using Seldetro.Core.Models.Terminal.MilkingPoint;
-using Seldetro.Core.PushNotifications;
 using Seldetro.Core.ViewModels.EventActions;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
@@ -441,7 +440,7 @@ public class MilkingPointViewModel : BaseViewModel<InitParamsWithType<MilkingPoi
             eventActionModel.IsDateHidden = true;
             var navigationParams = new InitParamsWithType<ClientNavigation> { JsonParams = JsonConvert.SerializeObject(eventActionModel) };
             var result = await AppServices.NavigationService.NavigateToView<InitParamsWithType<ClientNavigation>, ActionResult>(eventActionModel.ViewModelType, navigationParams);
-            if (result == ActionResult.Finished)
+            if (result == ActionResult.Successful)
             {
                 _notifyUserProvider.ShowDone(TextSource[TextTokens.General_SuccessToast], "succeeded", "#1999D6");
             }

@@ -10,7 +10,6 @@ using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.Linq;
 using Seldetro.Core.Models.Notes;
-using Seldetro.Core.ViewModels.Cards.GroupCard.Actions;
 using Seldetro.Core.Models.Group;
 using Seldetro.Core.Messages;
 using Seldetro.Core.Models.Events;
@@ -190,9 +189,9 @@ namespace Seldetro.Core.ViewModels.Cards.GroupCard.Notes
 
             // A failed or empty groups call falls back to an empty list, so SetGroups still runs
             // with no groups instead of failing.
-            var groupsMetadata = getGroupMetadataResult.HasData && !getGroupMetadataResult.HasError ? getGroupMetadataResult.Data?.Entities : new List<SearchEntity>();
+            var groupsMetadata = getGroupMetadataResult.HasData && !getGroupMetadataResult.HasError ? getGroupMetadataResult.Data?.Result : new List<SearchEntity>();
             // With no init params the white list is empty, not null.
-            var groupWhiteList = InitParams == null ? new List<LightGroupModel>() : InitParams.WhiteListGroups;
+            var groupWhiteList = NavigationParameter == null ? new List<LightGroupModel>() : NavigationParameter.WhiteListGroups;
 
             await InitNote(groupsMetadata.Where(i => i.EntityType == EntityTypes.Group).ToList(), groupWhiteList);
             // If metadata has no CommonRoutines this passes null to InitSuggestionsList.

@@ -92,7 +92,7 @@ namespace Seldetro.Core.ViewModels.Cards.GroupCard.Notes
                 var tasks = new List<Task<ExpendableListItemWrapper<GroupRoutineNoteModel>>>();
                 // Each item is converted on a thread-pool task. Task.WhenAll keeps the input
                 // order, so the list order matches the server order.
-                noteModels.Data.Entities.ForEach(r => tasks.Add(ConvertToNoteWrapper(r)));
+                noteModels.Data.Result.ForEach(r => tasks.Add(ConvertToNoteWrapper(r)));
                 Notes = new ObservableCollection<ExpendableListItemWrapper<GroupRoutineNoteModel>>(await Task.WhenAll(tasks));
             }
 

@@ -1,0 +1,6 @@
+namespace Seldetro.Core.Models.LedLightning
+{
+    public class TurnOffLedModel
+    {
+    }
+}
