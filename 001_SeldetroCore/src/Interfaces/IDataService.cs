@@ -7,6 +7,7 @@ using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.Responses;
 using System.Threading.Tasks;
 using Seldetro.Core.Models.Cows;
+using Seldetro.Core.Models.DataSharing;
 using Seldetro.Core.Models.Details;
 using Seldetro.Core.Models.Events;
 using Seldetro.Core.Models.Events.MetaData;
@@ -67,6 +68,10 @@ namespace Seldetro.Core.Interfaces
         Task<WebResult<AnimalInfoMetaDataModel>> GetAnimalDetailsMetaData(int cowId);
 
         Task<WebResult<EmpyWebResult>> EditAnimalDetails(int animalId, AnimalDetailsRequest details);
+
+        Task<WebResult<CowsMetadata>> GetCowMetaData();
+
+        Task<WebResult<ErrorModelResult>> AddFemale(NewFemaleModel cowModel);
 
         Task<WebResult<CowGraphResultModel>> GetCowGraphData(int cowId, int graphId, string resolution = "Hour", string series = null, string events = null, string days = null);
 
@@ -188,6 +193,10 @@ namespace Seldetro.Core.Interfaces
 
         Task<WebResult<List<WorkingListApiModel>>> GetWorkingLists();
 
+        Task<WebResult<WorkingListApiModel>> CreateNewWorkingList(WorkingListApiModel workingList);
+
+        Task<WebResult<WorkingListApiModel>> EditWorkingList(WorkingListApiModel workingList);
+
         Task<WebResult<EmpyWebResult>> DeleteWorkingList(int workingListId);
 
         Task<WebResult<List<WorkingListReportApiModel>>> GetWorkingListReports();
@@ -223,6 +232,10 @@ namespace Seldetro.Core.Interfaces
         Task<WebResult<EmpyWebResult>> SetMilkingEffectivenessMetadata(int entityId, MilkingEffectivenessMetaDataUpdateModel model);
 
         Task<WebResult<AbnormalMilkingModel>> GetMilkingEffectivenessAbnormalData(int entityId);
+
+        Task<WebResult<DataSharingSignInResponse>> SignInToDataSharing(DataSharingSignInRequest request);
+
+        Task<WebResult<DataSharingSignInStatusResponse>> GetSignInToDataSharingStatus(string correlationId);
 
         Task<WebResult<HomePageResult>> GetAllRoutesForServerVersion(string serverVersion);
 

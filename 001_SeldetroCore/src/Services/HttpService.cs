@@ -237,10 +237,10 @@ namespace Seldetro.Core.Services
             var taskCancelException = ex as TaskCanceledException;
             if (taskCancelException != null)
             {
-                // A TaskCanceledException whose own token was never cancelled comes from the
-                // 15-second client timeout rather than a caller cancellation, so it is reported as
-                // a time-out.
-                isTimeOut = !taskCancelException.CancellationToken.IsCancellationRequested;
+                // A TaskCanceledException whose own token was never cancelled, or that wraps a
+                // TimeoutException, comes from the 15-second client timeout rather than a caller
+                // cancellation, so it is reported as a time-out.
+                isTimeOut = !taskCancelException.CancellationToken.IsCancellationRequested || taskCancelException.InnerException is TimeoutException;
             }
             else if (ex.InnerException != null)
             {

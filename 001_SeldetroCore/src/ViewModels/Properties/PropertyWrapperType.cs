@@ -10,6 +10,6 @@ namespace Seldetro.Core.ViewModels.Properties
     /// </summary>
     public enum PropertyWrapperType
     {
-        Text, Numeric, Search, Select, DateTime, Image, DynamicLocalization
+        Text, Numeric, Search, Select, DateTime, Image, DynamicLocalization, LongText
     }
 }

@@ -27,6 +27,7 @@ namespace Seldetro.Core.Models.Chart.Enums
         FinishingGroupDailyHeatStressGraph = 23,
         ExpectedCalving = 20,
         ActivityAlertShiftMilk = 24,
-        MilkingAlertShiftMilk = 25
+        MilkingAlertShiftMilk = 25,
+        PredictiveCircleMilking = 26
     }
 }

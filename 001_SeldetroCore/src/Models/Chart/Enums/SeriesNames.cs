@@ -71,6 +71,11 @@ namespace Seldetro.Core.Models.Chart.Enums
         Shift7,
         Shift8,
         Shift9,
-        Shift10
+        Shift10,
+        TempVeilAvgDailyCow,
+        Threshold,
+        Health,
+        RuminationConsistency,
+        TotalConsistency
     }
 }

@@ -244,6 +244,11 @@ namespace Seldetro.Core.Models.Enums.Error
         /// </summary>
         GroupNameGreaterThanMaxLength=207,
         ReplaceTagEventRenrevelTagAlreadyAssigned=208,
-        ReplaceTagEventRenrevelTagAlreadySet=209
+        ReplaceTagEventRenrevelTagAlreadySet=209,
+        DidNotEnterEnoughTwoCharacters = 210,
+        TheFieldContainsForbiddenSigns = 211,
+        AbortionGroup = 212,
+        Weaning = 213,
+        DiedDateAfterWeaningAction = 214
     }
 }

@@ -14,6 +14,7 @@ namespace Seldetro.Core.Models.Reports.Enums
         Numeric = 3,
         DateTime = 4,
         Date = 5,
-        Boolean = 6
+        Boolean = 6,
+        EntitiesBased = 7
     }
 }

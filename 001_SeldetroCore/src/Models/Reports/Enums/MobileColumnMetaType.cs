@@ -17,6 +17,8 @@ namespace Seldetro.Core.Models.Reports.Enums
 
         Percent,
 
-        Duration
+        Duration,
+
+        Image
     }
 }

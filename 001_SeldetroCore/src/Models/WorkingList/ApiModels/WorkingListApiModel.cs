@@ -1,7 +1,11 @@
+using System.Collections.Generic;
+using Seldetro.Core.Models.Cows;
+
 namespace Seldetro.Core.Models.WorkingList.ApiModels
 {
     /// <summary>
     /// A wand working list; NumberOfBeeps is how often the wand beeps for an animal in the list.
+    /// The list holds the animals added one by one and those of the chosen reports.
     /// </summary>
     public class WorkingListApiModel
     {
@@ -10,5 +14,9 @@ namespace Seldetro.Core.Models.WorkingList.ApiModels
         public string Name { get; set; }
 
         public int NumberOfBeeps { get; set; }
+
+        public List<LightAnimalModel> Animals { get; set; }
+
+        public List<WorkingListReportApiModel> Reports { get; set; }
     }
 }
