@@ -4587,6 +4587,9 @@ namespace Seldetro.Droid {
 			// aapt resource value: 0x7F0B01DE
 			public const int working_list_main_view_layout = 2131427806;
 
+			// aapt resource value: 0x7F0B01DF
+			public const int frag_dashboard = 2131427807;
+
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

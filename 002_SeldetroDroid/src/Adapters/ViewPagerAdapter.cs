@@ -3,7 +3,6 @@ using Android.Runtime;
 using Android.Support.V4.App;
 using MvvmCross.Droid.Support.V4;
 using System.Linq;
-using Seldetro.Core.ViewModels.Base;
 using Seldetro.Droid.Views.Frags.Reports.ExpectedCalving.Chart;
 using Seldetro.Core.ViewModels.ExpectedCalving.Chart;
 using Seldetro.Core.ViewModels.ExpectedCalving;
@@ -59,12 +58,12 @@ namespace Seldetro.Droid.Adapters
                 case MilkingEffectivenessViewModel megVM:
                     // The dictionary indexer throws if a tab type key is absent; a value of
                     // another type only skips its tab.
-                    var MilkedCowVM = megVM.MilkingKpiWrapper.KpiVms[MilkingEffectivenessTabType.MilkedCow] as MilkedCowViewModel;
+                    var MilkedCowVM = megVM.MilkingKpiWrapper.KpiVms[MilkingEffectivenessTabType.Cows] as MilkedCowViewModel;
                     if (MilkedCowVM != null)
                     {
                         AddTab<MilkedCowView, MilkedCowViewModel>(MilkedCowVM);
                     }
-                    var MilkInWeightVM = megVM.MilkingKpiWrapper.KpiVms[MilkingEffectivenessTabType.MilkInWeight] as MilkingInWeightViewModel;
+                    var MilkInWeightVM = megVM.MilkingKpiWrapper.KpiVms[MilkingEffectivenessTabType.Milk] as MilkingInWeightViewModel;
                     if (MilkInWeightVM != null)
                     {
                         AddTab<MilkingInWeightView, MilkingInWeightViewModel>(MilkInWeightVM);

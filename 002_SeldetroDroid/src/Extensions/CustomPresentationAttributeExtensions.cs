@@ -12,7 +12,7 @@ namespace Seldetro.Droid.Extensions
         /// presents MainViewModel, adding it only when requested.
         /// </summary>
         public static MvxBasePresentationAttribute GetPresentationAttribute(
-            MvxViewModelRequest request, bool addMainContentToBackStack = false)
+            this MvxViewModelRequest request, bool addMainContentToBackStack = false)
         {
             if (IsNavigatedFromLogin(request))
             {

@@ -39,36 +39,36 @@ namespace Seldetro.Droid.Helpers
         {
             switch (graphType)
             {
-                case GraphType.HeatChart:
+                case GraphType.ReproductionGraph:
                     return new HeatChartView() {DataContext = vm};
-                case GraphType.HealthChart:
+                case GraphType.HealthGraph:
                     return new HealthChartView() {DataContext = vm};
-                case GraphType.StateMilkChart:
+                case GraphType.ShiftMilkGraph:
                     return new ShiftMilkChartView() {DataContext = vm};
-                case GraphType.FinishingHealthChart:
+                case GraphType.FinishingHealthGraph:
                     return new HealthFinishingChartView() {DataContext = vm};
                     
-                    case GraphType.ActivityChart:
+                    case GraphType.RoutineActivity:
                         return new RoutineActivityView() { DataContext = vm };
 
-                case GraphType.RuminationGroupChart:
+                case GraphType.RoutineRumination:
                     return new RoutineRuminationView() {DataContext = vm};
-                case GraphType.RuminationConsistencyGroupChart:
+                case GraphType.RoutineRuminationConsistency:
                     return new RuminationConsistencyView() {DataContext = vm};
-                case GraphType.HeatStressGroupChart:
+                case GraphType.RoutineHeatStress:
                     return new RoutineHeatStressView() { DataContext = vm };
-                case GraphType.DaylyHeatStressGroupChart:
+                case GraphType.DailyHeatStress:
                     return new DailyHeatstressView() { DataContext = vm };
-                case GraphType.FinishingGroupConsistencyChart:
+                case GraphType.FinishingGroupConsistencyGraph:
                     return new FinishingGroupConsistencyView() { DataContext = vm };
-                case GraphType.FinishingDaylyHeatstressGroupChart:
+                case GraphType.FinishingGroupDailyHeatStressGraph:
                     return new FinishingDailyHeatstressView() { DataContext = vm };
-                case GraphType.BranchHeatChart:
+                case GraphType.BranchHeatStressGraph:
                     return new BranchRoutineHeatStressView() {DataContext = vm};
 
-                    case GraphType.BranchRuminationConsistencyChart:
+                    case GraphType.BranchConsistencyGraph:
                     return new BranchRuminationConsistencyView() { DataContext = vm };
-                case GraphType.ExpectedCalvingChart:
+                case GraphType.ExpectedCalving:
                     return new ExpectedCalvingChartInnerView() { DataContext = vm };
                 // Unmapped graph types are logged and return null, so callers must handle a null
                 // view.
@@ -116,14 +116,14 @@ namespace Seldetro.Droid.Helpers
                     return new WandResultItemDialog() { ViewModel = viewModel };
                 case WandAssignFlexTagViewModel viewModel:
                     return new WandAssignFlexTagDialog() { ViewModel = viewModel };
+                case LedMiniCowCardViewModel viewModel:
+                    return new LedMiniCowCardDialog() { ViewModel = viewModel };
                 case WandMiniCowCardViewModel viewModel:
                     return new WandMiniCowCardDialog() { ViewModel = viewModel };
                 case WandAssignEidTagViewModel viewModel:
                     return new WandAssignEidTagDialog() { ViewModel = viewModel };
                 case WandUnsupportedActionViewModel viewModel:
                     return new WandUnsupportedActionDialog() { ViewModel = viewModel };
-                case LedMiniCowCardViewModel viewModel:
-                    return new LedMiniCowCardDialog() { ViewModel = viewModel };
                 // Unknown view models are logged and return null instead of throwing.
                 default:
                     AppServices.GetIocDependcy<ILogService>().LogInfoAndBreak("Invalid dialog view model");

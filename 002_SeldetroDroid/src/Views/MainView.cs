@@ -113,7 +113,7 @@ namespace Seldetro.Droid.Views
             // slots, the dashboard is opened again so the activity never shows a blank screen. A
             // null fragment list counts as nothing to do.
             if (NeedNavigation())
-                AppServices.GetIocDependcy<INavigationService>().NavigateToView(ViewModelType.CowListView);
+                AppServices.GetIocDependcy<INavigationService>().NavigateToView(ViewModelType.DashboardViewModel);
         }
 
         private event Action<Intent> _tagRead;
@@ -209,7 +209,7 @@ namespace Seldetro.Droid.Views
             {
                 case MilkingMenuView milkingMenuView:
                     var milkingViewModel = milkingMenuView.ViewModel as SecondaryMenuViewModel;
-                    milkingViewModel?.NavigateBackCommand?.Execute();
+                    milkingViewModel?.NavigateBackCommand?.Execute(null);
                     return true;
                 case MenuView menuView:
                     var viewModel = menuView.ViewModel as MenuViewModel;
@@ -224,7 +224,7 @@ namespace Seldetro.Droid.Views
         {
             // On the dashboard (CowListView) back sends the whole task to the background instead
             // of finishing the activity, so the single instance activity and its state are kept.
-            if (currentFragmentVersioningType == ViewModelType.CowListView)
+            if (currentFragmentVersioningType == ViewModelType.DashboardViewModel)
             {
                 MoveTaskToBack(true);
                 return true;
@@ -239,7 +239,7 @@ namespace Seldetro.Droid.Views
             // is passed to the command.
             if (ViewModel?.MenuItems?.Any(item => item.ViewModelType == currentFragmentVersioningType) == true)
             {
-                var menuItem = ViewModel.MenuItems.FirstOrDefault(item => item.ViewModelType == ViewModelType.CowListView);
+                var menuItem = ViewModel.MenuItems.FirstOrDefault(item => item.ViewModelType == ViewModelType.DashboardViewModel);
                 ViewModel.SelectMenuItemCommand?.Execute(menuItem);
                 return true;
             }
@@ -275,7 +275,7 @@ namespace Seldetro.Droid.Views
         {
             // On the second stage of the add cow wizard, back runs NextCommand, which leaves the
             // wizard moving between stages instead of closing the add cow page.
-            if (currentFragment is AddCowView addCowView && addCowView.ViewModel.SelectedStage == WizardStage.SecondStage)
+            if (currentFragment is AddCowView addCowView && addCowView.ViewModel.SelectedStage == WizardStage.Stage2)
             {
                 addCowView.ViewModel.NextCommand?.Execute();
                 return true;
@@ -298,7 +298,7 @@ namespace Seldetro.Droid.Views
 
         private void SelectDashboardMenuItem()
         {
-            var menuItem = ViewModel.MenuItems.FirstOrDefault(item => item.ViewModelType == ViewModelType.CowListView);
+            var menuItem = ViewModel.MenuItems.FirstOrDefault(item => item.ViewModelType == ViewModelType.DashboardViewModel);
             ViewModel.SelectMenuItemCommand?.Execute(menuItem);
         }
 
@@ -442,7 +442,7 @@ namespace Seldetro.Droid.Views
             // read it from IAppRepository.
             _tagRead?.Invoke(intent);
             SetPushModel(intent);
-            ViewModel.NavigateFromPushCommand.Execute();
+            ViewModel.NavigateFromPushCommand.Execute(null);
             base.OnNewIntent(intent);
         }
 
@@ -485,7 +485,7 @@ namespace Seldetro.Droid.Views
                 case Resource.Id.action_quick_sort:
                     return true;
 
-                case 2131165598:
+                case Resource.Id.quickSort:
                     return true;
 
                 default:
@@ -507,7 +507,7 @@ namespace Seldetro.Droid.Views
 
                 // Milking point search items come from the page in SetupSearchType, so only entity
                 // search loads data here.
-                if (_searchType == SearchType.Entity)
+                if (_searchType == SearchType.Regular)
                 {
                     var res = await Mvx.IoCProvider.Resolve<IDataService>().GetSearchEntities();
                     if (res.HasData)
@@ -626,7 +626,7 @@ namespace Seldetro.Droid.Views
                 new string[] { "" }, new int[0], (int)CursorAdapterFlags.RegisterContentObserver);
 
             // This overwrites the earlier CowNumber hint, so only this translation is shown.
-            _searchView.QueryHint = _searchType == SearchType.MilkingPoint
+            _searchView.QueryHint = _searchType == SearchType.Terminal
                 ? TextSourceValueConverter.Instance.GetTranslation("General_SearchHint_MilkingPoint")
                 : AppServices.GetIocDependcy<IBizModelRepository>().HasFinishingPackage?
                     TextSourceValueConverter.Instance.GetTranslation("General_SearchHint_WithBranch"):
@@ -646,7 +646,7 @@ namespace Seldetro.Droid.Views
             {
                 _quickSortMenuItem?.SetOnMenuItemClickListener(new QuickSortMenuActionListener(() =>
                 {
-                    ViewModel.AppServices.NavigationService.NavigateToView(ViewModelType.QuickSortView);
+                    ViewModel.AppServices.NavigationService.NavigateToView(ViewModelType.QuickSortViewModel);
                 }));
             }
             else
@@ -695,7 +695,7 @@ namespace Seldetro.Droid.Views
             var searchEntity = _toolBarSearchAdapter.GetItemFromPosition(position);
             // Milking point selection goes to the page's command and keeps the search expanded;
             // entity selection collapses it.
-            if (_searchType == SearchType.MilkingPoint)
+            if (_searchType == SearchType.Terminal)
             {
                 _selectSearchItemCommand?.Execute(searchEntity);
                 return;
@@ -713,13 +713,13 @@ namespace Seldetro.Droid.Views
 
             if (currentFragment is AllMilkingPointsView milkingPointsFragment)
             {
-                _searchType = SearchType.MilkingPoint;
+                _searchType = SearchType.Terminal;
                 _searchItems = milkingPointsFragment.ViewModel.MilkingPointSearchEntities;
                 _selectSearchItemCommand = milkingPointsFragment.ViewModel.SelectMilkingPointFromSearchCommand;
             }
             else
             {
-                _searchType = SearchType.Entity;
+                _searchType = SearchType.Regular;
             }
         }
 

@@ -37,7 +37,7 @@ namespace Seldetro.Droid.Views
             if (currentFragmentType == null) return;
             // On the start screen Back sends the whole task to the background instead of finishing
             // the activity.
-            if (((VersioningAttribute) Attribute.GetCustomAttribute(currentFragmentType, typeof(VersioningAttribute)))?.ViewModelType == ViewModelType.StartView)
+            if (((VersioningAttribute) Attribute.GetCustomAttribute(currentFragmentType, typeof(VersioningAttribute)))?.ViewModelType == ViewModelType.StartViewModel)
             { 
                 MoveTaskToBack(true);
                 return;

@@ -11,6 +11,7 @@ using Seldetro.Core.Interfaces;
 using Seldetro.Core.ViewModels.Properties;
 using Seldetro.Droid.Utiles;
 using Seldetro.Droid.CustomControls.Swipe;
+using Seldetro.Droid.Views.Frags.EventActions.Controls;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding;
 using MvvmCross.Platforms.Android.Binding.Views;
@@ -26,7 +27,7 @@ namespace Seldetro.Droid.CustomControls.Details
     {
         private ViewGroup _actionLayout;
         private ImageView _btnCloseLayout;
-        private SaveImageButton _btnSaveDetails;
+        private EventSaveButton _btnSaveDetails;
         private ImageView _detailsImageList;
         private Action _editableAction;
         private SwipeLinearLayout _parentLayout;
@@ -215,7 +216,7 @@ namespace Seldetro.Droid.CustomControls.Details
                 if(_btnCloseLayout == null)
                 {
                     _btnCloseLayout = FindViewById<ImageView>(Resource.Id.btn_action_close_layout);
-                    _btnSaveDetails = FindViewById<SaveImageButton>(Resource.Id.btn_save_details);
+                    _btnSaveDetails = FindViewById<EventSaveButton>(Resource.Id.btn_save_details);
                 }
                 
                 _detailsImageList.Visibility = ViewStates.Visible;
@@ -292,7 +293,7 @@ namespace Seldetro.Droid.CustomControls.Details
             
             switch(ViewModel.PropertyType)
             {
-                case PropertyWrapperType.Date:
+                case PropertyWrapperType.DateTime:
                     _editableAction = SetDateEditable;
                     break;
                 case PropertyWrapperType.Text:

@@ -64,7 +64,7 @@ namespace Seldetro.Droid.CustomControls.Dialogs
 
         private void Confirmation_Click(object sender, System.EventArgs e)
         {
-            ViewModel.ConfirmationCommand.Execute();
+            ViewModel.ConfirmationCommand.Execute(null);
             Dismiss();
         }
 

@@ -64,7 +64,7 @@ namespace Seldetro.Droid.CustomControls.Dialogs
             switch (ViewModel.PropertyType)
             {
                 // Enum and entity-based filters share the list layout.
-                case Core.Models.Reports.Enums.FilterType.Enum:
+                case Core.Models.Reports.Enums.FilterType.CheckList:
                 case Core.Models.Reports.Enums.FilterType.EntitiesBased:
                 {
                     // Not attached on inflate; the view is added to the placeholder once the
@@ -72,12 +72,12 @@ namespace Seldetro.Droid.CustomControls.Dialogs
                     view = this.BindingInflate(Resource.Layout.view_dailog_filter_list, _dailogPlaceHolder,false);
                     break;
                 }
-                case Core.Models.Reports.Enums.FilterType.Number:
+                case Core.Models.Reports.Enums.FilterType.Numeric:
                 {
                     view = this.BindingInflate(Resource.Layout.view_dailog_filter_number, _dailogPlaceHolder,false);
                     break;
                 }
-                case Core.Models.Reports.Enums.FilterType.Text:
+                case Core.Models.Reports.Enums.FilterType.Search:
                 {
                     view = this.BindingInflate(Resource.Layout.view_dailog_filter_text, _dailogPlaceHolder,false);
                     break;

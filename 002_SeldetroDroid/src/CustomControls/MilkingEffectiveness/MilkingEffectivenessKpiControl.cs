@@ -150,7 +150,7 @@ namespace Seldetro.Droid.CustomControls.MilkingEffectiveness
         {
             switch (type)
             {
-                case MilkingEffectivenessTabType.KPIs:
+                case MilkingEffectivenessTabType.Milk:
                     return Resource.Dimension.milking_effectiveness_control_height;
                 case MilkingEffectivenessTabType.Cows:
                     return Resource.Dimension.milking_effectiveness_control_cow_type_height;

@@ -1,8 +1,6 @@
 using Android.Content;
 using Android.Util;
 using Seldetro.Core.ViewModels;
-using Seldetro.Droid.Views.Displays;
-using Seldetro.Droid.Views.Presenters;
 using MvvmCross;
 using MvvmCross.Binding.Attributes;
 using MvvmCross.Core;
@@ -10,7 +8,6 @@ using MvvmCross.Platforms.Android.Binding.Views;
 using MvvmCross.ViewModels;
 using System;
 using Seldetro.Core.Models;
-using Seldetro.Core.ViewModels.Bases;
 
 namespace Seldetro.Droid.CustomControls.Swipe
 {

@@ -13,7 +13,6 @@ using MvvmCross.Droid.Support.V7.AppCompat;
 using MvvmCross.ViewModels;
 using MvvmCross.Binding.BindingContext;
 using Seldetro.Core.ViewModels;
-using Seldetro.Core.ViewModels.Session;
 
 namespace Seldetro.Droid.Views.Frags
 {

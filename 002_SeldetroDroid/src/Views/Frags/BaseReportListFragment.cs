@@ -160,12 +160,12 @@ namespace Seldetro.Droid.Views.Frags
         }
 
         /// <summary>
-        /// The value passed to ChangeDisplayType is swapped: portrait sets ReportType.Landscape and
-        /// landscape sets ReportType.Portrait. The view model is only told when the value differs
+        /// Portrait shows the short report and landscape the long one: portrait sets ReportType.Short and
+        /// landscape sets ReportType.Long. The view model is only told when the value differs
         /// from the current one.
         /// </summary>
         private void ChangeOrientation(Orientation orientation) {
-            var reportType = ReportType.Landscape;
+            var reportType = ReportType.Short;
             var isPortrait = orientation == Orientation.Portrait;
             ParentActivity.HideActionBar(!isPortrait);
             // UI
@@ -179,7 +179,7 @@ namespace Seldetro.Droid.Views.Frags
                 // In landscape the background image gets a negative left margin of 10, where
                 // portrait uses 0.
                 CurrentBackgroundImg.SetMargin(left: -10, right: 10);
-                reportType = ReportType.Portrait;
+                reportType = ReportType.Long;
             }            
             if (ViewModel.ReportDisplayType != reportType) {
                 ViewModel.ChangeDisplayType(reportType);

@@ -64,11 +64,11 @@ namespace Seldetro.Droid.Views.Frags
         /// </summary>
         protected virtual void ChangeOrientation(Android.Content.Res.Orientation orientation)
         {
-            var reportType = ReportType.SingleReportLandscape;
+            var reportType = ReportType.Long;
             var isPortrait = orientation == Android.Content.Res.Orientation.Portrait;
             if (isPortrait)
             {
-                reportType = ReportType.SingleReportPortrait;
+                reportType = ReportType.Short;
             }
             
             // The action bar is hidden in landscape to give the report the full screen.

@@ -9,7 +9,6 @@ using Seldetro.Core.ViewModels.Cards.GroupCard;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Seldetro.Droid.Utiles;
-using Seldetro.Droid.CustomControls.Listeners;
 using Seldetro.Droid.CustomControls.Swipe;
 using Seldetro.Droid.Views.Frags.Cards.CowCards;
 using Seldetro.Droid.Views.Frags.Cards.GroupCard;
@@ -60,7 +59,7 @@ namespace Seldetro.Droid.Views.Frags.Cards
         /// the slide animations: Left slides the new card in from the right, Right from the left,
         /// and None has no animation.
         /// </summary>
-        private void SetFrame(SwipeDirection direction = SwipeDirection.None)
+        private void SetFrame(SwipeDirection direction = SwipeDirection.Non)
         {
             var transaction = ChildFragmentManager.BeginTransaction();
 

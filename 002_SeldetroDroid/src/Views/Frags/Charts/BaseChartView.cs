@@ -6,7 +6,6 @@ using Android.Support.V7.App;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Seldetro.Core.Constants;
 using Seldetro.Core.Helpers;
 using Seldetro.Core.Infra;
 using Seldetro.Core.Infra.ExtensionMethods;
@@ -309,7 +308,7 @@ namespace Seldetro.Droid.Views.Frags.Charts
                         Color = AppThemeUtil.GetAppColor(legend.Setting.SeriesLineColor)
                     };
                     break;
-                case SeriesTypes.Row:
+                case SeriesTypes.Events:
                     // A Row series is drawn as a fully transparent line. Its points still exist
                     // for tracking and labels but are not visible.
                     chartSeries = new LineSeries()
@@ -317,7 +316,7 @@ namespace Seldetro.Droid.Views.Frags.Charts
                         Color = AppThemeUtil.GetAppColor("#00000000")
                     };
                     break;
-                case SeriesTypes.GroupedBarSeries:
+                case SeriesTypes.GroupedStackedBar:
                     chartSeries = new StackingColumnSeries()
                     {
                         Color = AppThemeUtil.GetAppColor(legend.Setting.SeriesLineColor),

@@ -15,7 +15,6 @@ using Seldetro.Core.Infra.ExtensionMethods;
 using Seldetro.Core.Interfaces;
 using Seldetro.Core.Models.Chart;
 using Seldetro.Core.Models.Chart.Enums;
-using Seldetro.Core.Observables;
 using Seldetro.Core.ViewModels.Cards.CowCard;
 using Seldetro.Core.ViewModels.Chart;
 using Seldetro.Droid.CustomControls.Charts;
@@ -67,7 +66,7 @@ namespace Seldetro.Droid.Views.Frags.Charts
         }
         protected override void OnSeriesAdded(ChartSeries series, SeriesNames seriesName)
         {
-            if (seriesName == SeriesNames.ActivitySeries)
+            if (seriesName == SeriesNames.ActivityTrend)
             {
                 if (series is CustomAreaSeries areaSeries)
                 {
@@ -355,7 +354,7 @@ namespace Seldetro.Droid.Views.Frags.Charts
                     LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent),
                 };
 
-                viewAnnotation.HorizontalAlignment = annotation.Alignment;
+                viewAnnotation.HorizontalAlignment = (ChartAnnotationAlignment)annotation.Alignment;
                 viewLayout.AddView(annotationIcon);
                 if (isMultipleEventIcon)
                 {

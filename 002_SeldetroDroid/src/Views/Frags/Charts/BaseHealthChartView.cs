@@ -1,7 +1,6 @@
 using Android.Graphics;
 using AndroidX.ConstraintLayout.Widget;
 using Seldetro.Core.Interfaces;
-using Seldetro.Core.Observables;
 using Seldetro.Core.ViewModels.Cards.CowCard;
 using Seldetro.Droid.Utiles;
 using Seldetro.Droid.Views.Frags.Charts.Controls;

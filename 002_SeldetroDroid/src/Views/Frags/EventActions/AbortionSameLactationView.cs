@@ -10,7 +10,6 @@ using Seldetro.Droid.CustomControls;
 using Seldetro.Core.Models.Enums.Error;
 using Android.App;
 using Android.Widget;
-using ApplicationException = Seldetro.Core.Exceptions.ApplicationException;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.ViewModels.EventActions.Tags;
 using Seldetro.Droid.CustomControls.DateTime;

@@ -5,11 +5,9 @@ using Android.Widget;
 using Seldetro.Core.ViewModels;
 using Seldetro.Core.ViewModels.EventActions;
 using Seldetro.Droid.Utiles;
-using Seldetro.Droid.CustomControls.Buttons;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Seldetro.Droid.CustomControls;
-using Seldetro.Core.ViewModels.DataImportViewModel.DataImportControl;
 using Seldetro.Droid.CustomControls.DateTime;
 using MvvmCross.UI;
 

@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using Seldetro.Core.ViewModels.KPI;
 using Seldetro.Droid.Adapters;
-using Seldetro.Droid.Adapters.Binds;
 using Seldetro.Droid.CustomControls.Pager;
 using Seldetro.Droid.Utiles;
 using MvvmCross.Binding.BindingContext;
@@ -172,7 +171,7 @@ namespace Seldetro.Droid.Views.Frags.KPI.Control
 
                     switch (breedingWindow.GraphType)
                     {
-                        case Core.Enums.KpiGraphType.OneLevel:
+                        case Core.Enums.KpiGraphType.Gradient:
                             // OneLevel draws a single gradient range over the whole scale, so only
                             // the first range adds a bar. Later ranges still add labels.
                             if (isFirst)
@@ -197,11 +196,11 @@ namespace Seldetro.Droid.Views.Frags.KPI.Control
                                 linearScale.Ranges.Add(linearRange);
                             }
                             break;
-                        case Core.Enums.KpiGraphType.BarGraph:
+                        case Core.Enums.KpiGraphType.Bar:
                             var range = GetRangeBar(rangeModel);
                             linearScale.Ranges.Add(range);
                             break;
-                        case Core.Enums.KpiGraphType.EnhancedBarGraph:
+                        case Core.Enums.KpiGraphType.EnhancedBar:
                             // EnhancedBarGraph makes the widths continue from one range to the
                             // next. This relies on index i in Ranges matching i in the scale's
                             // ranges, which holds only because every range adds exactly one bar.

@@ -9,7 +9,6 @@ using Seldetro.Core.ViewModels;
 using Android.Runtime;
 using static MvvmCross.Platforms.Android.Binding.BindingContext.MvxBindingContextOwnerExtensions;
 using Seldetro.Droid.Extensions;
-using Seldetro.Core.Lexicon;
 using Seldetro.Droid.Helpers;
 
 namespace Seldetro.Droid.Views.Frags.Menus

@@ -9,7 +9,6 @@ using Seldetro.Core.ViewModels;
 using Android.Runtime;
 using Seldetro.Droid.CustomControls;
 using Seldetro.Droid.Extensions;
-using Seldetro.Core.Lexicon;
 using Seldetro.Droid.Helpers;
 using Android.Text;
 using Android.Widget;

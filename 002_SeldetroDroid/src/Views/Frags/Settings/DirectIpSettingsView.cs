@@ -16,7 +16,6 @@ using MvvmCross.Droid.Support.V7.AppCompat;
 using MvvmCross.Platforms.Android.Binding;
 using Seldetro.Core.Interfaces;
 using static MvvmCross.Platforms.Android.Binding.BindingContext.MvxBindingContextOwnerExtensions;
-using Seldetro.Core.Lexicon;
 using Seldetro.Core.Helpers;
 using static Android.Views.View;
 

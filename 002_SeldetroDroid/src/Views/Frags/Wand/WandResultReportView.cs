@@ -215,7 +215,7 @@ namespace Seldetro.Droid.Views.Frags.Wand
             // submenu option has no fixed id here.
             if (IsQuickSortMenuItem(item))
             {
-                ViewModel.AppServices.NavigationService.NavigateToView(ViewModelType.WandQuickSortView);
+                ViewModel.AppServices.NavigationService.NavigateToView(ViewModelType.QuickSortViewModel);
                 return base.OnOptionsItemSelected(item);
             }
 

@@ -2,7 +2,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Seldetro.Core.Consts;
 using Seldetro.Core.ViewModels.AddEntity.Animal;
 using Seldetro.Core.ViewModels.AddEntity.Group;
 using Seldetro.Droid.Adapters;
@@ -15,19 +14,15 @@ using Felipecsl.GifImageViewLib;
 using MvvmCross;
 using MvvmCross.Droid.Support.V4;
 using System;
-using Seldetro.Core.Animations.Animation;
 using Seldetro.Core.IProviders;
 using Seldetro.Core.Models.Enums;
-using Seldetro.Core.ViewModels.AbstractViewModels;
 using Seldetro.Core.ViewModels.WorkingList.Dialogs;
-using Seldetro.Droid.Animations;
 using Seldetro.Droid.CustomControls.DateTime;
 using Android.Content;
 using Seldetro.Core.ViewModels.WorkingList;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Base;
-using Seldetro.Core.ViewModels.MvxViewModels;
 
 namespace Seldetro.Droid.Views.Frags.AddEntity.AddCow
 {
@@ -38,7 +33,7 @@ namespace Seldetro.Droid.Views.Frags.AddEntity.AddCow
     {
         private CustomDateTimePickerControl _calvingDatePicker;
         private CustomAutoCompleteTextView _customAutoCompleteRenrevelTagNumber;
-        private GifImageView _nfcGifImage;
+        private Felipecsl.GifImageViewLib.GifImageView _nfcGifImage;
 
 
         private DeleteDialog _deleteDialog;
@@ -80,7 +75,7 @@ namespace Seldetro.Droid.Views.Frags.AddEntity.AddCow
 
             _calvingDatePicker = rootView.FindViewById<CustomDateTimePickerControl>(Resource.Id.add_cow_stage2_ctdtpc_calving_date);
             _customAutoCompleteRenrevelTagNumber = rootView.FindViewById<CustomAutoCompleteTextView>(Resource.Id.add_cow_input_cacte_renrevel_tag_number);
-            _nfcGifImage = rootView.FindViewById<GifImageView>(Resource.Id.add_cow_stage2_giv_nfc);
+            _nfcGifImage = rootView.FindViewById<Felipecsl.GifImageViewLib.GifImageView>(Resource.Id.add_cow_stage2_giv_nfc);
 
             SetNfcAnimation();
 

@@ -1,7 +1,6 @@
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Seldetro.Core.Consts;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Enums.Error;
 using Seldetro.Core.ViewModels;
@@ -55,13 +54,13 @@ namespace Seldetro.Droid.Views.Frags.AddEntity.AddGroup
             // Dictionary.Add throws on a duplicate key, so this must run once per view instance.
             TagForView.Add("groupNumber", TxtGroupNumber);
 
-            ErrorsAction.Add(ErrorTypes.FieldCantBeEmpty, () => TxtGroupName);
-            ErrorsAction.Add(ErrorTypes.EnterLengthExceedsTheMaximumLength, () => TxtGroupName);
+            ErrorsAction.Add(ErrorTypes.GroupNameCannotBeEmpy, () => TxtGroupName);
+            ErrorsAction.Add(ErrorTypes.GroupNameGreaterThanMaxLength, () => TxtGroupName);
             ErrorsAction.Add(ErrorTypes.DidNotEnterEnoughTwoCharacters, () => TxtGroupName);
             ErrorsAction.Add(ErrorTypes.TheFieldContainsForbiddenSigns, () => TxtGroupName);
-            ErrorsAction.Add(ErrorTypes.NumberFieldCantBeEmpty, () => TxtGroupNumber);
-            ErrorsAction.Add(ErrorTypes.NumberEnteredIsNotCorectt, () => TxtGroupNumber);
-            ErrorsAction.Add(ErrorTypes.NumberEnteredIsExistAlreadyInGroups, () => TxtGroupNumber);
+            ErrorsAction.Add(ErrorTypes.GroupNumberCannotBeEmpy, () => TxtGroupNumber);
+            ErrorsAction.Add(ErrorTypes.GroupNumberShouldNotBeNegative, () => TxtGroupNumber);
+            ErrorsAction.Add(ErrorTypes.GroupNumberAlreadyExist, () => TxtGroupNumber);
 
         }
     }

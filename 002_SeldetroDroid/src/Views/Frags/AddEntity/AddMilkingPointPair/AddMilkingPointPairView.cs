@@ -4,7 +4,6 @@ using Android.Text;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using Seldetro.Core.Consts;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Enums.Error;
 using Seldetro.Core.ViewModels;

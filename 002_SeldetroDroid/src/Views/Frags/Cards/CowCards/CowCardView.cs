@@ -32,7 +32,7 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
         private readonly List<CardTabs> _tabMapping = new List<CardTabs>
         {
             CardTabs.Events,
-            CardTabs.Graph,
+            CardTabs.Chart,
             CardTabs.Details
         };
 
@@ -159,7 +159,7 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
             // the item's title; duplicate titles run only the first match.
             ViewModel.SetupMenus
                 ?.FirstOrDefault(s => s.Title == item.ToString())
-                ?.Command?.Execute();
+                ?.Command?.Execute(null);
             
             return base.OnOptionsItemSelected(item);
         }
@@ -169,7 +169,7 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
             base.OnResume();
             // Coming back to the graph tab restores free rotation, since OnPause may have forced
             // portrait.
-            if (SelectedTab == CardTabs.Graph && ParentActivity.RequestedOrientation != ScreenOrientation.User)
+            if (SelectedTab == CardTabs.Chart && ParentActivity.RequestedOrientation != ScreenOrientation.User)
             {
                 ParentActivity.RequestedOrientation = ScreenOrientation.User;
             }
@@ -214,15 +214,15 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
             ViewPager.SetCurrentItem(currentItem, false);
 
             _tabItemEvents.Visibility = !ViewModel.Tabs.ContainsKey(CardTabs.Events) ? ViewStates.Gone : ViewStates.Visible;
-            _tabItemGraph.Visibility = !ViewModel.Tabs.ContainsKey(CardTabs.Graph) ? ViewStates.Gone : ViewStates.Visible;
+            _tabItemGraph.Visibility = !ViewModel.Tabs.ContainsKey(CardTabs.Chart) ? ViewStates.Gone : ViewStates.Visible;
             _tabItemDetails.Visibility = !ViewModel.Tabs.ContainsKey(CardTabs.Details) ? ViewStates.Gone : ViewStates.Visible;
 
             SetTabStyle(_tabItemDetails, SelectedTab == CardTabs.Details);
-            SetTabStyle(_tabItemGraph, SelectedTab == CardTabs.Graph);
+            SetTabStyle(_tabItemGraph, SelectedTab == CardTabs.Chart);
             SetTabStyle(_tabItemEvents, SelectedTab == CardTabs.Events);
 
             // Only the graph may rotate; every other tab pins the screen to portrait.
-            if (SelectedTab == CardTabs.Graph)
+            if (SelectedTab == CardTabs.Chart)
                 ParentActivity.RequestedOrientation = ScreenOrientation.User; 
             else
                 ParentActivity.RequestedOrientation = ScreenOrientation.Portrait;

@@ -137,12 +137,12 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
         {
             base.OnResume();
             
-            // Landscape maps to Vertical and portrait maps to Horizontal. ChangeOrientation sets
+            // The screen orientation is passed on as is. ChangeOrientation sets
             // the same value again for portrait and landscape and also switches which legend is
             // shown.
             ViewModel.Orientation = Resources.Configuration.Orientation == global::Android.Content.Res.Orientation.Landscape
-                ? Orientation.Vertical
-                : Orientation.Horizontal;
+                ? Orientation.Landscape
+                : Orientation.Portrait;
             ChangeOrientation(Resources.Configuration.Orientation);
         }
 
@@ -183,12 +183,12 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
                 case global::Android.Content.Res.Orientation.Portrait:
                     _legendLandscapeLayout.Visibility = ViewStates.Gone;
                     _legendPortraitLayout.Visibility = ViewStates.Visible;
-                    ViewModel.Orientation = Orientation.Horizontal;
+                    ViewModel.Orientation = Orientation.Portrait;
                     break;
                 case global::Android.Content.Res.Orientation.Landscape:
                     _legendLandscapeLayout.Visibility = ViewStates.Visible;
                     _legendPortraitLayout.Visibility = ViewStates.Gone;
-                    ViewModel.Orientation = Orientation.Vertical;
+                    ViewModel.Orientation = Orientation.Landscape;
                     break;
             }
         }

@@ -10,7 +10,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.BranchCharts
 {
     public class BranchRoutineHeatStressView : RoutineHeatStressView
     {
-        public override GraphType GraphType => GraphType.BranchRoutineHeatStress;
+        public override GraphType GraphType => GraphType.BranchHeatStressGraph;
 
         /// <summary>
         /// Fixed 0–600 scale with ticks every 50, shared by the three series.
@@ -31,9 +31,9 @@ namespace Seldetro.Droid.Views.Frags.Charts.BranchCharts
             
             var taskList = new List<Task>();
             
-            SetChartSeries(model.Series.AverageDailyRumination, SeriesNames.Rumination, taskList);
-            SetChartSeries(model.Series.AverageDailyEating, SeriesNames.Eating, taskList);
-            SetChartSeries(model.Series.AverageDailyPanting, SeriesNames.Panting, taskList);
+            SetChartSeries(model.Series.AverageDailyRumination, SeriesNames.AverageDailyRumination, taskList);
+            SetChartSeries(model.Series.AverageDailyEating, SeriesNames.AverageDailyEating, taskList);
+            SetChartSeries(model.Series.AverageDailyPanting, SeriesNames.AverageDailyPanting, taskList);
 
 
             // This returns once the first series task finishes; the others keep running without

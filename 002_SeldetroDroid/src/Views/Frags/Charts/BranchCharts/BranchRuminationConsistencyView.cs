@@ -5,7 +5,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.BranchCharts
 {
     public class BranchRuminationConsistencyView : BaseGroupConsistencyView
     {
-        public override GraphType GraphType => GraphType.BranchRuminationConsistency;
+        public override GraphType GraphType => GraphType.BranchConsistencyGraph;
 
         /// <summary>
         /// This chart shows no annotations.

@@ -19,7 +19,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
     /// </summary>
     public class HealthChartView : BaseHealthChartView
     {
-        public override GraphType GraphType => GraphType.Health;
+        public override GraphType GraphType => GraphType.HealthGraph;
 
         protected override async Task AddGraphData()
         {
@@ -44,10 +44,10 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
 
                 // Each call may append its loading task to taskList; all are awaited together
                 // after the annotations.
-                SetChartSeries(model.Series.ActivityChange, SeriesNames.Activity, taskList);
-                SetChartSeries(model.Series.Rumination24Hours, SeriesNames.Rumination24HoursAvg, taskList);
-                SetChartSeries(model.Series.ConductivityChange, SeriesNames.ConductivityDeviation, taskList);
-                SetChartSeries(model.Series.MilkChangePercentage, SeriesNames.MilkAnalysis, taskList);
+                SetChartSeries(model.Series.ActivityChange, SeriesNames.ActivityChange, taskList);
+                SetChartSeries(model.Series.Rumination24Hours, SeriesNames.Rumination24Hours, taskList);
+                SetChartSeries(model.Series.ConductivityChange, SeriesNames.ConductivityChange, taskList);
+                SetChartSeries(model.Series.MilkChangePercentage, SeriesNames.MilkChangePercentage, taskList);
 
                 await InitAnnotations(ChartVm.AnnotationWrappers.Value, model.Events.IsSelected);
 

@@ -15,7 +15,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
 {
     public class HealthFinishingChartView : BaseHealthChartView
     {
-        public override GraphType GraphType => GraphType.HealthFinishing;
+        public override GraphType GraphType => GraphType.FinishingHealthGraph;
 
         protected override async Task AddGraphData()
         {
@@ -42,7 +42,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
                 taskList.Add(AddHealthSeries());
                 taskList.Add(AddHealthThresholdSeries());
 
-                SetChartSeries(model.Series.ActivityTrend, SeriesNames.Temperature, taskList);
+                SetChartSeries(model.Series.ActivityTrend, SeriesNames.ActivityTrend, taskList);
 
 
                 await InitAnnotations(ChartVm.AnnotationWrappers.Value, model.Events.IsSelected);

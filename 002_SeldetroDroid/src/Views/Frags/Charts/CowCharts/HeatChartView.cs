@@ -18,7 +18,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
     /// </summary>
     public class HeatChartView : BaseCowChartView
     {
-        public override GraphType GraphType => GraphType.Heat;
+        public override GraphType GraphType => GraphType.ReproductionGraph;
 
         protected override async Task AddGraphData()
         {
@@ -40,10 +40,10 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
 
             ChartVm.IsLoading = false;
 
-            SetChartSeries(model.Series.ActivityChange, SeriesNames.Activity, taskList);
-            SetChartSeries(model.Series.Rumination24Hours, SeriesNames.Rumination24HoursAvg, taskList);
-            SetChartSeries(model.Series.ConductivityChange, SeriesNames.ConductivityDeviation, taskList);
-            SetChartSeries(model.Series.MilkChangePercentage, SeriesNames.MilkAnalysis, taskList);
+            SetChartSeries(model.Series.ActivityChange, SeriesNames.ActivityChange, taskList);
+            SetChartSeries(model.Series.Rumination24Hours, SeriesNames.Rumination24Hours, taskList);
+            SetChartSeries(model.Series.ConductivityChange, SeriesNames.ConductivityChange, taskList);
+            SetChartSeries(model.Series.MilkChangePercentage, SeriesNames.MilkChangePercentage, taskList);
 
 
             await InitAnnotations(ChartVm.AnnotationWrappers.Value, model.Events.IsSelected);

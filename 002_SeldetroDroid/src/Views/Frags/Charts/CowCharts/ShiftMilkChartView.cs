@@ -14,11 +14,10 @@ using Seldetro.Core.Enums;
 using Seldetro.Core.Extensions;
 using Seldetro.Core.Helpers;
 using Seldetro.Core.Infra.ExtensionMethods;
-using Seldetro.Core.Infra.ExtensionMethods.LinqExtentionMethods;
+using static Seldetro.Core.Infra.ExtensionMethods.LinqExtentionMethods;
 using Seldetro.Core.Models.Chart;
 using Seldetro.Core.Models.Chart.Enums;
 using Seldetro.Core.Models.Chart.ShiftMilk;
-using Seldetro.Droid.Permissions.Features;
 using Seldetro.Droid.Utiles;
 using Seldetro.Droid.Views.Frags.Charts.Controls;
 using Com.Syncfusion.Charts;
@@ -49,9 +48,9 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
 
         private Dictionary<DateTime, double?> _seriesMaximumsDictionary = new Dictionary<DateTime, double?>();
 
-        private bool IsPoundScaleUnit => ChartVm.ScaleUnit == ScaleUnit.Lb;
+        private bool IsPoundScaleUnit => ChartVm.ScaleUnit == ScaleUnit.pound;
 
-        public override GraphType GraphType => GraphType.ShiftMilk;
+        public override GraphType GraphType => GraphType.ShiftMilkGraph;
 
         protected override async Task AddGraphData()
         {
@@ -226,14 +225,14 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
 
                 markerDrawableFirst.SetSize(MarkerSide, MarkerSide);
                 markerDrawableFirst.SetShape(ShapeType.Oval);
-                markerDrawableFirst.SetColor(GetColorByMarkerType(LegendPointModelType.ShiftMilkFeed).ToArgb());
+                markerDrawableFirst.SetColor(GetColorByMarkerType(LegendPointModelType.Calculated).ToArgb());
                 markerDrawableFirst.SetCornerRadius(MarkerSide / 2f);
 
                 var markerDrawableSecond = new GradientDrawable();
 
                 markerDrawableSecond.SetSize(MarkerSide, MarkerSide);
                 markerDrawableSecond.SetShape(ShapeType.Oval);
-                markerDrawableSecond.SetColor(GetColorByMarkerType(LegendPointModelType.ShiftAlert).ToArgb());
+                markerDrawableSecond.SetColor(GetColorByMarkerType(LegendPointModelType.Manual).ToArgb());
                 markerDrawableSecond.SetCornerRadius(MarkerSide / 2f);
 
                 var markerFirst = new View(Context) { Background = markerDrawableFirst };
@@ -274,7 +273,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
             // Points of type Never carry no marker. A date seen twice with different types becomes
             // one entry flagged true, shown as a feed dot above an alert dot; a repeat of the same
             // type is ignored.
-            foreach (var point in graphResult.Series.SelectMany(series => series.Values.Where(point => point.Type != LegendPointModelType.Never)))
+            foreach (var point in graphResult.Series.SelectMany(series => series.Values.Where(point => point.Type != LegendPointModelType.Na)))
             {
                 var resultPoint = resultDictionary.Keys.FirstOrDefault(x => x.Date == point.Date);
 
@@ -299,9 +298,9 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
         {
             switch (type)
             {
-                case LegendPointModelType.ShiftMilkFeed:
+                case LegendPointModelType.Calculated:
                     return AppThemeUtil.GetAppColor("#E42420");
-                case LegendPointModelType.ShiftAlert:
+                case LegendPointModelType.Manual:
                     return AppThemeUtil.GetAppColor("#FFBAB2");
                 default:
                     return Color.Black;

@@ -13,7 +13,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
     /// </summary>
     public class FinishingDailyHeatstressView : BaseDailyHeatstressView
     {
-        public override GraphType GraphType => GraphType.FinishingGroupDailyHeatstress;
+        public override GraphType GraphType => GraphType.FinishingGroupDailyHeatStressGraph;
 
         protected override async Task AddGraphData()
         {

@@ -9,7 +9,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
     /// </summary>
     public class FinishingGroupConsistencyView : BaseGroupConsistencyView
     {
-        public override GraphType GraphType => GraphType.FinishingGroupResponseConsistency;
+        public override GraphType GraphType => GraphType.FinishingGroupConsistencyGraph;
 
         protected override async Task AddAnnotations()
         {

@@ -30,7 +30,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
         {
             var taskList = new List<Task>();
 
-            var task = SetChartDataTask(SeriesNames.Eating);
+            var task = SetChartDataTask(SeriesNames.AverageActivity);
             taskList.Add(task);
             // Eating is awaited before anything else so the loading indicator can be cleared as
             // soon as the first series shows.
@@ -38,33 +38,33 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
 
             BaseChartVm.IsLoading = false;
 
-            var chartLegendItem = ChartHelper.GetChartLegendItem(SeriesNames.Rumination);
+            var chartLegendItem = ChartHelper.GetChartLegendItem(SeriesNames.CurrentActivity);
             // Without a legend entry or data for rumination, the chart stops after eating and no
             // threshold band is drawn.
             if (chartLegendItem == null)
                 return;
 
-            var serie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.Rumination);
+            var serie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.CurrentActivity);
             if (serie == null)
                 return;
 
             var series = AddSeries(chartLegendItem);
-            var sfDataPoints = await ChartHelper.GetSFDataPointAsync(serie.Values, SeriesNames.Rumination);
-            task = SetChartDataTask(SeriesNames.Rumination, series, sfDataPoints);
+            var sfDataPoints = await ChartHelper.GetSFDataPointAsync(serie.Values, SeriesNames.CurrentActivity);
+            task = SetChartDataTask(SeriesNames.CurrentActivity, series, sfDataPoints);
             taskList.Add(task);
 
             await task;
 
             BaseChartVm.IsLoading = false;
 
-            var maxThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.MaxThresholdRange);
-            var minThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.MinThresholdRange);
+            var maxThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.STDActivityUpper);
+            var minThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.STDActivityLower);
 
             // The band needs both bounds; if either series is missing, none is drawn.
             if (maxThresholdSerie == null || minThresholdSerie == null)
                 return;
 
-            await CreateRangeAreaSerise(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.MinThresholdRange);
+            await CreateRangeAreaSerise(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.STDActivityLower);
 
             // All added tasks have already been awaited here, so this returns at once.
             if (taskList.Count > 0)

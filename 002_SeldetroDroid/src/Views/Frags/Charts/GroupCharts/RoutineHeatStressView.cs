@@ -12,7 +12,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
     /// </summary>
     public class RoutineHeatStressView : BaseGroupChartView
     {
-        public override GraphType GraphType => GraphType.HourlyHeatStress;
+        public override GraphType GraphType => GraphType.RoutineHeatStress;
 
         protected override int MaxDays => 48;
         protected override int MinDays => 8;

@@ -12,7 +12,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
     /// </summary>
     public class RoutineRuminationView : BaseGroupChartView
     {
-        public override GraphType GraphType => GraphType.RoutineActivityRuminationOnly;
+        public override GraphType GraphType => GraphType.RoutineRumination;
 
         protected override int MaxDays => 48;
         protected override int MinDays => 8;
@@ -28,7 +28,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
         protected override async Task AddGraphData()
         {
             var taskList = new List<Task>();
-            var chartLegendItem = ChartHelper.GetChartLegendItem(SeriesNames.Rumination);
+            var chartLegendItem = ChartHelper.GetChartLegendItem(SeriesNames.CurrentRumination);
             if (chartLegendItem == null)
                 return;
 
@@ -36,27 +36,27 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
             // data is found.
             var series = AddSeries(chartLegendItem);
 
-            var serie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.Rumination);
+            var serie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.CurrentRumination);
             if (serie == null)
                 return;
 
-            var sfDataPoints = await ChartHelper.GetSFDataPointAsync(serie.Values, SeriesNames.Rumination);
-            var task = SetChartDataTask(SeriesNames.Rumination, series, sfDataPoints);
+            var sfDataPoints = await ChartHelper.GetSFDataPointAsync(serie.Values, SeriesNames.CurrentRumination);
+            var task = SetChartDataTask(SeriesNames.CurrentRumination, series, sfDataPoints);
             taskList.Add(task);
 
             // Loading is cleared only after the baseline finishes; the rumination task may still
             // be running.
-            await SetChartDataTask(SeriesNames.RuminationBaseline);
+            await SetChartDataTask(SeriesNames.AverageRumination);
             BaseChartVm.IsLoading = false;
 
-            var maxThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.MaxThresholdRange);
-            var minThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.MinThresholdRange);
+            var maxThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.STDRuminationUpper);
+            var minThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.STDRuminationLower);
 
             // The band needs both bounds; if either series is missing, none is drawn.
             if (maxThresholdSerie == null || minThresholdSerie == null)
                 return;
 
-            await CreateRangeAreaSerise(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.MinThresholdRange);
+            await CreateRangeAreaSerise(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.STDRuminationLower);
 
             // Waits for the rumination task if it has not finished yet.
             if (taskList.Count > 0)

@@ -9,7 +9,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
     /// </summary>
     public class RuminationConsistencyView : BaseGroupConsistencyView
     {
-        public override GraphType GraphType => GraphType.RuminationConsistency;
+        public override GraphType GraphType => GraphType.RoutineRuminationConsistency;
 
         protected override async Task AddAnnotations()
         {

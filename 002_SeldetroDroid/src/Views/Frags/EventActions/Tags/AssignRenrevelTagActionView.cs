@@ -5,12 +5,10 @@ using Android.Widget;
 using Seldetro.Core.ViewModels;
 using Seldetro.Core.ViewModels.EventActions;
 using Seldetro.Droid.Utiles;
-using Seldetro.Droid.CustomControls.Buttons;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Seldetro.Core.ViewModels.EventActions.Tags;
 using Seldetro.Droid.CustomControls;
-using Seldetro.Core.ViewModels.DataImportViewModel.DataImportControl;
 using Seldetro.Core.Models.Enums.Error;
 using Android.Text;
 using Felipecsl.GifImageViewLib;
@@ -44,7 +42,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions.Tags
             StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(2131230859);
             // Must be set before the posted animation callback runs; if it is still null then, no
             // animation plays.
-            _nfcGifImage = _rootView.FindViewById<GifImageView>(2131231246);
+            _nfcGifImage = _rootView.FindViewById<Felipecsl.GifImageViewLib.GifImageView>(2131231246);
 
             return _rootView;
         }
@@ -61,7 +59,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions.Tags
         protected override void AddErrorsAction()
         {
             base.AddErrorsAction();
-            ErrorsAction.Add(ErrorTypes.TagNumber, () => _selectTagAutoComplete);
+            ErrorsAction.Add(ErrorTypes.TagNumberNotValid, () => _selectTagAutoComplete);
         }
     }
 }

@@ -5,14 +5,12 @@ using Android.Widget;
 using Seldetro.Core.ViewModels;
 using Seldetro.Core.ViewModels.EventActions;
 using Seldetro.Droid.Utiles;
-using Seldetro.Droid.CustomControls.Buttons;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Seldetro.Core.ViewModels.EventActions.Tags;
 using Seldetro.Core.Models.Enums.Error;
 using Seldetro.Droid.CustomControls;
 using Android.Text;
-using Seldetro.Core.ViewModels.DataImportViewModel.DataImportControl;
 using Felipecsl.GifImageViewLib;
 using Seldetro.Droid.CustomControls.Dialogs.WorkingList;
 using Seldetro.Core.ViewModels.NFC;
@@ -41,7 +39,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions.Tags
             StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(2131230971);
             // Must be set before the posted animation callback runs; if it is still null then, no
             // animation plays.
-            _nfcGifImage = _rootView.FindViewById<GifImageView>(2131231246);
+            _nfcGifImage = _rootView.FindViewById<Felipecsl.GifImageViewLib.GifImageView>(2131231246);
 
             return _rootView;
         }
@@ -58,7 +56,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions.Tags
         protected override void AddErrorsAction()
         {
             base.AddErrorsAction();
-            ErrorsAction.Add(ErrorTypes.TagNumber, () => _selectTagAutoComplete);
+            ErrorsAction.Add(ErrorTypes.TagNumberNotValid, () => _selectTagAutoComplete);
         }
     }
 }

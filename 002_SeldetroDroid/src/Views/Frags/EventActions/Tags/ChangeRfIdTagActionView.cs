@@ -5,7 +5,6 @@ using Android.Widget;
 using Seldetro.Core.ViewModels;
 using Seldetro.Core.ViewModels.EventActions;
 using Seldetro.Droid.Utiles;
-using Seldetro.Droid.CustomControls.Buttons;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Seldetro.Core.ViewModels.EventActions.Tags;
@@ -40,7 +39,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions.Tags
         {
             base.AddErrorsAction();
             // TagNumber errors highlight the tag entry field.
-            ErrorsAction.Add(ErrorTypes.TagNumber, () => _selectTagAutoComplete);
+            ErrorsAction.Add(ErrorTypes.TagNumberNotValid, () => _selectTagAutoComplete);
         }
     }
 }

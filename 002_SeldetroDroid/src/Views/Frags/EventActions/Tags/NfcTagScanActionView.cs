@@ -24,7 +24,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions.Tags
     public class NfcTagScanActionView<T> : BaseActionView<T> where T : ActionBaseViewModel
     {
         DeleteDialog _deleteDialog;
-        protected GifImageView _nfcGifImage;
+        protected Felipecsl.GifImageViewLib.GifImageView _nfcGifImage;
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {

@@ -5,7 +5,6 @@ using Android.Widget;
 using Seldetro.Core.ViewModels;
 using Seldetro.Core.ViewModels.EventActions;
 using Seldetro.Droid.Utiles;
-using Seldetro.Droid.CustomControls.Buttons;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Seldetro.Core.ViewModels.EventActions.Tags;

@@ -91,7 +91,7 @@ namespace Seldetro.Droid.Views.Frags.Terminal.AllMilkingPoints
             base.OnCreateView(inflater, container, savedInstanceState);
             CurrentRootView = this.BindingInflate(ResId, null);
             CurrentRootView.AddGradientBackGround();
-            ParentActivity.HideActionBar();
+            ParentActivity.HideActionBar(false);
             _notPairedRecyclerView = CurrentRootView.FindViewById<MvxRecyclerView>(Resource.Id.not_paired_points_recycler);
             _notPairedRecyclerView?.SetLayoutManager(new GridLayoutManager(Context, ColumnsCount, GridLayoutManager.Vertical, false));
             
@@ -180,7 +180,7 @@ namespace Seldetro.Droid.Views.Frags.Terminal.AllMilkingPoints
             // The quick sort submenu entry is recognised by its title, not an id.
             if (IsQuickSortMenuItem(item))
             {
-                ViewModel.AppServices.NavigationService.NavigateToView(ViewModelType.MilkingPointSortDialog);
+                ViewModel.AppServices.NavigationService.NavigateToView(ViewModelType.QuickSortViewModel);
                 
                 return base.OnOptionsItemSelected(item);
             }

@@ -80,7 +80,7 @@ namespace Seldetro.Droid.Views.Frags.Terminal.MilkingPoint
         {
             if (item.ItemId == Resource.Id.actionbar_quick_sort)
             {
-                ViewModel.AppServices.NavigationService.NavigateToView(ViewModelType.MilkingPointSortDialog);
+                ViewModel.AppServices.NavigationService.NavigateToView(ViewModelType.QuickSortViewModel);
                 
                 return base.OnOptionsItemSelected(item);
             }

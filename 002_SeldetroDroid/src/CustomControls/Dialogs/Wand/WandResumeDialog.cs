@@ -1,0 +1,61 @@
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using Seldetro.Core.ViewModels.Wand.Dialogs;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+
+namespace Seldetro.Droid.CustomControls.Dialogs.Wand
+{
+    /// <summary>
+    /// Asks whether to begin a new wand action or resume the previous one, and runs the chosen
+    /// callback of the view model; the header icon closes it without choosing.
+    /// </summary>
+    public class WandResumeDialog : BaseMvxDailogFragment<WandResumeActionViewModel>
+    {
+        private ImageView _cancelImage;
+        private Button _newButton;
+        private Button _resumeButton;
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            Dialog.Window.RequestFeature(WindowFeatures.NoTitle);
+            Dialog.Window.SetGravity(GravityFlags.Center);
+
+            var view = this.BindingInflate(Resource.Layout.wand_resume_dialog, null);
+            _cancelImage = view.FindViewById<ImageView>(Resource.Id.header_cancel_image);
+            _cancelImage.Click += CancelImage_Click;
+            _newButton = view.FindViewById<Button>(Resource.Id.new_button);
+            _newButton.Click += NewButton_Click;
+            _resumeButton = view.FindViewById<Button>(Resource.Id.resume_button);
+            _resumeButton.Click += ResumeButton_Click;
+
+            return view;
+        }
+
+        public override void OnDestroyView()
+        {
+            base.OnDestroyView();
+            _cancelImage.Click -= CancelImage_Click;
+            _newButton.Click -= NewButton_Click;
+            _resumeButton.Click -= ResumeButton_Click;
+        }
+
+        private async void NewButton_Click(object sender, System.EventArgs e)
+        {
+            Dismiss();
+            await ViewModel.BeginNewAction();
+        }
+
+        private async void ResumeButton_Click(object sender, System.EventArgs e)
+        {
+            Dismiss();
+            await ViewModel.ResumeAction();
+        }
+
+        private void CancelImage_Click(object sender, System.EventArgs e)
+        {
+            Dismiss();
+        }
+    }
+}

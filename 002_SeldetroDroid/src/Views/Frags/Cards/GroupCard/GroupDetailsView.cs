@@ -1,0 +1,99 @@
+using Android.OS;
+using Android.Views;
+using Seldetro.Core.Interfaces;
+using Seldetro.Core.ViewModels.Cards.GroupCard;
+using Seldetro.Droid.CustomControls.Swipe;
+using Seldetro.Droid.Helpers;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Droid.Support.V4;
+
+namespace Seldetro.Droid.Views.Frags.Cards.GroupCard
+{
+    /// <summary>
+    /// Details page of the group card: the group's properties in a swipe list, closed when search
+    /// opens, with the dialogs the view model asks for.
+    /// </summary>
+    public class GroupDetailsView : BaseFragmentView<GroupDetailsViewModel>
+    {
+        private View _rootView;
+        private SwipeLinearLayout _swipeList;
+        private MvxDialogFragment _currentDialog;
+        private IDialogViewModel _currentDialogViewModel;
+
+        /// <summary>
+        /// A non-null value replaces the open dialog with a new one for that view model.
+        /// </summary>
+        public IDialogViewModel CurrentDialogViewModel
+        {
+            get => _currentDialogViewModel;
+            set
+            {
+                _currentDialogViewModel = value;
+                if (_currentDialogViewModel == null)
+                    return;
+
+                _currentDialog?.Dismiss();
+                _currentDialog = ViewFactory.CreateaDialogView(_currentDialogViewModel);
+                _currentDialog?.Show(FragmentManager.BeginTransaction(), _currentDialog.ToString());
+            }
+        }
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+
+            _rootView = this.BindingInflate(Resource.Layout.GroupDetailsView, null);
+
+            _swipeList = _rootView.FindViewById<SwipeLinearLayout>(Resource.Id.swipeContainer);
+            _swipeList.ControlOpen += SwipeListOnControlOpen;
+            _swipeList.ControlEntryFocusChanged = SwipeListControlEntryFocusChanged;
+            ParentActivity.SearchOpen += ParentActivityOnSearchOpen;
+
+            BindViewModel();
+
+            return _rootView;
+        }
+
+        private void BindViewModel()
+        {
+            var set = this.CreateBindingSet<GroupDetailsView, GroupDetailsViewModel>();
+            set.Bind(this).For(v => v.CurrentDialogViewModel).To(vm => vm.CurrentDialogViewModel);
+            set.Apply();
+        }
+
+        private void SwipeListOnControlOpen(bool isOpen)
+        {
+            if (isOpen && ParentActivity.IsSearchOpen)
+            {
+                ParentActivity.CloseSearchBar();
+            }
+        }
+
+        private void SwipeListControlEntryFocusChanged(bool focused)
+        {
+            // The card's tabs are hidden while an entry in the list has focus.
+            if (ParentFragment is GroupCardView groupCardView)
+            {
+                groupCardView.SetTabsVisibility(!focused);
+            }
+        }
+
+        private void ParentActivityOnSearchOpen(bool isOpen)
+        {
+            if (isOpen)
+            {
+                _swipeList?.CloseSwipe();
+            }
+        }
+
+        public override void OnDestroyView()
+        {
+            _swipeList.ControlOpen -= SwipeListOnControlOpen;
+            ParentActivity.SearchOpen -= ParentActivityOnSearchOpen;
+
+            _rootView = null;
+            _swipeList = null;
+            base.OnDestroyView();
+        }
+    }
+}

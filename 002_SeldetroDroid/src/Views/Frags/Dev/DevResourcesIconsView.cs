@@ -1,0 +1,28 @@
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Seldetro.Core.ViewModels.Dev;
+using MvvmCross.Droid.Support.V4;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+
+namespace Seldetro.Droid.Views.Frags.Dev
+{
+	/// <summary>
+	/// Icons tab of the developer resources screen; it shares the screen's view model.
+	/// </summary>
+	[Register("DevResourcesIconsView")]
+	public class DevResourcesIconsView
+		: MvxFragment<ResourcesViewModel>
+	{
+		public override View OnCreateView(
+			LayoutInflater inflater, ViewGroup container,
+			Bundle savedInstanceState)
+		{
+			base.OnCreateView(inflater, container, savedInstanceState);
+
+			return this.BindingInflate(
+				 Resource.Layout.DevResourcesIconsView,
+				 null);
+		}
+	}
+}
