@@ -4,9 +4,11 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading.Tasks;
 using Akavache;
+using MvvmCross;
 using MvvmCross.IoC;
 using Seldetro.Core.Helpers;
 using Seldetro.Core.Interfaces;
@@ -79,9 +81,40 @@ namespace Seldetro.Tests
     }
 
     /// <summary>
-    /// One container for the whole run: ApiHelper resolves IHttpService and ILoginService once, so the same doubles stay
-    /// registered; tests change what they answer.
+    /// ApiHelper resolves IHttpService and ILoginService once per process: it is first touched here, in a container of
+    /// its own, so that what it keeps hands each call to the service of the container current at the time.
     /// </summary>
+    public static class CurrentServices
+    {
+        private static readonly Lazy<bool> Primed = new Lazy<bool>(() =>
+        {
+            var ioc = MvxIoCProvider.Initialize();
+            ioc.RegisterSingleton(DispatchProxy.Create<IHttpService, Forward<IHttpService>>());
+            ioc.RegisterSingleton(DispatchProxy.Create<ILoginService, Forward<ILoginService>>());
+            _ = ApiHelper.HttpServiceInstance;
+            return true;
+        });
+
+        public static void PrimeApiHelper() => _ = Primed.Value;
+
+        public class Forward<T> : DispatchProxy where T : class
+        {
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                try
+                {
+                    return method.Invoke(Mvx.IoCProvider.Resolve<T>(), args);
+                }
+                catch (TargetInvocationException e)
+                {
+                    ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                    throw;
+                }
+            }
+        }
+    }
+
+    /// <summary>One container for the Mvx collection; tests change what its doubles answer.</summary>
     public class AppFixture : IDisposable
     {
         public const string BaseUrl = "http://farm.test/api";
@@ -94,6 +127,7 @@ namespace Seldetro.Tests
             BlobCache.DataFolder = Path.Combine(Path.GetTempPath(), "seldetro-tests-" + Guid.NewGuid().ToString("N"));
             Login.On("get_BaseUrl", _ => BaseUrl);
 
+            CurrentServices.PrimeApiHelper();
             var ioc = MvxIoCProvider.Initialize();
             ioc.RegisterSingleton<IDebugTraceProvider>(new DebugTraceProvider());
             ioc.RegisterSingleton<IBugfenderProvider>(Fake<IBugfenderProvider>.New().Object);
@@ -105,7 +139,6 @@ namespace Seldetro.Tests
             ioc.LazyConstructAndRegisterSingleton<IDashboardApiService, DashboardApiService>();
             ioc.LazyConstructAndRegisterSingleton<IGroupCardApiService, GroupCardApiService>();
             ioc.LazyConstructAndRegisterSingleton<ILocalCacheService, LocalCacheService>();
-            _ = ApiHelper.HttpServiceInstance;
         }
 
         public void Dispose()

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Android.App;
 using Android.Content;
@@ -9,6 +10,8 @@ using Android.Views;
 using Android.Widget;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Infra;
+using Seldetro.Core.Models.Enums.Error;
+using Seldetro.Core.Models.Errors;
 using Seldetro.Droid.CustomViews;
 using Seldetro.Droid.Extensions;
 
@@ -106,6 +109,31 @@ namespace Seldetro.Droid.Utiles
         public static void SetErrorControl(View view, bool hasError)
         {
             view?.SetBackgroundResource(hasError ? Resource.Drawable.background_control_error : Resource.Drawable.background_control_default);
+        }
+
+        /// <summary>
+        /// Marks the input of each error: the one its field name names in tagForView, else the one
+        /// errorsAction gives for its error type.
+        /// </summary>
+        public static void SetErrorControls(IEnumerable<ErrorModel> errors, Dictionary<string, View> tagForView, Dictionary<ErrorTypes, Func<View>> errorsAction, bool hasError)
+        {
+            foreach (var error in errors)
+            {
+                View errorView = null;
+                if (error.FieldName != null && tagForView.ContainsKey(error.FieldName))
+                {
+                    errorView = tagForView[error.FieldName];
+                }
+                else if (errorsAction.ContainsKey(error.Key))
+                {
+                    errorView = errorsAction[error.Key]();
+                }
+
+                if (errorView != null)
+                {
+                    SetErrorControl(errorView, hasError);
+                }
+            }
         }
 
         /// <summary>

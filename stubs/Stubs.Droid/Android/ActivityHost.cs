@@ -87,6 +87,19 @@ namespace Android.App
             }
         }
 
+        /// <summary>Forgets the activities, dialogs, toast, posted work and UI context, as a new process would (for tests).</summary>
+        public static void Reset()
+        {
+            _activities.Clear();
+            ShownDialogs.Clear();
+            LastToast = null;
+            UiContext = null;
+            lock (_pending)
+            {
+                _pending.Clear();
+            }
+        }
+
         /// <summary>Runs the work posted while no UiContext is set.</summary>
         public static void RunPending()
         {

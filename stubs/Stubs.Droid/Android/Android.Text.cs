@@ -55,28 +55,11 @@ namespace Android.Text
         public override string ToString() => _text;
     }
 
-    public class SpannableStringBuilder : Java.Lang.Object, IEditable
+    public class SpannableStringBuilder : SpannableString, IEditable
     {
-        private readonly string _text;
-
-        public SpannableStringBuilder(string text)
-        {
-            _text = text ?? string.Empty;
-        }
-
-        public int Length() => _text.Length;
-
-        public char CharAt(int index) => _text[index];
-
-        public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags)
+        public SpannableStringBuilder(string text) : base(text)
         {
         }
-
-        public IEnumerator<char> GetEnumerator() => _text.GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-
-        public override string ToString() => _text;
     }
 
     public class TextChangedEventArgs : EventArgs

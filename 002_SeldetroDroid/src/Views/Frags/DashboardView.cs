@@ -10,9 +10,10 @@ namespace Seldetro.Droid.Views.Frags
 {
     /// <summary>
     /// Home page in MainViewModel's content_frame: the favourite reports and the KPI of each
-    /// report category; the lists and their taps are bound in frag_dashboard.
+    /// report category; the lists and their taps are bound in frag_dashboard. It is the root of
+    /// the content frame, so it stays off the back stack and the drawer stays available.
     /// </summary>
-    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, true)]
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, false)]
     [Register("DashboardView")]
     public class DashboardView : BaseFragmentView<DashboardViewModel>
     {

@@ -24,24 +24,7 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingReport
                 _sortingReportPens.Clear();
                 foreach (var row in reportResponse.Rows ?? new List<SortingReportRowModel>())
                 {
-                    var sortingReportPenModel = GetSortingReportPen(row);
-
-                    var sortingReportPenGroupModel = sortingReportPenModel.SortingReportPenGroupModelItems.FirstOrDefault(g => g.GroupKey == AnimalsGroupKey);
-                    if (sortingReportPenGroupModel == null)
-                    {
-                        sortingReportPenGroupModel = new SortingReportPenGroupModel
-                        {
-                            GroupKey = AnimalsGroupKey,
-                            GroupName = TextSourceValueConverter.Instance.GetTranslation(AnimalsGroupKey),
-                            GroupIcon = "cow",
-                            TintColor = "#178B82",
-                            AnimalItems = new ObservableCollection<AnimalItem>()
-                        };
-                        sortingReportPenModel.SortingReportPenGroupModelItems.Add(sortingReportPenGroupModel);
-                    }
-
-                    sortingReportPenGroupModel.GroupCount++;
-                    AddAnimalToPenGroup(row, sortingReportPenGroupModel);
+                    AddAnimalToPenGroup(row, AnimalsGroupKey, TextSourceValueConverter.Instance.GetTranslation(AnimalsGroupKey), "cow");
                 }
 
                 // Shorter numbers first, so 2 comes before 10.

@@ -33,6 +33,30 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingReport
         }
 
         /// <summary>
+        /// Counts the row's animal in the group of its pen with that key, created on first use.
+        /// </summary>
+        protected void AddAnimalToPenGroup(SortingReportRowModel row, string groupKey, string groupName, string groupIcon)
+        {
+            var sortingReportPenModel = GetSortingReportPen(row);
+            var sortingReportPenGroupModel = sortingReportPenModel.SortingReportPenGroupModelItems.FirstOrDefault(g => g.GroupKey == groupKey);
+            if (sortingReportPenGroupModel == null)
+            {
+                sortingReportPenGroupModel = new SortingReportPenGroupModel
+                {
+                    GroupKey = groupKey,
+                    GroupName = groupName,
+                    GroupIcon = groupIcon,
+                    TintColor = "#178B82",
+                    AnimalItems = new ObservableCollection<AnimalItem>()
+                };
+                sortingReportPenModel.SortingReportPenGroupModelItems.Add(sortingReportPenGroupModel);
+            }
+
+            sortingReportPenGroupModel.GroupCount++;
+            AddAnimalToPenGroup(row, sortingReportPenGroupModel);
+        }
+
+        /// <summary>
         /// The tile's colour follows whether the animal was sorted.
         /// </summary>
         protected void AddAnimalToPenGroup(SortingReportRowModel row, SortingReportPenGroupModel sortingReportPenGroupModel)

@@ -2,7 +2,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Seldetro.Core.ViewModels.Wand.Dialogs;
-using MvvmCross.Platforms.Android.Binding.BindingContext;
 
 namespace Seldetro.Droid.CustomControls.Dialogs.Wand
 {
@@ -10,20 +9,15 @@ namespace Seldetro.Droid.CustomControls.Dialogs.Wand
     /// A wand error with an optional button that runs the view model's button action; the header
     /// icon closes it.
     /// </summary>
-    public class WandErrorDialog : BaseMvxDailogFragment<WandErrorDialogViewModel>
+    public class WandErrorDialog : BaseHeaderDialog<WandErrorDialogViewModel>
     {
-        private ImageView _cancelImage;
         private Button _actionButton;
+
+        protected override int ResId => Resource.Layout.wand_error_dialog;
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            base.OnCreateView(inflater, container, savedInstanceState);
-            Dialog.Window.RequestFeature(WindowFeatures.NoTitle);
-            Dialog.Window.SetGravity(GravityFlags.Center);
-
-            var view = this.BindingInflate(Resource.Layout.wand_error_dialog, null);
-            _cancelImage = view.FindViewById<ImageView>(Resource.Id.header_cancel_image);
-            _cancelImage.Click += CancelImage_Click;
+            var view = base.OnCreateView(inflater, container, savedInstanceState);
             _actionButton = view.FindViewById<Button>(Resource.Id.button);
             _actionButton.Click += ActionButton_Click;
 
@@ -33,7 +27,6 @@ namespace Seldetro.Droid.CustomControls.Dialogs.Wand
         public override void OnDestroyView()
         {
             base.OnDestroyView();
-            _cancelImage.Click -= CancelImage_Click;
             _actionButton.Click -= ActionButton_Click;
         }
 
@@ -47,11 +40,6 @@ namespace Seldetro.Droid.CustomControls.Dialogs.Wand
             {
                 await ViewModel.ButtonAction();
             }
-        }
-
-        private void CancelImage_Click(object sender, System.EventArgs e)
-        {
-            Dismiss();
         }
     }
 }

@@ -1,29 +1,28 @@
 using Android.OS;
 using Android.Views;
-using Android.Widget;
 using Seldetro.Core.ViewModels.Wand.Dialogs;
-using MvvmCross.Platforms.Android.Binding.BindingContext;
 
 namespace Seldetro.Droid.CustomControls.Dialogs.Wand
 {
     /// <summary>
-    /// Short card of the scanned animal; its button closes the dialog and opens the full cow card,
-    /// the header icon only closes it.
+    /// Short card of the scanned animal.
     /// </summary>
-    public class WandMiniCowCardDialog : BaseMvxDailogFragment<WandMiniCowCardViewModel>
+    public class WandMiniCowCardDialog : WandMiniCowCardDialog<WandMiniCowCardViewModel>
     {
-        private ImageView _cancelImage;
+        protected override int ResId => Resource.Layout.wand_mini_cow_card_dialog;
+    }
+
+    /// <summary>
+    /// Short card of an animal; its button closes the dialog and opens the full cow card, the
+    /// header icon only closes it.
+    /// </summary>
+    public abstract class WandMiniCowCardDialog<TViewModel> : BaseHeaderDialog<TViewModel> where TViewModel : WandMiniCowCardViewModel
+    {
         private View _goToAnimalCardButton;
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            base.OnCreateView(inflater, container, savedInstanceState);
-            Dialog.Window.RequestFeature(WindowFeatures.NoTitle);
-            Dialog.Window.SetGravity(GravityFlags.Center);
-
-            var view = this.BindingInflate(Resource.Layout.wand_mini_cow_card_dialog, null);
-            _cancelImage = view.FindViewById<ImageView>(Resource.Id.header_cancel_image);
-            _cancelImage.Click += CancelImage_Click;
+            var view = base.OnCreateView(inflater, container, savedInstanceState);
             _goToAnimalCardButton = view.FindViewById<View>(Resource.Id.go_to_animal_card_button);
             _goToAnimalCardButton.Click += GoToAnimalCardButton_Click;
 
@@ -33,7 +32,6 @@ namespace Seldetro.Droid.CustomControls.Dialogs.Wand
         public override void OnDestroyView()
         {
             base.OnDestroyView();
-            _cancelImage.Click -= CancelImage_Click;
             _goToAnimalCardButton.Click -= GoToAnimalCardButton_Click;
         }
 
@@ -41,11 +39,6 @@ namespace Seldetro.Droid.CustomControls.Dialogs.Wand
         {
             Dismiss();
             await ViewModel.OnGoToAnimalCard();
-        }
-
-        private void CancelImage_Click(object sender, System.EventArgs e)
-        {
-            Dismiss();
         }
     }
 }

@@ -2,7 +2,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Seldetro.Core.ViewModels.Wand.Dialogs;
-using MvvmCross.Platforms.Android.Binding.BindingContext;
 
 namespace Seldetro.Droid.CustomControls.Dialogs.Wand
 {
@@ -10,21 +9,16 @@ namespace Seldetro.Droid.CustomControls.Dialogs.Wand
     /// Asks whether to begin a new wand action or resume the previous one, and runs the chosen
     /// callback of the view model; the header icon closes it without choosing.
     /// </summary>
-    public class WandResumeDialog : BaseMvxDailogFragment<WandResumeActionViewModel>
+    public class WandResumeDialog : BaseHeaderDialog<WandResumeActionViewModel>
     {
-        private ImageView _cancelImage;
         private Button _newButton;
         private Button _resumeButton;
 
+        protected override int ResId => Resource.Layout.wand_resume_dialog;
+
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            base.OnCreateView(inflater, container, savedInstanceState);
-            Dialog.Window.RequestFeature(WindowFeatures.NoTitle);
-            Dialog.Window.SetGravity(GravityFlags.Center);
-
-            var view = this.BindingInflate(Resource.Layout.wand_resume_dialog, null);
-            _cancelImage = view.FindViewById<ImageView>(Resource.Id.header_cancel_image);
-            _cancelImage.Click += CancelImage_Click;
+            var view = base.OnCreateView(inflater, container, savedInstanceState);
             _newButton = view.FindViewById<Button>(Resource.Id.new_button);
             _newButton.Click += NewButton_Click;
             _resumeButton = view.FindViewById<Button>(Resource.Id.resume_button);
@@ -36,7 +30,6 @@ namespace Seldetro.Droid.CustomControls.Dialogs.Wand
         public override void OnDestroyView()
         {
             base.OnDestroyView();
-            _cancelImage.Click -= CancelImage_Click;
             _newButton.Click -= NewButton_Click;
             _resumeButton.Click -= ResumeButton_Click;
         }
@@ -51,11 +44,6 @@ namespace Seldetro.Droid.CustomControls.Dialogs.Wand
         {
             Dismiss();
             await ViewModel.ResumeAction();
-        }
-
-        private void CancelImage_Click(object sender, System.EventArgs e)
-        {
-            Dismiss();
         }
     }
 }

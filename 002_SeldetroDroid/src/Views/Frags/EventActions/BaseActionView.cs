@@ -98,23 +98,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions
             if (ViewModel?.ErrorsList == null || TagForView == null)
                 return;
 
-            foreach (var error in ViewModel.ErrorsList)
-            {
-                View errorView = null;
-                if (error.FieldName != null && TagForView.ContainsKey(error.FieldName))
-                {
-                    errorView = TagForView[error.FieldName];
-                }
-                else if (ErrorsAction.ContainsKey(error.Key))
-                {
-                    errorView = ErrorsAction[error.Key]();
-                }
-
-                if (errorView != null)
-                {
-                    AppThemeUtil.SetErrorControl(errorView, HasError);
-                }
-            }
+            AppThemeUtil.SetErrorControls(ViewModel.ErrorsList, TagForView, ErrorsAction, HasError);
         }
     }
 }

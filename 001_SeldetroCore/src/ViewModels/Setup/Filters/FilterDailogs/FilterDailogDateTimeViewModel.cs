@@ -1,7 +1,6 @@
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Helpers;
-using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Reports.Enums;
 using System;
 using System.Collections.Generic;
@@ -13,7 +12,7 @@ namespace Seldetro.Core.ViewModels.Setup.Filters.FilterDailogs
     /// the range conditions. Dates are saved as Unix time in seconds.
     /// </summary>
     [Versioning(ViewModelType.FilterDailogDateTimeViewModel, "1.0")]
-    public class FilterDailogDateTimeViewModel : BaseFilterDailogViewModel
+    public class FilterDailogDateTimeViewModel : BaseFilterDailogRangeViewModel
     {
         private readonly FilterType _filterType;
         private DatePickerDisplayMode _dateTimeMode;
@@ -24,17 +23,6 @@ namespace Seldetro.Core.ViewModels.Setup.Filters.FilterDailogs
         {
             _filterType = filterType;
             DateTimeMode = filterType == FilterType.Date ? DatePickerDisplayMode.DateOnly : DatePickerDisplayMode.Default;
-            HasCondition = true;
-            Conditions = new List<FilterCondition>
-            {
-                FilterCondition.Equal,
-                FilterCondition.NotEqual,
-                FilterCondition.GreaterThan,
-                FilterCondition.LessThan,
-                FilterCondition.Between,
-                FilterCondition.NotBetween
-            };
-            SelectedCondition = FilterCondition.Equal;
         }
 
         public override FilterType PropertyType => _filterType;
@@ -43,22 +31,6 @@ namespace Seldetro.Core.ViewModels.Setup.Filters.FilterDailogs
         {
             get { return _dateTimeMode; }
             set { SetProperty(ref _dateTimeMode, value); }
-        }
-
-        public List<FilterCondition> Conditions { get; }
-
-        /// <summary>
-        /// The range conditions show the end date.
-        /// </summary>
-        public FilterCondition SelectedCondition
-        {
-            get { return FilterCondition; }
-            set
-            {
-                FilterCondition = value;
-                HasTwoValues = value == FilterCondition.Between || value == FilterCondition.NotBetween;
-                RaisePropertyChanged(() => SelectedCondition);
-            }
         }
 
         public DateTime? StartDate
@@ -88,18 +60,7 @@ namespace Seldetro.Core.ViewModels.Setup.Filters.FilterDailogs
                 }
             }
 
-            // A range needs both dates; one without them is saved as no selection.
-            if (HasTwoValues && keys.Count < 2)
-            {
-                keys.Clear();
-                values.Clear();
-            }
-
-            SelectedKeys = keys;
-            DisplayKey = string.Join(",", keys);
-            DisplayValue = string.Join(" - ", values);
-
-            base.OnSave();
+            SaveValues(keys, values);
         }
 
         private void AddDate(DateTime date, List<string> keys, List<string> values)

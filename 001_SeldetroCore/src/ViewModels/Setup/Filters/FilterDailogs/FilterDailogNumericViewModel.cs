@@ -1,6 +1,5 @@
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
-using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Reports.Enums;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,43 +10,12 @@ namespace Seldetro.Core.ViewModels.Setup.Filters.FilterDailogs
     /// A number dialog: a condition and one value, or two values for the range conditions.
     /// </summary>
     [Versioning(ViewModelType.FilterDailogNumericViewModel, "1.0")]
-    public class FilterDailogNumericViewModel : BaseFilterDailogViewModel
+    public class FilterDailogNumericViewModel : BaseFilterDailogRangeViewModel
     {
         public override FilterType PropertyType => FilterType.Numeric;
 
         private double? _fromValue;
         private double? _toValue;
-
-        public FilterDailogNumericViewModel()
-        {
-            HasCondition = true;
-            Conditions = new List<FilterCondition>
-            {
-                FilterCondition.Equal,
-                FilterCondition.NotEqual,
-                FilterCondition.GreaterThan,
-                FilterCondition.LessThan,
-                FilterCondition.Between,
-                FilterCondition.NotBetween
-            };
-            SelectedCondition = FilterCondition.Equal;
-        }
-
-        public List<FilterCondition> Conditions { get; }
-
-        /// <summary>
-        /// The range conditions show the second value.
-        /// </summary>
-        public FilterCondition SelectedCondition
-        {
-            get { return FilterCondition; }
-            set
-            {
-                FilterCondition = value;
-                HasTwoValues = value == FilterCondition.Between || value == FilterCondition.NotBetween;
-                RaisePropertyChanged(() => SelectedCondition);
-            }
-        }
 
         public double? FromValue
         {
@@ -75,17 +43,7 @@ namespace Seldetro.Core.ViewModels.Setup.Filters.FilterDailogs
                 }
             }
 
-            // A range needs both bounds; one without them is saved as no selection.
-            if (HasTwoValues && keys.Count < 2)
-            {
-                keys.Clear();
-            }
-
-            SelectedKeys = keys;
-            DisplayKey = string.Join(",", keys);
-            DisplayValue = string.Join(" - ", keys);
-
-            base.OnSave();
+            SaveValues(keys, keys);
         }
     }
 }

@@ -32,6 +32,15 @@ namespace MvvmCross.Platforms.Android.Core
             }
         }
 
+        /// <summary>Forgets the setup and the app start, as a new process would (for tests that start the app again).</summary>
+        public static void Reset()
+        {
+            lock (_lock)
+            {
+                _instance = null;
+            }
+        }
+
         public virtual void EnsureInitialized()
         {
             lock (_lock)

@@ -1,0 +1,292 @@
+// The phone's part, and no more: starts Seldetro's MainLauncher activity through the Android stand-in, runs the
+// UI thread's queue, waits until the app is idle, shows the screen as text, and taps, types and goes back.
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Akavache;
+using Android.App;
+using Android.Runtime;
+using Android.Support.V4.View;
+using Android.Views;
+using Android.Views.InputMethods;
+using Android.Widget;
+using Seldetro.Droid;
+
+namespace Seldetro.Host
+{
+    public sealed class Phone
+    {
+        public const string Help =
+            "Commands:\n" +
+            "  tap ID              click the shown view (or options-menu item) with that id\n" +
+            "  type ID TEXT        set the text of a field (the rest of the line; empty clears it)\n" +
+            "  enter ID            the keyboard's Done key on a field\n" +
+            "  row ID N [CHILDID]  tap row N (from 1) of a list, or a view inside it; selects item N of a\n" +
+            "                      spinner or suggestion list, shows page N of a pager\n" +
+            "  menu N              tap the n-th options-menu item\n" +
+            "  home                the action bar's home / drawer button\n" +
+            "  back                the back key\n" +
+            "  screen              print the screen again\n" +
+            "  quit";
+
+        private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300);
+        private static readonly TimeSpan MaxBusy = TimeSpan.FromSeconds(10);
+        private readonly UiLoop _ui = new UiLoop();
+        private readonly ScreenPrinter _printer = new ScreenPrinter(typeof(Resource));
+
+        /// <summary>The app keeps its settings under dataFolder.</summary>
+        public Phone(string dataFolder)
+        {
+            Directory.CreateDirectory(dataFolder);
+            Environment.SetEnvironmentVariable(BlobCache.DataFolderVariable, dataFolder);
+            BlobCache.DataFolder = dataFolder;
+            ResourceIdManager.ResourceType = typeof(Resource);
+            ResourceIdManager.ResourcesDirectory = Path.Combine(AppContext.BaseDirectory, "Resources");
+        }
+
+        /// <summary>Where the failed commands and the app's exceptions are told.</summary>
+        public TextWriter Out { get; set; } = Console.Out;
+
+        /// <summary>The UI thread's work: whoever drives the phone takes it out and hands it to RunWork.</summary>
+        public BlockingCollection<object> Queue => _ui.Queue;
+
+        public void Start()
+        {
+            ActivityHost.UiContext = _ui;
+            _ui.Post(_ => ActivityHost.StartMainLauncher(typeof(Resource).Assembly), null);
+        }
+
+        public void RunWork(object work) => OnUi(() =>
+        {
+            ((Action)work)();
+            return true;
+        });
+
+        /// <summary>Runs the app's work until none has come for a while (or it has been busy too long).</summary>
+        public void RunUntilIdle()
+        {
+            var busySince = DateTime.UtcNow;
+            while (DateTime.UtcNow - busySince < MaxBusy && Queue.TryTake(out var work, Quiet))
+            {
+                RunWork(work);
+            }
+        }
+
+        public string Screen() => OnUi(_printer.Render);
+
+        /// <summary>The shown view with that id name (top dialog first), or null.</summary>
+        public View Find(string idName) => _printer.Find(idName);
+
+        /// <summary>One command line (see Help); false, with the reason told on Out, when it could not be done.</summary>
+        public bool Execute(string line) => OnUi(() => Run(line));
+
+        private bool Run(string line)
+        {
+            var words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            var command = words.FirstOrDefault() ?? string.Empty;
+            var id = words.Length > 1 ? words[1] : null;
+            switch (command)
+            {
+                case "":
+                    return false;
+                case "back":
+                    ActivityHost.Back();
+                    return true;
+                case "home":
+                    ActivityHost.Current?.PerformHomeSelected();
+                    return true;
+                case "screen":
+                    return true;
+                case "menu" when words.Length == 2 && int.TryParse(words[1], out var n):
+                    var menuItem = _printer.MenuItems().ElementAtOrDefault(n - 1);
+                    if (menuItem == null)
+                    {
+                        return Fail($"No menu item {n}");
+                    }
+
+                    ActivityHost.Current.PerformOptionsItemSelected(menuItem);
+                    return true;
+                case "tap" when id != null:
+                    return Tap(id);
+                case "type" when id != null:
+                    if (!(_printer.Find(id) is TextView field))
+                    {
+                        return Fail($"No shown text field [{id}]");
+                    }
+
+                    field.RequestFocus();
+                    field.Text = Regex.Match(line, @"^type\s+\S+\s?(.*)$").Groups[1].Value;
+                    return true;
+                case "enter" when id != null:
+                    if (!(_printer.Find(id) is TextView editor))
+                    {
+                        return Fail($"No shown text field [{id}]");
+                    }
+
+                    editor.OnEditorAction(ImeAction.Done);
+                    return true;
+                case "row" when words.Length >= 3 && int.TryParse(words[2], out var row):
+                    return Row(id, row, words.ElementAtOrDefault(3));
+                default:
+                    Out.WriteLine(Help);
+                    return false;
+            }
+        }
+
+        private bool Tap(string id)
+        {
+            var view = _printer.Find(id);
+            if (view != null)
+            {
+                return Click(view, id);
+            }
+
+            var item = _printer.MenuItems().FirstOrDefault(i => _printer.IdName(i.ItemId) == id);
+            if (item == null)
+            {
+                return Fail($"No shown view or menu item [{id}]");
+            }
+
+            ActivityHost.Current.PerformOptionsItemSelected(item);
+            return true;
+        }
+
+        private bool Row(string id, int n, string childId)
+        {
+            var list = _printer.Find(id);
+            var position = n - 1;
+            switch (list)
+            {
+                case null:
+                    return Fail($"No shown list [{id}]");
+                case AutoCompleteTextView suggestions when childId == null:
+                    suggestions.PerformCompletion(position);
+                    return true;
+                case ViewPager pager when childId == null && position >= 0 && position < (pager.Adapter?.Count ?? 0):
+                    pager.SetCurrentItem(position, false);
+                    return true;
+                case Spinner spinner when childId == null && position >= 0 && position < (spinner.Adapter?.Count ?? 0):
+                    spinner.SetSelection(position);
+                    return true;
+            }
+
+            var rowView = (list as ViewGroup)?.GetChildAt(position);
+            if (rowView == null)
+            {
+                return Fail($"[{id}] has no row {n}");
+            }
+
+            if (childId != null)
+            {
+                var child = _printer.Find(childId, rowView);
+                return child == null ? Fail($"Row {n} of [{id}] shows no [{childId}]") : Click(child, childId);
+            }
+
+            var rowTap = ScreenPrinter.RowTap(list.GetType());
+            if (rowTap != null)
+            {
+                rowTap.Invoke(list, new object[] { position });
+            }
+            else if (list is AdapterView adapterView)
+            {
+                adapterView.PerformItemClick(rowView, position, position);
+            }
+            else
+            {
+                rowView.PerformClick();
+            }
+
+            return true;
+        }
+
+        /// <summary>A finger's tap: a disabled view takes none.</summary>
+        private bool Click(View view, string id)
+        {
+            if (!view.Enabled)
+            {
+                return Fail($"[{id}] is disabled");
+            }
+
+            view.PerformClick();
+            return true;
+        }
+
+        private bool Fail(string message)
+        {
+            Out.WriteLine(message);
+            return false;
+        }
+
+        /// <summary>
+        /// Runs on the UI thread's context, whatever the calling thread's is. The app's exceptions are reported and
+        /// the phone goes on, so the screen can still be seen.
+        /// </summary>
+        private T OnUi<T>(Func<T> action)
+        {
+            var previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(_ui);
+            try
+            {
+                return action();
+            }
+            catch (Exception ex)
+            {
+                var inner = ex is System.Reflection.TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex;
+                Out.WriteLine($"! {inner.GetType().Name}: {inner.Message}");
+                Console.Error.WriteLine(inner);
+                return default;
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
+        }
+
+        /// <summary>The UI thread's queue: the driving thread takes the work out of it and runs it.</summary>
+        private sealed class UiLoop : SynchronizationContext
+        {
+            public BlockingCollection<object> Queue { get; } = new BlockingCollection<object>();
+
+            public override void Post(SendOrPostCallback d, object state) => Queue.Add((Action)(() => d(state)));
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                if (Current == this)
+                {
+                    d(state);
+                    return;
+                }
+
+                using (var done = new ManualResetEventSlim())
+                {
+                    Exception error = null;
+                    Post(_ =>
+                    {
+                        try
+                        {
+                            d(state);
+                        }
+                        catch (Exception ex)
+                        {
+                            error = ex;
+                        }
+                        finally
+                        {
+                            done.Set();
+                        }
+                    }, null);
+                    done.Wait();
+                    if (error != null)
+                    {
+                        throw error;
+                    }
+                }
+            }
+
+            public override SynchronizationContext CreateCopy() => this;
+        }
+    }
+}

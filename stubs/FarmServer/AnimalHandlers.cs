@@ -1,0 +1,410 @@
+// Stand-in of the farm server, for running Seldetro off the farm: the cow card (info, timeline,
+// details, events), adding and culling animals, and the sire list. An event the app records changes
+// the animal (breeding, pregnancy checks, calving, dry-off, group change, culling, do-not-breed),
+// so the reports and KPIs computed from the animals follow it.
+using Newtonsoft.Json.Linq;
+
+namespace FarmServer;
+
+public static class AnimalHandlers
+{
+    private static readonly string[] FemaleEvents =
+        { "Breeding", "PositivePregnancyTest", "NegativePregnancyTest", "Calving", "DryOff", "Abortion", "Heat", "DoNotBreed", "ChangeGroup", "BodyScoring", "General", "Culling", "ReplaceTag" };
+    private static readonly string[] MaleEvents = { "ChangeGroup", "BodyScoring", "General", "Culling", "ReplaceTag" };
+
+    public static object Fail(string key, string field = null, int status = 400) =>
+        new Reply(status, new { Succeeded = false, Failures = new[] { new { Key = key, FieldName = field } } });
+
+    public static long? Epoch(JToken t) =>
+        t == null || t.Type == JTokenType.Null ? null : long.TryParse(t.ToString(), out var v) ? v : null;
+
+    private static readonly string[] DateKeys = { "StartDateTime", "ReportingDateTime", "EndDate", "ExpirationDate", "MinDate", "MaxDate" };
+
+    /// <summary>The app writes its dates as strings of seconds; they are kept as numbers.</summary>
+    private static void NormalizeDates(JObject e)
+    {
+        foreach (var key in DateKeys.Where(k => e[k]?.Type == JTokenType.String))
+            e[key] = Epoch(e[key]);
+    }
+
+    private static object Tag(int id, string type, string number) => number == null ? null : new { Id = id, TagType = type, TagNumber = number };
+
+    public static object Details(Call c)
+    {
+        var s = c.S;
+        var a = s.AnimalById(c.Arg(0));
+        if (a == null)
+            return Reply.NotFound();
+        var g = s.GroupOf(a);
+        switch (c.Q("projection"))
+        {
+            case "animalInfo":
+                return new
+                {
+                    AnimalId = a.AnimalName, a.Id, GroupNumber = g?.Number ?? 0, GroupName = g?.Name, BranchName = g?.Branch, NumberOfAnimals = 1,
+                    a.IsCulled, a.AnimalName, a.Sex, Status = a.Status
+                };
+            case "eventsTimeline":
+                var expected = s.ExpectedCalving(a);
+                return new
+                {
+                    IsUnknownStatus = false,
+                    AnimalBadge = a.Dnb ? "DNB" : a.Sex == "Male" ? "Bull" : "None",
+                    Dim = s.Dim(a), a.LactationNumber, BreedingNumber = a.BreedingNumber > 0 ? a.BreedingNumber : (int?)null,
+                    PregnancyCheckResult = s.DaysPregnant(a) != null ? "Positive" : a.Status is "Open" or "OpenHeifer" ? "Negative" : null,
+                    IsExpectedDryOffPassed = expected != null && expected - 60 * 86400 < FarmState.Now,
+                    LactationStatus = a.Status,
+                    StartDate = a.LastCalvingDate ?? a.BirthDate,
+                    BreedingDate = a.LastBreedingDate,
+                    DryOffDate = expected - 60 * 86400,
+                    ExpectedCalvingDate = expected
+                };
+            case "animalInfoMetaData":
+                var births = s.Animals.Where(x => x.BirthDate != null).Select(x => x.BirthDate.Value).DefaultIfEmpty(FarmState.Now);
+                return new
+                {
+                    SireList = s.Sires.Select(s.SireJson),
+                    RenrevelTags = new string[0],
+                    RfIdTags = new string[0],
+                    BirthDates = new { MinDate = births.Min() - 3650L * 86400, MaxDate = FarmState.Now },
+                    CalvingDates = new { MinDate = a.BirthDate, MaxDate = FarmState.Now },
+                    EntryDates = new { MinDate = a.BirthDate, MaxDate = FarmState.Now },
+                    Groups = s.Groups.Select(s.GroupMeta),
+                    DamList = s.Animals.Where(x => x.Sex == "Female" && x.Id != a.Id).Select(x => new { x.Id, Name = x.AnimalName })
+                };
+        }
+        var sire = s.Sires.FirstOrDefault(x => x.Id == a.SireId);
+        var dam = s.AnimalById(a.DamId ?? 0);
+        var details = new List<object>
+        {
+            Detail("AnimalName", "AnimalId", "String", "Text", a.AnimalName),
+            Detail("Sex", "AnimalId", "String", null, a.Sex, false),
+            Detail("RfidTag", "AnimalId", "TagModel", "Text", Tag(a.Id * 10 + 1, "RfId", a.RfidTag)),
+            Detail("RenrevelTag", "AnimalId", "TagModel", "Text", Tag(a.Id * 10 + 2, "Renrevel", a.RenrevelTag)),
+            Detail("Orn", "AnimalId", "String", "Text", a.Orn),
+            Detail("Group", "Assignment", "GroupMetaDataModel", "List", g == null ? null : s.GroupMeta(g)),
+            Detail("BirthDate", "Pedigree", "Long", "Date", a.BirthDate),
+            Detail("Sire", "Pedigree", "SireModel", "List", sire == null ? null : s.SireJson(sire)),
+            Detail("Dam", "Pedigree", "DamModel", "List", dam == null ? null : new { dam.Id, Name = dam.AnimalName }),
+        };
+        if (a.Sex == "Female")
+        {
+            details.Add(Detail("LactationNumber", "Lactation", "Integer", "Number", a.LactationNumber));
+            details.Add(Detail("LastCalvingDate", "Lactation", "Long", "Date", a.LastCalvingDate));
+        }
+        return new { AnimalId = a.Id, Details = details };
+    }
+
+    private static object Detail(string name, string category, string type, string editType, object value, bool editable = true) =>
+        new { Name = name, IsEditable = editable, Category = category, Type = type, Metadata = (string)null, EditType = editType, Value = value };
+
+    public static object EditDetails(Call c)
+    {
+        var s = c.S;
+        var a = s.AnimalById(c.Arg(0));
+        if (a == null)
+            return Reply.NotFound();
+        if (c.BodyObject["details"] is not JArray details)
+            return new { Result = c.Body };
+        foreach (var d in details.OfType<JObject>())
+        {
+            var v = d["Value"] ?? d["value"];
+            var isNull = v == null || v.Type == JTokenType.Null;
+            switch ((string)d["Name"])
+            {
+                case "AnimalName":
+                    var name = ((string)v)?.Trim();
+                    if (string.IsNullOrEmpty(name))
+                        return Fail("AnimalIDCantBeEmpty", "AnimalName");
+                    if (s.Animals.Any(x => x.Id != a.Id && x.AnimalName == name))
+                        return Fail("AnimalIdAlreadyInUse", "AnimalName");
+                    a.AnimalName = name;
+                    break;
+                case "Orn": a.Orn = (string)v; break;
+                case "RfidTag": a.RfidTag = isNull ? null : (string)v["TagNumber"]; break;
+                case "RenrevelTag": a.RenrevelTag = isNull ? null : (string)v["TagNumber"]; break;
+                case "BirthDate": a.BirthDate = Epoch(v); break;
+                case "LastCalvingDate": a.LastCalvingDate = Epoch(v); break;
+                case "LactationNumber": a.LactationNumber = isNull ? 0 : (int)v; break;
+                case "Sire": a.SireId = isNull ? null : (int?)v["Id"]; break;
+                case "Dam": a.DamId = isNull ? null : (int?)v["Id"]; break;
+                case "Group":
+                    var groupId = isNull ? 0 : (int?)v["Id"] ?? 0;
+                    if (s.Groups.All(g => g.Id != groupId))
+                        return Fail("GroupNotExist", "Group");
+                    a.GroupId = groupId;
+                    break;
+            }
+        }
+        s.Touch("Search", "ReportsBrowse", "RfIdTags");
+        return Reply.Empty;
+    }
+
+    public static object Events(Call c)
+    {
+        var s = c.S;
+        var a = s.AnimalById(c.Arg(0));
+        if (a == null)
+            return Reply.NotFound();
+        switch (c.Q("projection"))
+        {
+            case "availableEvents":
+                var last = s.EventsOf(a.Id).Select(e => Epoch(e["StartDateTime"]) ?? 0).DefaultIfEmpty(a.BirthDate ?? 0).Max();
+                var available = (a.Sex == "Male" ? MaleEvents : FemaleEvents).Select(type => new
+                {
+                    Type = type,
+                    Category = type == "ReplaceTag" ? "TagManagement" : "ReproductionAndGeneral",
+                    MinDate = type == "Culling" ? last : a.BirthDate ?? last,
+                    MaxDate = FarmState.Now,
+                    IsEnabled = !a.IsCulled && Allowed(s, a, type),
+                    IsVisible = true
+                }).ToList();
+                return new { offset = 0, limit = available.Count, total = available.Count, Result = available };
+            case "metaData":
+                var groups = s.Groups.Where(g => g.GroupType != "Culled").Select(s.GroupMeta).ToList();
+                var type = c.Q("type");
+                return new
+                {
+                    Type = type,
+                    Groups = groups, CowGroups = groups, MaleNewbornsGroups = groups, FemaleNewbornsGroups = groups,
+                    Sires = s.Sires.Select(s.SireJson),
+                    CullingReasons = s.CullingReasons.Select((r, i) => new { Id = i + 1, Value = new { Value = r, IsLocalization = false } }),
+                    Types = s.GeneralEventTypes.Select((r, i) => new { Id = i + 1, Name = new { Value = r, IsLocalization = false } }),
+                    Inseminations = s.EventsOf(a.Id).Where(e => (string)e["Type"] == "Breeding" && (Epoch(e["StartDateTime"]) ?? 0) >= (a.LastCalvingDate ?? 0)),
+                    AllowedNegative = true, AllowedPositive = true, AllowedUncertain = false,
+                    AnimalRenrevelTag = Tag(a.Id * 10 + 2, "Renrevel", a.RenrevelTag),
+                    AnimalRfidTag = Tag(a.Id * 10 + 1, "RfId", a.RfidTag),
+                    UnassignedRenrevelTags = new object[0],
+                    UnassignedRfidTags = new object[0]
+                };
+        }
+        return new { Result = s.EventsOf(a.Id).OrderByDescending(e => Epoch(e["StartDateTime"]) ?? 0) };
+    }
+
+    private static bool Allowed(FarmState s, Animal a, string type) => type switch
+    {
+        "Breeding" => !a.Dnb && a.Status is not ("Pregnant" or "PregnantHeifer" or "Dry"),
+        "PositivePregnancyTest" or "NegativePregnancyTest" => a.Status is "Inseminated" or "InseminatedHeifer",
+        "Calving" or "Abortion" => s.DaysPregnant(a) != null,
+        "DryOff" => a.LactationNumber > 0 && a.Status != "Dry",
+        _ => true
+    };
+
+    public static object CreateEvent(Call c)
+    {
+        var s = c.S;
+        var a = s.AnimalById(c.Arg(0));
+        var e = c.BodyObject;
+        var start = Epoch(e["StartDateTime"]);
+        string error = a == null ? "AnimalNotFound"
+            : a.IsCulled ? "AnimalIsCulled"
+            : start == null ? "EventDateStartDateNotExist"
+            : start > FarmState.Now + 86400 ? "EventDateStartDateInTheFuture"
+            : (string)e["Type"] == "ChangeGroup" && s.Groups.All(g => g.Id != (int?)e["NewGroupId"]) ? "ChangeGroupEventInvalidGroup"
+            : null;
+        if (error != null)
+            return new Reply(400, new { Result = new { EventId = 0, Succeeded = false, Failures = new[] { new { Key = error } } } });
+
+        e["EventId"] = FarmState.NextId(s.Events, "EventId");
+        e["AnimalId"] = a.Id;
+        NormalizeDates(e);
+        Apply(s, a, e);
+        s.Events.Add(e);
+        s.Touch("Search", "ReportsBrowse");
+        return new { Result = new { EventId = (int)e["EventId"], Succeeded = true, Failures = new object[0] } };
+    }
+
+    /// <summary>Edit and stop share this route: the reply is the stored event with the edit result beside it.</summary>
+    public static object EditEvent(Call c)
+    {
+        var s = c.S;
+        var stored = s.EventsOf(c.Arg(0)).FirstOrDefault(e => (int)e["EventId"] == c.Arg(1));
+        if (stored == null)
+            return new Reply(400, new { Result = new { EventId = c.Arg(1), Succeeded = false, Failures = new[] { new { Key = "EventNotFound" } } } });
+        foreach (var p in c.BodyObject.Properties().Where(p => p.Name is not ("EventId" or "AnimalId" or "Type")))
+            stored[p.Name] = p.Value;
+        NormalizeDates(stored);
+        var a = s.AnimalById(c.Arg(0));
+        if ((string)stored["Type"] == "DoNotBreed")
+        {
+            var ended = Epoch(stored["EndDate"]) != null || (bool?)stored["Active"] == false;
+            stored["Active"] = !ended;
+            a.Dnb = !ended;
+        }
+        s.Touch("Search", "ReportsBrowse");
+        var reply = (JObject)stored.DeepClone();
+        reply["Result"] = JObject.FromObject(new { EventId = (int)stored["EventId"], Succeeded = true, Failures = new object[0] });
+        return reply;
+    }
+
+    public static object DeleteEvent(Call c)
+    {
+        var s = c.S;
+        var stored = s.EventsOf(c.Arg(0)).FirstOrDefault(e => (int)e["EventId"] == c.Arg(1));
+        if (stored == null)
+            return Fail("EventNotFound");
+        var a = s.AnimalById(c.Arg(0));
+        switch ((string)stored["Type"])
+        {
+            case "Birth" or "HerdEntry":
+                return Fail("NotAllowDeleteHerdEntryEvent");
+            case "Culling":
+                a.IsCulled = false;
+                break;
+            case "DoNotBreed":
+                a.Dnb = false;
+                break;
+        }
+        s.Events.Remove(stored);
+        s.Touch("Search", "ReportsBrowse");
+        return Reply.Empty;
+    }
+
+    /// <summary>What a recorded event does to the animal.</summary>
+    private static void Apply(FarmState s, Animal a, JObject e)
+    {
+        var start = (long)e["StartDateTime"];
+        var heifer = a.LactationNumber == 0;
+        int? destination = (int?)e["DestinationGroup"];
+        switch ((string)e["Type"])
+        {
+            case "Breeding" or "Insemination" or "AutomaticNaturalBreeding":
+                a.LastBreedingDate = start;
+                a.BreedingNumber++;
+                a.Status = heifer ? "InseminatedHeifer" : "Inseminated";
+                e["BreedingNumber"] = a.BreedingNumber;
+                break;
+            case "PositivePregnancyTest":
+                a.Status = heifer ? "PregnantHeifer" : "Pregnant";
+                break;
+            case "NegativePregnancyTest" or "AbortionSameLactation" or "PregnancyTermination":
+                a.Status = heifer ? "OpenHeifer" : "Open";
+                break;
+            case "Calving" or "Abortion" or "AbortionNewLactation":
+                e["OldLactationNumber"] = a.LactationNumber;
+                a.LactationNumber = (int?)e["NewLactationNumber"] is > 0 and var n ? n : a.LactationNumber + 1;
+                e["NewLactationNumber"] = a.LactationNumber;
+                a.LastCalvingDate = start;
+                a.LastBreedingDate = null;
+                a.BreedingNumber = 0;
+                a.Status = (string)e["Type"] == "Calving" ? "Fresh" : "Open";
+                break;
+            case "DryOff":
+                e["DaysPregnant"] = s.DaysPregnant(a);
+                a.Status = "Dry";
+                a.DailyMilk = 0;
+                break;
+            case "ChangeGroup" or "TransferGroup":
+                e["OldGroupId"] = a.GroupId.ToString();
+                destination = (int)e["NewGroupId"];
+                break;
+            case "Culling":
+                a.IsCulled = true;
+                break;
+            case "DoNotBreed" or "PreventInsemination":
+                a.Dnb = true;
+                e["Active"] = true;
+                break;
+            case "ReplaceTag":
+                var tag = e["Tag"] as JObject;
+                if ((string)tag?["TagType"] == "RfId") a.RfidTag = (string)tag["TagNumber"];
+                else if (tag != null) a.RenrevelTag = (string)tag["TagNumber"];
+                s.Touch("RfIdTags");
+                break;
+        }
+        if (destination != null && s.Groups.Any(g => g.Id == destination))
+        {
+            a.GroupId = destination.Value;
+            e["GroupName"] = s.GroupOf(a).Name;
+        }
+        e["AnimalName"] = a.AnimalName;
+        e["LactationNumber"] = a.LactationNumber;
+        e["DaysInLactation"] = s.Dim(a);
+        e["ReportingDateTime"] = FarmState.Now;
+        e["Deletable"] = true;
+        e["Editable"] = true;
+    }
+
+    public static Reply AddAnimal(Call c, string sex)
+    {
+        var s = c.S;
+        var body = c.BodyObject;
+        var name = ((string)body["AnimalName"])?.Trim();
+        var groupId = (int?)body["Group"]?["Id"] ?? s.Groups.FirstOrDefault(g => g.IsDefault)?.Id ?? 0;
+        if (string.IsNullOrEmpty(name))
+            return (Reply)Fail("AnimalIDCantBeEmpty", "AnimalName");
+        if (s.Animals.Any(a => a.AnimalName == name))
+            return (Reply)Fail("AnimalIdAlreadyInUse", "AnimalName");
+        if (s.Groups.All(g => g.Id != groupId))
+            return (Reply)Fail("GroupNotExist", "Group");
+        var lactation = (int?)body["Lactation"] ?? 0;
+        var animal = new Animal
+        {
+            Id = FarmState.NextId(s.Animals.Select(a => a.Id)), AnimalName = name, Sex = sex, GroupId = groupId,
+            Status = sex == "Male" ? "None" : lactation > 0 ? "Open" : "Heifer",
+            LactationNumber = sex == "Male" ? 0 : lactation,
+            BirthDate = Epoch(body["BirthDate"]), EntryDate = FarmState.Now, LastCalvingDate = Epoch(body["CalvingDate"]),
+            RfidTag = (string)body["RfidTag"]?["TagNumber"], RenrevelTag = (string)body["RenrevelTag"]?["TagNumber"], Orn = (string)body["ORN"],
+            SireId = (int?)body["Sire"], DamId = (int?)body["DamCow"]
+        };
+        s.Animals.Add(animal);
+        s.Events.Add(JObject.FromObject(new
+        {
+            Type = "HerdEntry", AnimalId = animal.Id, AnimalName = name, EventId = FarmState.NextId(s.Events, "EventId"),
+            StartDateTime = FarmState.Now, ReportingDateTime = FarmState.Now, animal.LactationNumber, EntryStatus = animal.Status, Deletable = false, Editable = false
+        }));
+        s.Touch("Search", "ReportsBrowse", "RfIdTags");
+        return new Reply(200, new { Succeeded = true, Failures = new object[0], Id = animal.Id });
+    }
+
+    public static object SetCulled(Call c)
+    {
+        var a = c.S.AnimalById((int?)c.BodyObject["cowId"] ?? c.Arg(0));
+        if (a == null)
+            return Fail("AnimalNotFound");
+        var culled = (bool?)c.BodyObject["newState"] ?? false;
+        if (a.IsCulled == culled)
+            return Fail("CullingStateNotChanged");
+        a.IsCulled = culled;
+        c.S.Touch("Search", "ReportsBrowse");
+        return new { Succeeded = true, Failures = new object[0], Id = a.Id };
+    }
+
+    public static object Sires(Call c) => new { offset = 0, limit = c.S.Sires.Count, total = c.S.Sires.Count, Result = c.S.Sires.Select(c.S.SireJson) };
+
+    public static object AddSire(Call c) => SaveSire(c, new Sire { Id = FarmState.NextId(c.S.Sires.Select(x => x.Id)) }, true);
+
+    public static object EditSire(Call c)
+    {
+        var sire = c.S.Sires.FirstOrDefault(x => x.Id == c.Arg(0));
+        return sire == null ? Reply.NotFound() : SaveSire(c, sire, false);
+    }
+
+    private static object SaveSire(Call c, Sire sire, bool add)
+    {
+        var body = c.BodyObject;
+        var number = ((string)body["Number"])?.Trim();
+        if (string.IsNullOrEmpty(number))
+            return new Reply(400, new { Result = new { Succeeded = false, Failures = new[] { new { Key = "SireDetailsMissing", FieldName = "Number" } } } });
+        sire.Number = number;
+        sire.Name = (string)body["Name"];
+        sire.Favorite = (bool?)body["Favorite"] ?? false;
+        if (add)
+            c.S.Sires.Add(sire);
+        c.S.Touch("SireList");
+        return new { Result = c.S.SireJson(sire) };
+    }
+
+    public static object DeleteSire(Call c)
+    {
+        var s = c.S;
+        var sire = s.Sires.FirstOrDefault(x => x.Id == c.Arg(0));
+        if (sire == null)
+            return Reply.NotFound();
+        if (s.Groups.Any(g => g.BullIds.Contains(sire.Id)))
+            return new Reply(400, new { Result = new { Succeeded = false, failures = new[] { "BullAssignedToGroup" } } });
+        s.Sires.Remove(sire);
+        s.Touch("SireList");
+        return new { Result = new { Succeeded = true, failures = new string[0] } };
+    }
+}
