@@ -11,9 +11,6 @@ using Seldetro.Core.Services;
 using Seldetro.Core.Services.ApiServices;
 using Seldetro.Core.ViewModels;
 using MvvmCross;
-using MvvmCross.Base;
-using MvvmCross.Navigation;
-using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
 
 namespace Seldetro.Core
@@ -72,14 +69,6 @@ namespace Seldetro.Core
             ioc.LazyConstructAndRegisterSingleton<IBizModelRepository, BizModelRepository>();
             ioc.LazyConstructAndRegisterSingleton<ICompatibilityService, CompatibilityService>();
             ioc.LazyConstructAndRegisterSingleton<IApplicationContextService, ApplicationContextService>();
-
-            // The MvvmCross services, unless the platform setup has registered its own.
-            if (!ioc.CanResolve<IMvxMessenger>())
-                ioc.LazyConstructAndRegisterSingleton<IMvxMessenger, MvxMessengerHub>();
-            if (!ioc.CanResolve<IMvxNavigationService>())
-                ioc.LazyConstructAndRegisterSingleton<IMvxNavigationService, MvxNavigationService>();
-            if (!ioc.CanResolve<IMvxMainThreadAsyncDispatcher>())
-                ioc.LazyConstructAndRegisterSingleton<IMvxMainThreadAsyncDispatcher, MvxMainThreadAsyncDispatcher>();
 
             // Navigation finds view models only through this table; the server version replaces
             // it after login.

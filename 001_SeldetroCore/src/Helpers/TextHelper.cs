@@ -1,7 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
-using Seldetro.Core.Infra;
-using Seldetro.Core.Interfaces;
+using Seldetro.Core.Converters;
 
 namespace Seldetro.Core.Helpers
 {
@@ -20,7 +19,7 @@ namespace Seldetro.Core.Helpers
         /// </summary>
         public static string GetTranslatedText(string key)
         {
-            return AppServices.GetIocDependcy<ILocalizationService>().TextSource[key];
+            return TextSourceValueConverter.Instance.GetTranslation(key);
         }
 
         /// <summary>

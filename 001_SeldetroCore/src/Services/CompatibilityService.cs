@@ -56,10 +56,7 @@ namespace Seldetro.Core.Services
         /// </summary>
         public Task<bool> IsServerVersionAllowed(string currentAppVersion, string serverVersion)
         {
-            if (!Version.TryParse(currentAppVersion, out var minimumVersion))
-                return Task.FromResult(true);
-
-            return Task.FromResult(Version.TryParse(serverVersion, out var version) && version >= minimumVersion);
+            return Task.FromResult(IsAtLeast(serverVersion, currentAppVersion));
         }
 
         /// <summary>
@@ -69,10 +66,7 @@ namespace Seldetro.Core.Services
         public bool IsClientVersionAllowed(string current, SupportedClientVersionsModel supportedClient, DeviceOperationSystem os)
         {
             var minimum = os == DeviceOperationSystem.IOS ? supportedClient?.MinMobileIOSVersion : supportedClient?.MinMobileAndroidVersion;
-            if (!Version.TryParse(minimum, out var minimumVersion))
-                return true;
-
-            return Version.TryParse(current, out var currentVersion) && currentVersion >= minimumVersion;
+            return IsAtLeast(current, minimum);
         }
 
         /// <summary>
@@ -239,6 +233,17 @@ namespace Seldetro.Core.Services
 
             await CacheHelper.InsertObject(AppConsts.LocalCache.InstallVersionRequestedKey, true);
             ShowServerUncompatibilityProcessingDialog(version, AlertDialogTypes.InstallVersionProcessing);
+        }
+
+        /// <summary>
+        /// A minimum that does not parse sets no limit; a version that does not parse is refused.
+        /// </summary>
+        private static bool IsAtLeast(string version, string minimum)
+        {
+            if (!Version.TryParse(minimum, out var minimumVersion))
+                return true;
+
+            return Version.TryParse(version, out var parsedVersion) && parsedVersion >= minimumVersion;
         }
 
         private static Task NoAction()

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
-using Seldetro.Core.Helpers;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.Search;
 using Seldetro.Core.Models.SortingGate;
@@ -19,10 +18,8 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
     /// by name in the task's Animals list.
     /// </summary>
     [Versioning(ViewModelType.SortingTaskAddAnimalsViewModel, "1.0")]
-    public class SortingTaskAddAnimalsViewModel : BaseViewModel<InitParams>, ISortingTaskAddAnimalsViewModel
+    public class SortingTaskAddAnimalsViewModel : BaseSortingTaskAddItemsViewModel<string>, ISortingTaskAddAnimalsViewModel
     {
-        private readonly ISortingTaskViewModel _sortingTaskViewModel;
-        private List<SearchEntity> _animals = new List<SearchEntity>();
         private bool _needToRefreshAnimalItems;
         private AutoCompleteSearchModel<SearchEntity> _animalIdAutoCompleteSearchModel;
         private ObservableCollection<AnimalItemWrapper<SortingTaskAddAnimalsViewModel>> _animalIdsItems;
@@ -30,8 +27,8 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
         private ICommand _removeAnimalCommand;
 
         public SortingTaskAddAnimalsViewModel(ISortingTaskViewModel sortingTaskViewModel)
+            : base(sortingTaskViewModel)
         {
-            _sortingTaskViewModel = sortingTaskViewModel;
             AnimalIdsItems = new ObservableCollection<AnimalItemWrapper<SortingTaskAddAnimalsViewModel>>();
         }
 
@@ -68,59 +65,26 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
         /// <summary>
         /// Shows the task's animals and offers the farm's other animals in the search.
         /// </summary>
-        public async Task SetAnimals()
+        public Task SetAnimals() => LoadEntities(e => e.IsAnimal, true);
+
+        protected override List<string> ChosenKeys
         {
-            var result = await AppServices.DataService.GetSearchEntities();
-            _animals = result.SucessWithData
-                ? result.Data.Result?.Where(e => e.IsAnimal).ToList() ?? new List<SearchEntity>()
-                : new List<SearchEntity>();
-
-            RefreshAnimalItems();
-
-            if (AnimalIdAutoCompleteSearchModel != null)
-            {
-                AnimalIdAutoCompleteSearchModel.SelectedItemChanged -= OnAnimalSelected;
-            }
-
-            AnimalIdAutoCompleteSearchModel = new AutoCompleteSearchModel<SearchEntity>(true)
-            {
-                Mode = SearchMode.StartWith,
-                SuggestionsList = GetSuggestionsList()
-            };
-            AnimalIdAutoCompleteSearchModel.SelectedItemChanged += OnAnimalSelected;
+            get => SortingTaskViewModel.SortingTaskModel.Animals;
+            set => SortingTaskViewModel.SortingTaskModel.Animals = value;
         }
 
-        public void Clear()
+        protected override AutoCompleteSearchModel<SearchEntity> SearchModel
         {
-            _sortingTaskViewModel.SortingTaskModel.Animals?.Clear();
-            RefreshAnimalItems();
-            if (AnimalIdAutoCompleteSearchModel != null)
-            {
-                AnimalIdAutoCompleteSearchModel.SuggestionsList = GetSuggestionsList();
-                AnimalIdAutoCompleteSearchModel.Reset();
-            }
+            get => AnimalIdAutoCompleteSearchModel;
+            set => AnimalIdAutoCompleteSearchModel = value;
         }
 
-        private void OnAnimalSelected(SelectItemModel<SearchEntity> item)
-        {
-            var name = item?.Model?.EntityName?.DisplayValue;
-            if (string.IsNullOrEmpty(name))
-            {
-                return;
-            }
+        /// <summary>
+        /// Animals are kept by name.
+        /// </summary>
+        protected override string KeyOf(SearchEntity entity) => entity.EntityName?.DisplayValue;
 
-            var animals = _sortingTaskViewModel.SortingTaskModel.Animals ?? (_sortingTaskViewModel.SortingTaskModel.Animals = new List<string>());
-            if (!animals.Contains(name))
-            {
-                animals.Add(name);
-            }
-
-            RefreshAnimalItems();
-            AnimalIdAutoCompleteSearchModel.SuggestionsList = GetSuggestionsList();
-            AnimalIdAutoCompleteSearchModel.Reset();
-            AppServices.ApplicationProvider.HideKeyBoard();
-            _sortingTaskViewModel.ValidateSave();
-        }
+        protected override bool CanAdd(string key) => !string.IsNullOrEmpty(key);
 
         private void OnRemoveAnimal(AnimalItem animal)
         {
@@ -129,34 +93,20 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
                 return;
             }
 
-            _sortingTaskViewModel.SortingTaskModel.Animals?.Remove(animal.Name);
-            RefreshAnimalItems();
-            AnimalIdAutoCompleteSearchModel.SuggestionsList = GetSuggestionsList();
-            AnimalIdAutoCompleteSearchModel.Reset();
-            _sortingTaskViewModel.ValidateSave();
+            RemoveKey(animal.Name);
         }
 
-        private void RefreshAnimalItems()
+        protected override void RefreshItems()
         {
-            var animals = _sortingTaskViewModel.SortingTaskModel.Animals ?? new List<string>();
+            var animals = ChosenKeys ?? new List<string>();
             AnimalIdsItems = new ObservableCollection<AnimalItemWrapper<SortingTaskAddAnimalsViewModel>>(
                 animals.Select(name => new AnimalItemWrapper<SortingTaskAddAnimalsViewModel>(new AnimalItem
                 {
-                    Id = _animals.FirstOrDefault(a => a.EntityName?.DisplayValue == name)?.EntityId ?? 0,
+                    Id = Entities.FirstOrDefault(a => a.EntityName?.DisplayValue == name)?.EntityId ?? 0,
                     Name = name,
                     EnableDelete = !IsViewOnlyUser
                 }, this)));
             NeedToRefreshAnimalItems = true;
-        }
-
-        /// <summary>
-        /// Animals already in the task are left out of the suggestions.
-        /// </summary>
-        private List<SelectItemModel<SearchEntity>> GetSuggestionsList()
-        {
-            var chosen = _sortingTaskViewModel.SortingTaskModel.Animals ?? new List<string>();
-            var available = _animals.Where(a => !chosen.Contains(a.EntityName?.DisplayValue)).ToList();
-            return SearchHelper.GetSearchSuggestions(available, a => a.EntityName?.DisplayValue);
         }
     }
 }

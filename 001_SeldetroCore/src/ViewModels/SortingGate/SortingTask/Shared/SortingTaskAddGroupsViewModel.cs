@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
-using Seldetro.Core.Helpers;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.Search;
@@ -20,10 +19,8 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
     /// by id in the task's Groups list.
     /// </summary>
     [Versioning(ViewModelType.SortingTaskAddGroupsViewModel, "1.0")]
-    public class SortingTaskAddGroupsViewModel : BaseViewModel<InitParams>, ISortingTaskAddGroupsViewModel
+    public class SortingTaskAddGroupsViewModel : BaseSortingTaskAddItemsViewModel<int>, ISortingTaskAddGroupsViewModel
     {
-        private readonly ISortingTaskViewModel _sortingTaskViewModel;
-        private List<SearchEntity> _groups = new List<SearchEntity>();
         private string _header;
         private string _hint;
         private bool _needToRefreshGroupItems;
@@ -33,8 +30,8 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
         private ICommand _removeGroupCommand;
 
         public SortingTaskAddGroupsViewModel(ISortingTaskViewModel sortingTaskViewModel)
+            : base(sortingTaskViewModel)
         {
-            _sortingTaskViewModel = sortingTaskViewModel;
             GroupItems = new ObservableCollection<GroupItemWrapper<SortingTaskAddGroupsViewModel>>();
         }
 
@@ -83,38 +80,7 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
         /// <summary>
         /// Shows the task's groups and offers the farm's other groups in the search.
         /// </summary>
-        public async Task SetGroups()
-        {
-            var result = await AppServices.DataService.GetSearchEntities();
-            _groups = result.SucessWithData
-                ? result.Data.Result?.Where(e => e.EntityType == EntityTypes.Group).ToList() ?? new List<SearchEntity>()
-                : new List<SearchEntity>();
-
-            RefreshGroupItems();
-
-            if (GroupIdAutoCompleteSearchModel != null)
-            {
-                GroupIdAutoCompleteSearchModel.SelectedItemChanged -= OnGroupSelected;
-            }
-
-            GroupIdAutoCompleteSearchModel = new AutoCompleteSearchModel<SearchEntity>(false)
-            {
-                Mode = SearchMode.StartWith,
-                SuggestionsList = GetSuggestionsList()
-            };
-            GroupIdAutoCompleteSearchModel.SelectedItemChanged += OnGroupSelected;
-        }
-
-        public void Clear()
-        {
-            _sortingTaskViewModel.SortingTaskModel.Groups?.Clear();
-            RefreshGroupItems();
-            if (GroupIdAutoCompleteSearchModel != null)
-            {
-                GroupIdAutoCompleteSearchModel.SuggestionsList = GetSuggestionsList();
-                GroupIdAutoCompleteSearchModel.Reset();
-            }
-        }
+        public Task SetGroups() => LoadEntities(e => e.EntityType == EntityTypes.Group, false);
 
         public void SetTexts(SchedulerTaskType value)
         {
@@ -122,25 +88,22 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
             Hint = TextSource[$"SortingTask_{value}_GroupsHint"];
         }
 
-        private void OnGroupSelected(SelectItemModel<SearchEntity> item)
+        protected override List<int> ChosenKeys
         {
-            if (item?.Model == null)
-            {
-                return;
-            }
-
-            var groups = _sortingTaskViewModel.SortingTaskModel.Groups ?? (_sortingTaskViewModel.SortingTaskModel.Groups = new List<int>());
-            if (!groups.Contains(item.Model.EntityId))
-            {
-                groups.Add(item.Model.EntityId);
-            }
-
-            RefreshGroupItems();
-            GroupIdAutoCompleteSearchModel.SuggestionsList = GetSuggestionsList();
-            GroupIdAutoCompleteSearchModel.Reset();
-            AppServices.ApplicationProvider.HideKeyBoard();
-            _sortingTaskViewModel.ValidateSave();
+            get => SortingTaskViewModel.SortingTaskModel.Groups;
+            set => SortingTaskViewModel.SortingTaskModel.Groups = value;
         }
+
+        protected override AutoCompleteSearchModel<SearchEntity> SearchModel
+        {
+            get => GroupIdAutoCompleteSearchModel;
+            set => GroupIdAutoCompleteSearchModel = value;
+        }
+
+        /// <summary>
+        /// Groups are kept by id.
+        /// </summary>
+        protected override int KeyOf(SearchEntity entity) => entity.EntityId;
 
         private void OnRemoveGroup(GroupItem group)
         {
@@ -149,34 +112,20 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
                 return;
             }
 
-            _sortingTaskViewModel.SortingTaskModel.Groups?.Remove(group.Id);
-            RefreshGroupItems();
-            GroupIdAutoCompleteSearchModel.SuggestionsList = GetSuggestionsList();
-            GroupIdAutoCompleteSearchModel.Reset();
-            _sortingTaskViewModel.ValidateSave();
+            RemoveKey(group.Id);
         }
 
-        private void RefreshGroupItems()
+        protected override void RefreshItems()
         {
-            var groupIds = _sortingTaskViewModel.SortingTaskModel.Groups ?? new List<int>();
+            var groupIds = ChosenKeys ?? new List<int>();
             GroupItems = new ObservableCollection<GroupItemWrapper<SortingTaskAddGroupsViewModel>>(
                 groupIds.Select(id => new GroupItemWrapper<SortingTaskAddGroupsViewModel>(new GroupItem
                 {
                     Id = id,
-                    Name = _groups.FirstOrDefault(g => g.EntityId == id)?.EntityName?.DisplayValue,
+                    Name = Entities.FirstOrDefault(g => g.EntityId == id)?.EntityName?.DisplayValue,
                     EnableDelete = !IsViewOnlyUser
                 }, this)));
             NeedToRefreshGroupItems = true;
-        }
-
-        /// <summary>
-        /// Groups already in the task are left out of the suggestions.
-        /// </summary>
-        private List<SelectItemModel<SearchEntity>> GetSuggestionsList()
-        {
-            var chosen = _sortingTaskViewModel.SortingTaskModel.Groups ?? new List<int>();
-            var available = _groups.Where(g => !chosen.Contains(g.EntityId)).ToList();
-            return SearchHelper.GetSearchSuggestions(available, g => g.EntityName?.DisplayValue);
         }
     }
 }

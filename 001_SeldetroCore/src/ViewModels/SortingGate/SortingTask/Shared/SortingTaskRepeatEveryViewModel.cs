@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
+using Seldetro.Core.Helpers;
 using Seldetro.Core.Models.Infra;
 using Seldetro.Core.Models.SortingGate;
 using Seldetro.Core.Models.SortingGate.Wrappers;
@@ -18,53 +18,16 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
     /// makes the schedule a Repeat one, turning it off a single one.
     /// </summary>
     [Versioning(ViewModelType.SortingTaskRepeatEveryViewModel, "1.0")]
-    public class SortingTaskRepeatEveryViewModel : BaseViewModel<InitParams>, ISortingTaskRepeatEveryViewModel
+    public class SortingTaskRepeatEveryViewModel : BaseSortingTaskRepeatViewModel<SortingTaskRepeatEveryViewModel>, ISortingTaskRepeatEveryViewModel
     {
-        private readonly ISortingTaskViewModel _sortingTaskViewModel;
-        private bool _disableRepetitions;
-        private bool _needToRefreshShitsItems;
         private ObservableCollection<SelectItemModel<RepeatsEveryOption?>> _weeksItemsSource;
         private SelectItemModel<RepeatsEveryOption?> _weekSelectedItem;
-        private ObservableCollection<ShiftWrapper<SortingTaskRepeatEveryViewModel>> _shiftsList;
         private ObservableCollection<DayOfWeekWrapper<ITaskRepeatDaysViewModel>> _daysOfWeekList;
         private ICommand _clickOnDayOfWeekCommand;
 
         public SortingTaskRepeatEveryViewModel(ISortingTaskViewModel sortingTaskViewModel)
+            : base(sortingTaskViewModel, ScheduleTypeModel.Repeat)
         {
-            _sortingTaskViewModel = sortingTaskViewModel;
-        }
-
-        private ScheduleModel Schedule => _sortingTaskViewModel.SortingTaskModel?.Schedule;
-
-        public bool DisableRepetitions
-        {
-            get => _disableRepetitions;
-            set => SetProperty(ref _disableRepetitions, value);
-        }
-
-        /// <summary>
-        /// Read from the task's schedule type, so it is right before any metadata is set.
-        /// </summary>
-        public bool WithRepetitions
-        {
-            get => Schedule?.Type == ScheduleTypeModel.Repeat;
-            set
-            {
-                if (Schedule == null || WithRepetitions == value)
-                {
-                    return;
-                }
-
-                Schedule.Type = value ? ScheduleTypeModel.Repeat : ScheduleTypeModel.Single;
-                RaisePropertyChanged(() => WithRepetitions);
-                _sortingTaskViewModel.ValidateSave();
-            }
-        }
-
-        public bool NeedToRefreshShitsItems
-        {
-            get => _needToRefreshShitsItems;
-            set => SetProperty(ref _needToRefreshShitsItems, value);
         }
 
         public ObservableCollection<SelectItemModel<RepeatsEveryOption?>> WeeksItemsSource
@@ -82,15 +45,9 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
                 if (Schedule != null)
                 {
                     Schedule.RepeatsEvery = _weekSelectedItem?.Model ?? RepeatsEveryOption.Null;
-                    _sortingTaskViewModel.ValidateSave();
+                    SortingTaskViewModel.ValidateSave();
                 }
             }
-        }
-
-        public ObservableCollection<ShiftWrapper<SortingTaskRepeatEveryViewModel>> ShiftsList
-        {
-            get => _shiftsList;
-            set => SetProperty(ref _shiftsList, value);
         }
 
         public ObservableCollection<DayOfWeekWrapper<ITaskRepeatDaysViewModel>> DaysOfWeekList
@@ -108,14 +65,9 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
         {
             WeeksItemsSource = new ObservableCollection<SelectItemModel<RepeatsEveryOption?>>(
                 Enum.GetValues(typeof(RepeatsEveryOption))
-                    .Cast<RepeatsEveryOption>()
+                    .Cast<RepeatsEveryOption?>()
                     .Where(o => o != RepeatsEveryOption.Null)
-                    .Select((o, i) => new SelectItemModel<RepeatsEveryOption?>
-                    {
-                        Model = o,
-                        Caption = TextSource[$"Enums_{nameof(RepeatsEveryOption)}_{o}"],
-                        Index = i
-                    }));
+                    .GetSelectItemsSource(o => TextSource[$"Enums_{nameof(RepeatsEveryOption)}_{o}"]));
             SetSelectedWeek();
 
             var weekDays = Schedule?.WeekDays ?? new List<int>();
@@ -140,37 +92,6 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
             RaisePropertyChanged(() => WeekSelectedItem);
         }
 
-        private void SetShifts(List<SortingShiftModel> shifts)
-        {
-            if (ShiftsList != null)
-            {
-                foreach (var wrapper in ShiftsList)
-                {
-                    wrapper.PropertyChanged -= Shift_PropertyChanged;
-                }
-            }
-
-            var selectedIds = Schedule?.ShiftIds ?? new List<int>();
-            var wrappers = (shifts ?? new List<SortingShiftModel>())
-                .Select(s => new ShiftWrapper<SortingTaskRepeatEveryViewModel>(s, this) { IsSelected = selectedIds.Contains(s.ShiftId) })
-                .ToList();
-            wrappers.ForEach(w => w.PropertyChanged += Shift_PropertyChanged);
-
-            ShiftsList = new ObservableCollection<ShiftWrapper<SortingTaskRepeatEveryViewModel>>(wrappers);
-            NeedToRefreshShitsItems = true;
-        }
-
-        private void Shift_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName != nameof(ShiftWrapper<SortingTaskRepeatEveryViewModel>.IsSelected) || Schedule == null)
-            {
-                return;
-            }
-
-            Schedule.ShiftIds = ShiftsList.Where(w => w.IsSelected).Select(w => w.Shift.ShiftId).ToList();
-            _sortingTaskViewModel.ValidateSave();
-        }
-
         private void OnClickOnDayOfWeek(DayOfWeekWrapper<ITaskRepeatDaysViewModel> dayOfWeek)
         {
             if (dayOfWeek == null || Schedule == null)
@@ -180,7 +101,7 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
 
             dayOfWeek.IsSelected = !dayOfWeek.IsSelected;
             Schedule.WeekDays = DaysOfWeekList.Where(d => d.IsSelected).Select(d => d.Day).ToList();
-            _sortingTaskViewModel.ValidateSave();
+            SortingTaskViewModel.ValidateSave();
         }
     }
 }
