@@ -1,6 +1,4 @@
 using System;
-using MvvmCross.Binding;
-using MvvmCross.Platforms.Android.Binding.Target;
 using Seldetro.Droid.CustomControls.DateTime;
 
 namespace Seldetro.Droid.CustomBinding
@@ -8,56 +6,18 @@ namespace Seldetro.Droid.CustomBinding
     /// <summary>
     /// Two-way binding of the picker's selected date ("SelectedDate").
     /// </summary>
-    public class DatePickerDateTargetBinding : MvxAndroidTargetBinding
+    public class DatePickerDateTargetBinding : DatePickerTargetBinding<DateTime>
     {
-        private bool _subscribed;
-
         public DatePickerDateTargetBinding(CustomDateTimePickerControl target) : base(target)
         {
         }
 
-        protected CustomDateTimePickerControl Control => Target as CustomDateTimePickerControl;
+        protected override DateTime? GetValue(CustomDateTimePickerControl control) => control.SelectedDate;
 
-        public override Type TargetType => typeof(DateTime?);
+        protected override void SetValue(CustomDateTimePickerControl control, DateTime? value) => control.SelectedDate = value;
 
-        public override MvxBindingMode DefaultMode => MvxBindingMode.TwoWay;
+        protected override void AddChangedHandler(CustomDateTimePickerControl control, EventHandler handler) => control.SelectedDateChanged += handler;
 
-        public override void SubscribeToEvents()
-        {
-            var control = Control;
-            if (control == null)
-            {
-                return;
-            }
-
-            control.SelectedDateChanged += OnSelectedDateChanged;
-            _subscribed = true;
-        }
-
-        protected override void SetValueImpl(object target, object value)
-        {
-            ((CustomDateTimePickerControl)target).SelectedDate = value as DateTime?;
-        }
-
-        private void OnSelectedDateChanged(object sender, EventArgs e)
-        {
-            FireValueChanged(Control?.SelectedDate);
-        }
-
-        protected override void Dispose(bool isDisposing)
-        {
-            if (isDisposing && _subscribed)
-            {
-                var control = Control;
-                if (control != null)
-                {
-                    control.SelectedDateChanged -= OnSelectedDateChanged;
-                }
-
-                _subscribed = false;
-            }
-
-            base.Dispose(isDisposing);
-        }
+        protected override void RemoveChangedHandler(CustomDateTimePickerControl control, EventHandler handler) => control.SelectedDateChanged -= handler;
     }
 }

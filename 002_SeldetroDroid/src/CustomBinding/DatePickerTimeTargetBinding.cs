@@ -1,6 +1,4 @@
 using System;
-using MvvmCross.Binding;
-using MvvmCross.Platforms.Android.Binding.Target;
 using Seldetro.Droid.CustomControls.DateTime;
 
 namespace Seldetro.Droid.CustomBinding
@@ -8,56 +6,18 @@ namespace Seldetro.Droid.CustomBinding
     /// <summary>
     /// Two-way binding of the picker's selected time ("SelectedTime").
     /// </summary>
-    public class DatePickerTimeTargetBinding : MvxAndroidTargetBinding
+    public class DatePickerTimeTargetBinding : DatePickerTargetBinding<TimeSpan>
     {
-        private bool _subscribed;
-
         public DatePickerTimeTargetBinding(CustomDateTimePickerControl target) : base(target)
         {
         }
 
-        protected CustomDateTimePickerControl Control => Target as CustomDateTimePickerControl;
+        protected override TimeSpan? GetValue(CustomDateTimePickerControl control) => control.SelectedTime;
 
-        public override Type TargetType => typeof(TimeSpan?);
+        protected override void SetValue(CustomDateTimePickerControl control, TimeSpan? value) => control.SelectedTime = value;
 
-        public override MvxBindingMode DefaultMode => MvxBindingMode.TwoWay;
+        protected override void AddChangedHandler(CustomDateTimePickerControl control, EventHandler handler) => control.SelectedTimeChanged += handler;
 
-        public override void SubscribeToEvents()
-        {
-            var control = Control;
-            if (control == null)
-            {
-                return;
-            }
-
-            control.SelectedTimeChanged += OnSelectedTimeChanged;
-            _subscribed = true;
-        }
-
-        protected override void SetValueImpl(object target, object value)
-        {
-            ((CustomDateTimePickerControl)target).SelectedTime = value as TimeSpan?;
-        }
-
-        private void OnSelectedTimeChanged(object sender, EventArgs e)
-        {
-            FireValueChanged(Control?.SelectedTime);
-        }
-
-        protected override void Dispose(bool isDisposing)
-        {
-            if (isDisposing && _subscribed)
-            {
-                var control = Control;
-                if (control != null)
-                {
-                    control.SelectedTimeChanged -= OnSelectedTimeChanged;
-                }
-
-                _subscribed = false;
-            }
-
-            base.Dispose(isDisposing);
-        }
+        protected override void RemoveChangedHandler(CustomDateTimePickerControl control, EventHandler handler) => control.SelectedTimeChanged -= handler;
     }
 }

@@ -33,14 +33,9 @@ namespace Seldetro.Droid.Utiles
                 return;
             }
 
-            for (var i = 0; i < viewGroup.ChildCount; i++)
+            foreach (var view in viewGroup.FindAllChildernByType<View>())
             {
-                var view = viewGroup.GetChildAt(i);
                 view.Enabled = enabled;
-                if (view is ViewGroup childGroup)
-                {
-                    EnableDisableViewGroup(childGroup, enabled);
-                }
             }
         }
     }

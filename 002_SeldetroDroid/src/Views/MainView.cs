@@ -485,7 +485,7 @@ namespace Seldetro.Droid.Views
                 case Resource.Id.action_quick_sort:
                     return true;
 
-                case Resource.Id.quickSort:
+                case 2131165598:
                     return true;
 
                 default:

@@ -16,6 +16,7 @@ using Seldetro.Core.Models.Chart;
 using Seldetro.Core.Models.Chart.Enums;
 using Seldetro.Core.Models.Chart.Setup;
 using Seldetro.Core.ViewModels.Cards.Infra;
+using Seldetro.Droid.CustomControls.Charts;
 using Seldetro.Droid.Utiles;
 using Seldetro.Droid.Views.Frags.Charts.Controls;
 using Com.Syncfusion.Charts;
@@ -402,6 +403,38 @@ namespace Seldetro.Droid.Views.Frags.Charts
                 }
             });
         }
+
+        /// <summary>
+        /// Threshold band between the values1 (low) and values2 (high) series.
+        /// </summary>
+        public async Task<RangeAreaSeries> CreateRangeAreaSeries(List<PointModel> values1, List<PointModel> values2, SeriesNames seriesName)
+        {        
+            var rangeArea = new CustomRangeAreaSeries
+            {
+                EnableAnimation = true,
+                ItemsSource = await ChartHelper.GetSFDataPointAsync(values1, values2, seriesName),
+                XBindingPath = "Date",
+                High = "High",
+                Low = "Low",
+                Color = AppThemeUtil.GetAppColor("#9FA1A1"),
+                Alpha = 0.4f,
+                StrokeWidth = 0
+            };
+            Chart?.Post(() =>
+            {
+                if (Chart != null && Chart.Series != null)
+                {
+                    Chart.Series.Add(rangeArea);
+                }
+            });
+
+            return rangeArea;
+        }
+
+        /// <summary>
+        /// Returns 0 when the chart is gone.
+        /// </summary>
+        public float ChartFunctionWrapper(bool isPrimaryAxis, double value) => Chart?.ValueToPoint(isPrimaryAxis ? Chart.PrimaryAxis : Chart.SecondaryAxis, value) ?? 0;
         #endregion
 
         #region Clear Data

@@ -200,29 +200,6 @@ namespace Seldetro.Droid.Views.Frags.Charts
             _lastZoom = zoomScale;
         }
 
-        public async Task<RangeAreaSeries> CreateRangeAreaSeries(List<PointModel> values1, List<PointModel> values2, SeriesNames seriesName)
-        {        
-            var rangeArea = new CustomRangeAreaSeries
-            {
-                EnableAnimation = true,
-                ItemsSource = await ChartHelper.GetSFDataPointAsync(values1, values2, seriesName),
-                XBindingPath = "Date",
-                High = "High",
-                Low = "Low",
-                Color = AppThemeUtil.GetAppColor("#9FA1A1"),
-                Alpha = 0.4f,
-                StrokeWidth = 0
-            };
-            Chart?.Post(() =>
-            {
-                if (Chart != null && Chart.Series != null)
-                {
-                    Chart.Series.Add(rangeArea);
-                }
-            });
-
-            return rangeArea;
-        }
         public async Task InitAnnotations(List<AnnotationWrapper<CowAnnotationModel>> model, bool? events)
         {
             // Icons are built only when there is a model and events is explicitly true. Null or
@@ -372,10 +349,6 @@ namespace Seldetro.Droid.Views.Frags.Charts
 
             return new Com.Syncfusion.Charts.ViewAnnotation();
         }
-        /// <summary>
-        /// Returns 0 when the chart is gone.
-        /// </summary>
-        public float ChartFunctionWrapper(bool isPrimaryAxis, double value) => Chart?.ValueToPoint(isPrimaryAxis ? Chart.PrimaryAxis : Chart.SecondaryAxis, value) ?? 0;
         public void ClearAnnotations()
         {
             Chart?.Annotations?.Clear();

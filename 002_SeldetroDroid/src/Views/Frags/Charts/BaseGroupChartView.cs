@@ -9,10 +9,8 @@ using Seldetro.Core.Helpers;
 using Seldetro.Core.Infra.ExtensionMethods;
 using Seldetro.Core.Interfaces;
 using Seldetro.Core.Models.Chart;
-using Seldetro.Core.Models.Chart.Enums;
 using Seldetro.Core.ViewModels.Cards.GroupCard;
 using Seldetro.Core.ViewModels.Chart;
-using Seldetro.Droid.CustomControls.Charts;
 using Seldetro.Droid.Utiles;
 using Seldetro.Droid.Views.Frags.Charts.Controls;
 using Com.Syncfusion.Charts;
@@ -94,33 +92,6 @@ namespace Seldetro.Droid.Views.Frags.Charts
 
             dateTimeAxis.AutoIntervalOnZoomingEnabled = true;
             _lastZoom = zoomScale;
-        }
-
-        /// <summary>
-        /// Threshold band between the values1 (low) and values2 (high) series.
-        /// </summary>
-        public async Task<RangeAreaSeries> CreateRangeAreaSerise(List<PointModel> values1, List<PointModel> values2, SeriesNames seriesName)
-        {
-            var rangeArea = new CustomRangeAreaSeries
-            {
-                EnableAnimation = true,
-                ItemsSource = await ChartHelper.GetSFDataPointAsync(values1, values2, seriesName),
-                XBindingPath = "Date",
-                High = "High",
-                Low = "Low",
-                Color = AppThemeUtil.GetAppColor("#9FA1A1"),
-                Alpha = 0.4f,
-                StrokeWidth = 0
-            };
-            Chart?.Post(() =>
-            {
-                if (Chart != null && Chart.Series != null)
-                {
-                    Chart.Series.Add(rangeArea);
-                }
-            });
-
-            return rangeArea;
         }
 
         public async Task InitAnnotations(List<AnnotationWrapper<GroupAnnotationModel>> model, bool? events)
@@ -229,11 +200,6 @@ namespace Seldetro.Droid.Views.Frags.Charts
 
             return new ViewAnnotation();
         }
-
-        /// <summary>
-        /// Returns 0 when the chart is gone.
-        /// </summary>
-        public float ChartFunctionWrapper(bool isPrimaryAxis, double value) => Chart?.ValueToPoint(isPrimaryAxis ? Chart.PrimaryAxis : Chart.SecondaryAxis, value) ?? 0;
 
         public void ClearAnnotations()
         {

@@ -64,7 +64,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
             if (maxThresholdSerie == null || minThresholdSerie == null)
                 return;
 
-            await CreateRangeAreaSerise(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.STDActivityLower);
+            await CreateRangeAreaSeries(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.STDActivityLower);
 
             // All added tasks have already been awaited here, so this returns at once.
             if (taskList.Count > 0)

@@ -56,7 +56,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
             if (maxThresholdSerie == null || minThresholdSerie == null)
                 return;
 
-            await CreateRangeAreaSerise(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.STDRuminationLower);
+            await CreateRangeAreaSeries(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.STDRuminationLower);
 
             // Waits for the rumination task if it has not finished yet.
             if (taskList.Count > 0)
