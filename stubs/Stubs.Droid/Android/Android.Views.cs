@@ -106,8 +106,6 @@ namespace Android.Views
 
         public float RawX => _x;
 
-        public float RawY => _y;
-
         public float GetX() => _x;
 
         public float GetY() => _y;
@@ -256,8 +254,7 @@ namespace Android.Views
             Id = ResourceTable.ResolveId(attrs.GetAttributeValue(ResourceTable.AndroidNs.NamespaceName, "id"));
             var tag = attrs.GetAttributeValue(ResourceTable.AndroidNs.NamespaceName, "tag");
             Tag = tag == null ? null : ResourceTable.Resolve(tag);
-            var visibility = attrs.GetAttributeValue(ResourceTable.AndroidNs.NamespaceName, "visibility");
-            _visibility = visibility == "gone" ? ViewStates.Gone : visibility == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+            _visibility = ParseVisibility(attrs.GetAttributeValue(ResourceTable.AndroidNs.NamespaceName, "visibility"));
             _enabled = attrs.GetAttributeValue(ResourceTable.AndroidNs.NamespaceName, "enabled") != "false";
             Clickable = attrs.GetAttributeValue(ResourceTable.AndroidNs.NamespaceName, "clickable") == "true";
         }
@@ -478,6 +475,12 @@ namespace Android.Views
         {
         }
 
+        /// <summary>An android:visibility value ("gone", "invisible", anything else visible).</summary>
+        internal static ViewStates ParseVisibility(string value)
+        {
+            return value == "gone" ? ViewStates.Gone : value == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+        }
+
         internal virtual View FindViewTraversal(int id) => Id == id ? this : null;
 
         internal virtual View FindViewWithTagTraversal(Java.Lang.Object tag) => tag.Equals(Tag) ? this : null;
@@ -565,8 +568,6 @@ namespace Android.Views
 
         public event EventHandler<ChildViewAddedEventArgs> ChildViewAdded;
 
-        public event EventHandler<ChildViewRemovedEventArgs> ChildViewRemoved;
-
         public int ChildCount => _children.Count;
 
         public View GetChildAt(int index) => index >= 0 && index < _children.Count ? _children[index] : null;
@@ -604,8 +605,6 @@ namespace Android.Views
             {
                 view.DispatchDetachedFromWindow();
             }
-
-            ChildViewRemoved?.Invoke(this, new ChildViewRemovedEventArgs(this, view));
         }
 
         public void RemoveAllViews()
@@ -737,19 +736,6 @@ namespace Android.Views
         public class ChildViewAddedEventArgs : EventArgs
         {
             public ChildViewAddedEventArgs(View parent, View child)
-            {
-                Parent = parent;
-                Child = child;
-            }
-
-            public View Parent { get; }
-
-            public View Child { get; }
-        }
-
-        public class ChildViewRemovedEventArgs : EventArgs
-        {
-            public ChildViewRemovedEventArgs(View parent, View child)
             {
                 Parent = parent;
                 Child = child;

@@ -474,8 +474,6 @@ namespace Android.Widget
         public virtual int GetItemViewType(int position) => 0;
 
         public virtual void NotifyDataSetChanged() => DataSetChanged?.Invoke(this, EventArgs.Empty);
-
-        public virtual void NotifyDataSetInvalidated() => DataSetChanged?.Invoke(this, EventArgs.Empty);
     }
 
     public abstract class CursorAdapter : BaseAdapter

@@ -139,7 +139,7 @@ namespace Android.Views
 
                             if (visibility != null)
                             {
-                                included.Visibility = visibility == "gone" ? ViewStates.Gone : visibility == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+                                included.Visibility = View.ParseVisibility(visibility);
                             }
                         }
 

@@ -103,9 +103,14 @@ namespace Android.Content.Res
         {
             var dir = Path.Combine(ResourceIdManager.ResourcesDirectory, folder);
             var path = Path.Combine(dir, name + ".xml");
-            if (File.Exists(path) || !Directory.Exists(dir))
+            if (File.Exists(path))
             {
-                return File.Exists(path) ? path : null;
+                return path;
+            }
+
+            if (!Directory.Exists(dir))
+            {
+                return null;
             }
 
             return Directory.EnumerateFiles(dir, "*.xml")

@@ -50,8 +50,6 @@ namespace Java.Lang
             _value = value;
         }
 
-        public int IntValue() => _value;
-
         public override bool Equals(object obj) => obj is Integer other && other._value == _value || obj is int i && i == _value;
 
         public override int GetHashCode() => _value;

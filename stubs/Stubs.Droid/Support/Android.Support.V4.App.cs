@@ -28,7 +28,9 @@ namespace Android.Support.V4.App
         {
         }
 
-        public FragmentManager SupportFragmentManager => _supportFragmentManager ??= new FragmentManagerImpl(this, null);
+        public FragmentManager SupportFragmentManager => Manager;
+
+        private FragmentManagerImpl Manager => _supportFragmentManager ??= new FragmentManagerImpl(this, null);
 
         public override void OnBackPressed()
         {
@@ -38,11 +40,11 @@ namespace Android.Support.V4.App
             }
         }
 
-        internal override void DispatchState(int state) => ((FragmentManagerImpl)SupportFragmentManager).DispatchState(state);
+        internal override void DispatchState(int state) => Manager.DispatchState(state);
 
-        internal override void DispatchCreateOptionsMenu(IMenu menu) => ((FragmentManagerImpl)SupportFragmentManager).DispatchCreateOptionsMenu(menu, MenuInflater);
+        internal override void DispatchCreateOptionsMenu(IMenu menu) => Manager.DispatchCreateOptionsMenu(menu, MenuInflater);
 
-        internal override bool DispatchOptionsItemSelected(IMenuItem item) => ((FragmentManagerImpl)SupportFragmentManager).DispatchOptionsItemSelected(item);
+        internal override bool DispatchOptionsItemSelected(IMenuItem item) => Manager.DispatchOptionsItemSelected(item);
     }
 
     public class Fragment : Java.Lang.Object

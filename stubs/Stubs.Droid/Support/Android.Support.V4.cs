@@ -183,8 +183,6 @@ namespace Android.Support.V4.Widget
 
         public void AddDrawerListener(IDrawerListener listener) => _listeners.Add(listener);
 
-        public void RemoveDrawerListener(IDrawerListener listener) => _listeners.Remove(listener);
-
         public void OpenDrawer(View drawerView)
         {
             if (drawerView != null && !_open.Contains(drawerView))
@@ -269,8 +267,6 @@ namespace Android.Support.V4.Widget
         public SwipeRefreshLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
 
         protected SwipeRefreshLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
-        public bool Refreshing { get; set; }
     }
 }
 

@@ -222,8 +222,6 @@ namespace Android.Support.V7.Widget
 
         public event EventHandler<QueryTextChangeEventArgs> QueryTextChange;
 
-        public string Query => _query.Text;
-
         public string QueryHint
         {
             get => _query.Hint;
@@ -241,8 +239,6 @@ namespace Android.Support.V7.Widget
             get => (CursorAdapter)_query.Adapter;
             set => _query.Adapter = value;
         }
-
-        public void SetQuery(string query, bool submit) => _query.Text = query;
 
         public void SetOnSuggestionListener(IOnSuggestionListener listener) => _suggestionListener = listener;
 

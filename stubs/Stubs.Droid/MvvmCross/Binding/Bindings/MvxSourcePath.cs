@@ -1,6 +1,7 @@
 // Replacement of MvvmCross's Android platform (binding: source paths such as "A.B", "TextSource[Key]" or "."), written from Seldetro's callers.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -176,6 +177,9 @@ namespace MvvmCross.Binding.Bindings
 
         private sealed class Step
         {
+            private static readonly ConcurrentDictionary<(Type Type, string Key), (PropertyInfo Property, object Key)> _indexers =
+                new ConcurrentDictionary<(Type Type, string Key), (PropertyInfo Property, object Key)>();
+
             private string _name;
             private string _key;
 
@@ -240,31 +244,39 @@ namespace MvvmCross.Binding.Bindings
 
             public bool TrySet(object owner, object value)
             {
-                var property = _name != null ? MvxTargetBindingFactoryRegistry.FindProperty(owner.GetType(), _name) : Indexer(owner.GetType(), out _);
+                object key = null;
+                var property = _name != null ? MvxTargetBindingFactoryRegistry.FindProperty(owner.GetType(), _name) : Indexer(owner.GetType(), out key);
                 if (property == null || !property.CanWrite || !MvxValueConversion.TryConvert(value, property.PropertyType, out var converted))
                     return false;
 
                 if (_name != null)
                     property.SetValue(owner, converted);
                 else
-                {
-                    Indexer(owner.GetType(), out var key);
                     property.SetValue(owner, converted, new[] { key });
-                }
 
                 return true;
             }
 
+            /// <summary>
+            /// The first one-parameter indexer of the type that takes the key, with the key converted to its
+            /// parameter type; looked up once per type and key, as reads ask on every update.
+            /// </summary>
             private PropertyInfo Indexer(Type type, out object key)
             {
-                key = null;
+                var found = _indexers.GetOrAdd((type, _key), k => FindIndexer(k.Type, k.Key));
+                key = found.Key;
+                return found.Property;
+            }
+
+            private static (PropertyInfo Property, object Key) FindIndexer(Type type, string keyText)
+            {
                 foreach (var property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.GetIndexParameters().Length == 1))
                 {
-                    if (MvxValueConversion.TryConvert(_key, property.GetIndexParameters()[0].ParameterType, out key))
-                        return property;
+                    if (MvxValueConversion.TryConvert(keyText, property.GetIndexParameters()[0].ParameterType, out var key))
+                        return (property, key);
                 }
 
-                return null;
+                return (null, null);
             }
         }
     }

@@ -7,7 +7,6 @@ using Android.Runtime;
 using Android.Views;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
-using MvvmCross.Platforms.Android.Core;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
 
@@ -60,10 +59,7 @@ namespace MvvmCross.Platforms.Android.Views
 
         protected override void OnCreate(Bundle bundle)
         {
-            MvxAndroidSetupSingleton.EnsureSingletonAvailable(this).EnsureInitialized();
-            if (ViewModel == null)
-                ViewModel = MvxViewSupport.LoadViewModel(MvxViewSupport.TakeRequest(Intent), MvxViewSupport.FindViewModelType(GetType()));
-
+            MvxViewSupport.EnsureViewModel(this);
             base.OnCreate(bundle);
             ViewModel?.ViewCreated();
         }

@@ -3,11 +3,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Android.App;
 using Android.Content;
+using MvvmCross.Binding.Bindings.Target.Construction;
 using MvvmCross.Droid.Support.V4;
 using MvvmCross.Droid.Support.V7.AppCompat;
+using MvvmCross.Platforms.Android.Core;
 using MvvmCross.Presenters.Attributes;
 using MvvmCross.ViewModels;
+using MvvmCross.Views;
 
 namespace MvvmCross.Platforms.Android.Views
 {
@@ -48,6 +52,18 @@ namespace MvvmCross.Platforms.Android.Views
         }
 
         /// <summary>
+        /// What an Mvx activity does first in OnCreate: makes sure the app's setup ran, then, unless a view model
+        /// is set already, takes the one the presenter navigated to (or builds one of the view's view model class).
+        /// </summary>
+        public static void EnsureViewModel<TActivity>(TActivity activity)
+            where TActivity : Activity, IMvxView
+        {
+            MvxAndroidSetupSingleton.EnsureSingletonAvailable(activity).EnsureInitialized();
+            if (activity.ViewModel == null)
+                activity.ViewModel = LoadViewModel(TakeRequest(activity.Intent), FindViewModelType(activity.GetType()));
+        }
+
+        /// <summary>
         /// The navigated instance, or (for a plain request or a view started without one) a new view model built
         /// through the container and started.
         /// </summary>
@@ -81,11 +97,7 @@ namespace MvvmCross.Platforms.Android.Views
                 }
             }
 
-            var property = viewType.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                                   .Where(p => p.Name == "ViewModel" && p.GetIndexParameters().Length == 0)
-                                   .OrderByDescending(p => Depth(p.DeclaringType))
-                                   .FirstOrDefault();
-            var propertyType = property?.PropertyType;
+            var propertyType = MvxTargetBindingFactoryRegistry.FindProperty(viewType, "ViewModel")?.PropertyType;
             return propertyType != null && propertyType.IsClass && !propertyType.IsAbstract && typeof(IMvxViewModel).IsAssignableFrom(propertyType)
                 ? propertyType
                 : null;
@@ -138,15 +150,6 @@ namespace MvvmCross.Platforms.Android.Views
             {
                 return e.Types.Where(t => t != null);
             }
-        }
-
-        private static int Depth(Type type)
-        {
-            var depth = 0;
-            for (var t = type; t != null; t = t.BaseType)
-                depth++;
-
-            return depth;
         }
     }
 }

@@ -1,5 +1,6 @@
 // Replacement of MvvmCross's Android platform (binding: the registry that turns "view + name" into a target binding), written from Seldetro's callers.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +14,7 @@ namespace MvvmCross.Binding.Bindings.Target.Construction
     /// </summary>
     public class MvxTargetBindingFactoryRegistry : IMvxTargetBindingFactoryRegistry
     {
+        private static readonly ConcurrentDictionary<(Type Type, string Name), PropertyInfo> _properties = new ConcurrentDictionary<(Type Type, string Name), PropertyInfo>();
         private readonly Dictionary<(Type, string), IMvxPluginTargetBindingFactory> _factories = new Dictionary<(Type, string), IMvxPluginTargetBindingFactory>();
 
         public void RegisterFactory(IMvxPluginTargetBindingFactory factory)
@@ -58,13 +60,15 @@ namespace MvvmCross.Binding.Bindings.Target.Construction
 
         /// <summary>
         /// The public instance property of that name declared lowest in the hierarchy (a "new" property hides the base one).
+        /// Looked up once per type and name: source paths ask on every read.
         /// </summary>
         internal static PropertyInfo FindProperty(Type type, string name)
         {
-            return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                       .Where(p => p.Name == name && p.GetIndexParameters().Length == 0)
-                       .OrderByDescending(p => Depth(p.DeclaringType))
-                       .FirstOrDefault();
+            return _properties.GetOrAdd((type, name), key =>
+                key.Type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                        .Where(p => p.Name == key.Name && p.GetIndexParameters().Length == 0)
+                        .OrderByDescending(p => Depth(p.DeclaringType))
+                        .FirstOrDefault());
         }
 
         private static int Depth(Type type)

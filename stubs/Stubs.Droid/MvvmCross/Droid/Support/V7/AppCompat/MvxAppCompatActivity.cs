@@ -6,7 +6,6 @@ using Android.Runtime;
 using Android.Support.V7.App;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
-using MvvmCross.Platforms.Android.Core;
 using MvvmCross.Platforms.Android.Views;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
@@ -61,10 +60,7 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
 
         protected override void OnCreate(Bundle bundle)
         {
-            MvxAndroidSetupSingleton.EnsureSingletonAvailable(this).EnsureInitialized();
-            if (ViewModel == null)
-                ViewModel = MvxViewSupport.LoadViewModel(MvxViewSupport.TakeRequest(Intent), MvxViewSupport.FindViewModelType(GetType()));
-
+            MvxViewSupport.EnsureViewModel(this);
             base.OnCreate(bundle);
             ViewModel?.ViewCreated();
         }
