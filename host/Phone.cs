@@ -41,7 +41,6 @@ namespace Seldetro.Host
         public Phone(string dataFolder)
         {
             Directory.CreateDirectory(dataFolder);
-            Environment.SetEnvironmentVariable(BlobCache.DataFolderVariable, dataFolder);
             BlobCache.DataFolder = dataFolder;
             ResourceIdManager.ResourceType = typeof(Resource);
             ResourceIdManager.ResourcesDirectory = Path.Combine(AppContext.BaseDirectory, "Resources");

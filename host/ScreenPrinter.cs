@@ -167,7 +167,7 @@ namespace Seldetro.Host
                 found?.Add(view);
             }
 
-            if (view is AdapterView || view is RecyclerView || RowTap(view.GetType()) != null)
+            if (IsList(view))
             {
                 var rows = (ViewGroup)view;
                 for (var i = 0; i < rows.ChildCount; i++)
@@ -206,6 +206,9 @@ namespace Seldetro.Host
             return method;
         }
 
+        /// <summary>A list: its rows are shown one line each and tapped by number.</summary>
+        private static bool IsList(View view) => view is AdapterView || view is RecyclerView || RowTap(view.GetType()) != null;
+
         private string Describe(View view)
         {
             var id = IdName(view.Id);
@@ -236,8 +239,8 @@ namespace Seldetro.Host
                 case Spinner spinner:
                     parts.Add($"item {spinner.SelectedItemPosition + 1} of {spinner.Adapter?.Count ?? 0}");
                     break;
-                case ViewGroup _ when view is AdapterView || view is RecyclerView || RowTap(view.GetType()) != null:
-                    parts.Add($"{((ViewGroup)view).ChildCount} rows");
+                case ViewGroup rows when IsList(view):
+                    parts.Add($"{rows.ChildCount} rows");
                     break;
             }
 

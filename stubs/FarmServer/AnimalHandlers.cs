@@ -3,6 +3,7 @@
 // the animal (breeding, pregnancy checks, calving, dry-off, group change, culling, do-not-breed),
 // so the reports and KPIs computed from the animals follow it.
 using Newtonsoft.Json.Linq;
+using static FarmServer.Reply;
 
 namespace FarmServer;
 
@@ -11,9 +12,6 @@ public static class AnimalHandlers
     private static readonly string[] FemaleEvents =
         { "Breeding", "PositivePregnancyTest", "NegativePregnancyTest", "Calving", "DryOff", "Abortion", "Heat", "DoNotBreed", "ChangeGroup", "BodyScoring", "General", "Culling", "ReplaceTag" };
     private static readonly string[] MaleEvents = { "ChangeGroup", "BodyScoring", "General", "Culling", "ReplaceTag" };
-
-    public static object Fail(string key, string field = null, int status = 400) =>
-        new Reply(status, new { Succeeded = false, Failures = new[] { new { Key = key, FieldName = field } } });
 
     public static long? Epoch(JToken t) =>
         t == null || t.Type == JTokenType.Null ? null : long.TryParse(t.ToString(), out var v) ? v : null;
@@ -115,9 +113,9 @@ public static class AnimalHandlers
                 case "AnimalName":
                     var name = ((string)v)?.Trim();
                     if (string.IsNullOrEmpty(name))
-                        return Fail("AnimalIDCantBeEmpty", "AnimalName");
+                        return Failure("AnimalIDCantBeEmpty", "AnimalName");
                     if (s.Animals.Any(x => x.Id != a.Id && x.AnimalName == name))
-                        return Fail("AnimalIdAlreadyInUse", "AnimalName");
+                        return Failure("AnimalIdAlreadyInUse", "AnimalName");
                     a.AnimalName = name;
                     break;
                 case "Orn": a.Orn = (string)v; break;
@@ -131,7 +129,7 @@ public static class AnimalHandlers
                 case "Group":
                     var groupId = isNull ? 0 : (int?)v["Id"] ?? 0;
                     if (s.Groups.All(g => g.Id != groupId))
-                        return Fail("GroupNotExist", "Group");
+                        return Failure("GroupNotExist", "Group");
                     a.GroupId = groupId;
                     break;
             }
@@ -159,7 +157,7 @@ public static class AnimalHandlers
                     IsEnabled = !a.IsCulled && Allowed(s, a, type),
                     IsVisible = true
                 }).ToList();
-                return new { offset = 0, limit = available.Count, total = available.Count, Result = available };
+                return Collection(available);
             case "metaData":
                 var groups = s.Groups.Where(g => g.GroupType != "Culled").Select(s.GroupMeta).ToList();
                 var type = c.Q("type");
@@ -218,7 +216,7 @@ public static class AnimalHandlers
     public static object EditEvent(Call c)
     {
         var s = c.S;
-        var stored = s.EventsOf(c.Arg(0)).FirstOrDefault(e => (int)e["EventId"] == c.Arg(1));
+        var stored = FarmState.ById(s.EventsOf(c.Arg(0)), c.Arg(1), "EventId");
         if (stored == null)
             return new Reply(400, new { Result = new { EventId = c.Arg(1), Succeeded = false, Failures = new[] { new { Key = "EventNotFound" } } } });
         foreach (var p in c.BodyObject.Properties().Where(p => p.Name is not ("EventId" or "AnimalId" or "Type")))
@@ -240,14 +238,14 @@ public static class AnimalHandlers
     public static object DeleteEvent(Call c)
     {
         var s = c.S;
-        var stored = s.EventsOf(c.Arg(0)).FirstOrDefault(e => (int)e["EventId"] == c.Arg(1));
+        var stored = FarmState.ById(s.EventsOf(c.Arg(0)), c.Arg(1), "EventId");
         if (stored == null)
-            return Fail("EventNotFound");
+            return Failure("EventNotFound");
         var a = s.AnimalById(c.Arg(0));
         switch ((string)stored["Type"])
         {
             case "Birth" or "HerdEntry":
-                return Fail("NotAllowDeleteHerdEntryEvent");
+                return Failure("NotAllowDeleteHerdEntryEvent");
             case "Culling":
                 a.IsCulled = false;
                 break;
@@ -312,10 +310,10 @@ public static class AnimalHandlers
                 s.Touch("RfIdTags");
                 break;
         }
-        if (destination != null && s.Groups.Any(g => g.Id == destination))
+        if (s.GroupById(destination) is Group group)
         {
-            a.GroupId = destination.Value;
-            e["GroupName"] = s.GroupOf(a).Name;
+            a.GroupId = group.Id;
+            e["GroupName"] = group.Name;
         }
         e["AnimalName"] = a.AnimalName;
         e["LactationNumber"] = a.LactationNumber;
@@ -332,11 +330,11 @@ public static class AnimalHandlers
         var name = ((string)body["AnimalName"])?.Trim();
         var groupId = (int?)body["Group"]?["Id"] ?? s.Groups.FirstOrDefault(g => g.IsDefault)?.Id ?? 0;
         if (string.IsNullOrEmpty(name))
-            return (Reply)Fail("AnimalIDCantBeEmpty", "AnimalName");
+            return Failure("AnimalIDCantBeEmpty", "AnimalName");
         if (s.Animals.Any(a => a.AnimalName == name))
-            return (Reply)Fail("AnimalIdAlreadyInUse", "AnimalName");
+            return Failure("AnimalIdAlreadyInUse", "AnimalName");
         if (s.Groups.All(g => g.Id != groupId))
-            return (Reply)Fail("GroupNotExist", "Group");
+            return Failure("GroupNotExist", "Group");
         var lactation = (int?)body["Lactation"] ?? 0;
         var animal = new Animal
         {
@@ -361,16 +359,16 @@ public static class AnimalHandlers
     {
         var a = c.S.AnimalById((int?)c.BodyObject["cowId"] ?? c.Arg(0));
         if (a == null)
-            return Fail("AnimalNotFound");
+            return Failure("AnimalNotFound");
         var culled = (bool?)c.BodyObject["newState"] ?? false;
         if (a.IsCulled == culled)
-            return Fail("CullingStateNotChanged");
+            return Failure("CullingStateNotChanged");
         a.IsCulled = culled;
         c.S.Touch("Search", "ReportsBrowse");
         return new { Succeeded = true, Failures = new object[0], Id = a.Id };
     }
 
-    public static object Sires(Call c) => new { offset = 0, limit = c.S.Sires.Count, total = c.S.Sires.Count, Result = c.S.Sires.Select(c.S.SireJson) };
+    public static object Sires(Call c) => Collection(c.S.Sires.Select(c.S.SireJson).ToList());
 
     public static object AddSire(Call c) => SaveSire(c, new Sire { Id = FarmState.NextId(c.S.Sires.Select(x => x.Id)) }, true);
 
@@ -385,7 +383,7 @@ public static class AnimalHandlers
         var body = c.BodyObject;
         var number = ((string)body["Number"])?.Trim();
         if (string.IsNullOrEmpty(number))
-            return new Reply(400, new { Result = new { Succeeded = false, Failures = new[] { new { Key = "SireDetailsMissing", FieldName = "Number" } } } });
+            return Failure("SireDetailsMissing", "Number", true);
         sire.Number = number;
         sire.Name = (string)body["Name"];
         sire.Favorite = (bool?)body["Favorite"] ?? false;

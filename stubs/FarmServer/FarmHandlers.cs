@@ -1,39 +1,32 @@
 // Stand-in of the farm server, for running Seldetro off the farm: groups, notes, group routine
 // events, LED lighting, the sorting gate and working lists, all kept in the in-memory state.
 using Newtonsoft.Json.Linq;
+using static FarmServer.Reply;
 
 namespace FarmServer;
 
 public static class FarmHandlers
 {
-    private static readonly string[] Branches = { "Milking", "Dry", "Calves", "Heifers" };
-
-    public static object Collection(IReadOnlyCollection<JObject> items) => new { offset = 0, limit = items.Count, total = items.Count, Result = items };
+    public static readonly string[] Branches = { "Milking", "Dry", "Calves", "Heifers" };
 
     public static object Remove(List<JObject> items, int id, string key = "Id")
     {
-        var item = items.FirstOrDefault(i => (int?)i[key] == id);
+        var item = FarmState.ById(items, id, key);
         if (item == null)
             return Reply.NotFound();
         items.Remove(item);
         return Reply.Empty;
     }
 
-    private static object Failure(string key, string field = null, bool wrap = false)
-    {
-        object body = new { Succeeded = false, Failures = new[] { new { Key = key, FieldName = field } } };
-        return new Reply(400, wrap ? new { Result = body } : body);
-    }
-
     private static List<object> LightGroups(FarmState s, JToken groups) =>
-        (groups as JArray ?? new JArray()).Select(g => s.Groups.FirstOrDefault(x => x.Id == (int?)g["Id"])).Where(g => g != null).Select(s.LightGroup).ToList();
+        (groups as JArray ?? new JArray()).Select(g => s.GroupById((int?)g["Id"])).Where(g => g != null).Select(s.LightGroup).ToList();
 
     // Groups
 
     public static object Group(Call c)
     {
         var s = c.S;
-        var g = s.Groups.FirstOrDefault(x => x.Id == c.Arg(0));
+        var g = s.GroupById(c.Arg(0));
         if (g == null)
             return Reply.NotFound();
         var animals = s.InGroup(g.Id).ToList();
@@ -56,7 +49,7 @@ public static class FarmHandlers
         return new
         {
             g.Id, GroupNumber = g.Number, GroupName = g.Name, BranchId = Array.IndexOf(Branches, g.Branch) is var b && b >= 0 ? b : (int?)null,
-            IsRemovable = !g.IsDefault && g.GroupType == "User", IsDefaultGroup = g.IsDefault,
+            g.IsRemovable, IsDefaultGroup = g.IsDefault,
             NumberOfAnimals = (double)animals.Count, TotalRenrevelTag = (double)animals.Count(a => a.RenrevelTag != null),
             AssignedBulls = s.Sires.Where(x => g.BullIds.Contains(x.Id)).Select(s.SireJson),
             BranchName = g.Branch, g.HeatIndexThreshold,
@@ -72,7 +65,7 @@ public static class FarmHandlers
     {
         var s = c.S;
         var body = c.BodyObject;
-        var group = id == null ? new Group { Id = FarmState.NextId(s.Groups.Select(g => g.Id)) } : s.Groups.FirstOrDefault(g => g.Id == id);
+        var group = id == null ? new Group { Id = FarmState.NextId(s.Groups.Select(g => g.Id)) } : s.GroupById(id);
         if (group == null)
             return Failure("GroupNotExist");
         if (group.GroupType == "Culled")
@@ -104,17 +97,17 @@ public static class FarmHandlers
         return new
         {
             group.Id, GroupNumber = group.Number, GroupName = group.Name, BranchName = group.Branch, NumberOfAnimals = (long)s.InGroup(group.Id).Count(),
-            IsDefaultGroup = group.IsDefault, IsRemovable = !group.IsDefault && group.GroupType == "User", BullIds = group.BullIds, group.HeatIndexThreshold
+            IsDefaultGroup = group.IsDefault, group.IsRemovable, BullIds = group.BullIds, group.HeatIndexThreshold
         };
     }
 
     public static object DeleteGroup(Call c)
     {
         var s = c.S;
-        var g = s.Groups.FirstOrDefault(x => x.Id == c.Arg(0));
+        var g = s.GroupById(c.Arg(0));
         if (g == null)
             return Failure("GroupNotExist", wrap: true);
-        if (g.IsDefault || g.GroupType != "User")
+        if (!g.IsRemovable)
             return Failure("GroupCannotBeDeleted", wrap: true);
         if (s.InGroup(g.Id).Any())
             return Failure("GroupNotEmpty", wrap: true);
@@ -129,7 +122,7 @@ public static class FarmHandlers
     {
         var s = c.S;
         var body = c.BodyObject;
-        var note = id == null ? new JObject { ["Id"] = FarmState.NextId(s.Notes) } : s.Notes.FirstOrDefault(n => (int?)n["Id"] == id);
+        var note = FarmState.FindOrNew(s.Notes, id);
         if (note == null)
             return Failure("NoteNotFound", wrap: true);
         if (string.IsNullOrWhiteSpace((string)body["Name"]))
@@ -152,7 +145,7 @@ public static class FarmHandlers
     {
         var s = c.S;
         var body = c.BodyObject;
-        var item = id == null ? new JObject { ["Id"] = FarmState.NextId(s.GroupEvents) } : s.GroupEvents.FirstOrDefault(e => (int?)e["Id"] == id);
+        var item = FarmState.FindOrNew(s.GroupEvents, id);
         if (item == null)
             return SingleError("GroupRoutineEventNotFound");
         var type = (string)body["GroupEventType"];
@@ -177,7 +170,7 @@ public static class FarmHandlers
 
     public static object DeleteGroupEvent(Call c)
     {
-        var item = c.S.GroupEvents.FirstOrDefault(e => (int?)e["Id"] == c.Arg(0));
+        var item = FarmState.ById(c.S.GroupEvents, c.Arg(0));
         if (item == null)
             return SingleError("GroupRoutineEventNotFound");
         c.S.GroupEvents.Remove(item);
@@ -220,7 +213,7 @@ public static class FarmHandlers
         var report = s.Reports.FirstOrDefault(r => r.Key == reportId);
         if (ids.Count == 0 && report != null)
             ids = ReportHandlers.ReportAnimals(s, report).Select(a => a.Id.ToString()).ToList();
-        var known = ids.Where(id => s.Animals.Any(a => a.Id.ToString() == id || a.AnimalName == id)).ToList();
+        var known = ids.Where(id => s.AnimalByIdOrName(id) != null).ToList();
         if (known.Count == 0)
             return Failure("AnimalNotFound", "AnimalIdsList", true);
         s.LitAnimals = s.LitAnimals.Union(known).ToList();
@@ -236,7 +229,7 @@ public static class FarmHandlers
     public static object LedLightingReport(Call c) => new
     {
         IsEnabled = LedOn(c.S),
-        Animals = c.S.LitAnimals.Select(id => c.S.Animals.FirstOrDefault(a => a.Id.ToString() == id || a.AnimalName == id))
+        Animals = c.S.LitAnimals.Select(c.S.AnimalByIdOrName)
                    .Where(a => a != null).Select(a => new { AnimalId = a.Id, a.AnimalName, GroupName = c.S.GroupOf(a)?.Name })
     };
 
@@ -244,9 +237,11 @@ public static class FarmHandlers
     {
         var s = c.S;
         var body = c.BodyObject;
-        var task = id == null ? new JObject { ["Id"] = FarmState.NextId(s.LedTasks), ["IsEnabled"] = true } : s.LedTasks.FirstOrDefault(t => (int?)t["Id"] == id);
+        var task = FarmState.FindOrNew(s.LedTasks, id);
         if (task == null)
             return Failure("LedTaskNotFound");
+        if (id == null)
+            task["IsEnabled"] = true;
         var name = (string)body["Name"];
         if (body["StartTime"] == null || body["StartTime"].Type == JTokenType.Null)
             return Failure("MissingScheduleStartTime", "StartTime");
@@ -266,7 +261,7 @@ public static class FarmHandlers
 
     public static object EnableLedTask(Call c)
     {
-        var task = c.S.LedTasks.FirstOrDefault(t => (int?)t["Id"] == c.Arg(0));
+        var task = FarmState.ById(c.S.LedTasks, c.Arg(0));
         if (task == null)
             return Failure("LedTaskNotFound");
         task["IsEnabled"] = (bool?)c.BodyObject["IsEnabled"] ?? false;
@@ -282,7 +277,7 @@ public static class FarmHandlers
     {
         var s = c.S;
         var body = c.BodyObject;
-        var list = id == null ? new JObject { ["Id"] = FarmState.NextId(s.WorkingLists) } : s.WorkingLists.FirstOrDefault(w => (int?)w["Id"] == id);
+        var list = FarmState.FindOrNew(s.WorkingLists, id);
         if (list == null)
             return Failure("WorkingListNotFound");
         var name = ((string)body["Name"])?.Trim();
@@ -299,7 +294,7 @@ public static class FarmHandlers
     public static object WorkingListResults(Call c)
     {
         var s = c.S;
-        var list = s.WorkingLists.FirstOrDefault(w => (int?)w["Id"] == c.Arg(0));
+        var list = FarmState.ById(s.WorkingLists, c.Arg(0));
         if (list == null)
             return Reply.NotFound();
         var favourites = s.Reports.Where(r => r.IsFavorite).ToList();
@@ -415,7 +410,7 @@ public static class FarmHandlers
     {
         var s = c.S;
         var body = c.BodyObject;
-        var task = id == null ? new JObject { ["TaskId"] = FarmState.NextId(s.SortingTasks, "TaskId") } : s.SortingTasks.FirstOrDefault(t => (int?)t["TaskId"] == id);
+        var task = FarmState.FindOrNew(s.SortingTasks, id, "TaskId");
         if (task == null)
             return Failure("GeneralFailure", "TaskId");
         var penId = (int?)body["PenId"];

@@ -57,6 +57,8 @@ public class Group
     public bool IsDefault { get; set; }
     public int HeatIndexThreshold { get; set; } = 35;
     public List<int> BullIds { get; set; } = new();
+
+    public bool IsRemovable => !IsDefault && GroupType == "User";
 }
 
 public class Animal
@@ -199,8 +201,7 @@ public class FarmState
                 value.Replace(new JValue(Now + long.Parse(m.Groups[1].Value) * 86400));
         }
         var state = seed.ToObject<FarmState>();
-        foreach (var key in OutboxKeys)
-            state.Outbox[key] = Guid.NewGuid().ToString();
+        state.Touch(OutboxKeys);
         return state;
     }
 
@@ -213,14 +214,21 @@ public class FarmState
 
     public static string NewToken() => Convert.ToHexString(System.Security.Cryptography.RandomNumberGenerator.GetBytes(24)).ToLowerInvariant();
 
-    public Group GroupOf(Animal a) => Groups.FirstOrDefault(g => g.Id == a.GroupId);
+    public Group GroupById(int? id) => Groups.FirstOrDefault(g => g.Id == id);
+    public Group GroupOf(Animal a) => GroupById(a.GroupId);
     public Animal AnimalById(int id) => Animals.FirstOrDefault(a => a.Id == id);
+    public Animal AnimalByIdOrName(string key) => Animals.FirstOrDefault(a => a.Id.ToString() == key || a.AnimalName == key);
     public IEnumerable<Animal> InGroup(int groupId) => Animals.Where(a => a.GroupId == groupId && !a.IsCulled);
     public IEnumerable<Animal> Cows => Animals.Where(a => !a.IsCulled && a.Sex == "Female");
     public IEnumerable<JObject> EventsOf(int animalId) => Events.Where(e => (int?)e["AnimalId"] == animalId);
 
     public static int NextId(IEnumerable<int> ids) => ids.DefaultIfEmpty(0).Max() + 1;
     public static int NextId(IEnumerable<JObject> items, string key = "Id") => NextId(items.Select(i => (int?)i[key] ?? 0));
+
+    public static JObject ById(IEnumerable<JObject> items, int? id, string key = "Id") => items.FirstOrDefault(i => (int?)i[key] == id);
+
+    /// <summary>The item with that id, or (no id) a new one with the next id, which the caller adds once it is valid.</summary>
+    public static JObject FindOrNew(List<JObject> items, int? id, string key = "Id") => id == null ? new JObject { [key] = NextId(items, key) } : ById(items, id, key);
 
     public static int? DaysSince(long? epoch) => epoch == null ? null : (int)((Now - epoch.Value) / 86400);
 

@@ -27,6 +27,13 @@ public static class GraphHandlers
         [1] = "ReproductionGraphSetup", [2] = "HealthGraphSetup", [8] = "HeatStressGraphSetup", [13] = "HeatStressGraphSetup", [15] = "DailyHeatStressGraphSetup"
     };
 
+    /// <summary>Tells the app's outbox poll that the chart's setup changed, for the charts that have one.</summary>
+    private static void TouchSetup(FarmState s, int graphId)
+    {
+        if (SetupOutboxKey.TryGetValue(graphId, out var key))
+            s.Touch(key);
+    }
+
     private static JObject DefaultSetup(FarmState s, int graphId)
     {
         var setup = new JObject { ["Events"] = JObject.FromObject(Info()) };
@@ -52,8 +59,7 @@ public static class GraphHandlers
             case "resetsetup":
                 var setup = DefaultSetup(s, graphId);
                 s.GraphSetups.Remove(graphId.ToString());
-                if (SetupOutboxKey.TryGetValue(graphId, out var key))
-                    s.Touch(key);
+                TouchSetup(s, graphId);
                 var reply = (JObject)setup.DeepClone();
                 reply["Result"] = setup;
                 return reply;
@@ -67,8 +73,7 @@ public static class GraphHandlers
         if (c.Body is not JObject setup)
             return new Reply(400, new { Succeeded = false, Failures = new[] { new { Description = "SetupNotValid", FieldName = "Series" } }, GraphId = graphId });
         c.S.GraphSetups[graphId.ToString()] = setup;
-        if (SetupOutboxKey.TryGetValue(graphId, out var key))
-            c.S.Touch(key);
+        TouchSetup(c.S, graphId);
         return new { Succeeded = true, Failures = new object[0], GraphId = graphId };
     }
 
@@ -168,7 +173,7 @@ public static class GraphHandlers
     public static object GroupGraph(Call c)
     {
         var s = c.S;
-        var group = s.Groups.FirstOrDefault(g => g.Id == c.Arg(0));
+        var group = s.GroupById(c.Arg(0));
         if (group == null)
             return Reply.NotFound();
         var graphId = c.Arg(1);

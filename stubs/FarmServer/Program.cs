@@ -63,6 +63,16 @@ namespace FarmServer
     {
         public static readonly Reply Empty = new(200);
         public static Reply NotFound() => new(404);
+
+        /// <summary>The failure the app reads: 400 with Succeeded false and one failure, inside Result where the app's model wants it.</summary>
+        public static Reply Failure(string key, string field = null, bool wrap = false)
+        {
+            object body = new { Succeeded = false, Failures = new[] { new { Key = key, FieldName = field } } };
+            return new(400, wrap ? new { Result = body } : body);
+        }
+
+        /// <summary>A whole list, paged as the app's paged lists are read.</summary>
+        public static Reply Collection<T>(IReadOnlyCollection<T> items) => new(200, new { offset = 0, limit = items.Count, total = items.Count, Result = items });
     }
 
     public static class Dispatcher

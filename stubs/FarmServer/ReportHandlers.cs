@@ -99,7 +99,7 @@ public static class ReportHandlers
                     {
                         NextGroupNumber = FarmState.NextId(s.Groups.Select(g => g.Number)),
                         HealthIndexDefaultThreshold = s.Farm.HealthIndexDefaultThreshold,
-                        Branches = new[] { "Milking", "Dry", "Calves", "Heifers" }
+                        Branches = FarmHandlers.Branches
                     }
                 }
             };
@@ -300,7 +300,7 @@ public static class ReportHandlers
             EntityType = "Group", EntityId = g.Id, EntityName = new { Value = g.Name, IsLocalization = false },
             EntityAlias = g.Number.ToString(), EntityRfidTagNumber = (string)null
         })).ToList();
-        return new { offset = 0, limit = entities.Count, total = entities.Count, Result = entities };
+        return Reply.Collection(entities);
     }
 
     /// <summary>KPIs computed from the cows: pregnancy and breeding rates, health rate, milk per cow, group consistency.</summary>

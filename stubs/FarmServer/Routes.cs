@@ -86,12 +86,12 @@ public static class Routes
         new("GroupGraph", "Get", "api/v1/groups/{groupId}/graphs/{graphId}", GraphHandlers.GroupGraph),
 
         // Notes and group routine events
-        new("Notes", "Get", "api/v1/notes", c => FarmHandlers.Collection(c.S.Notes)),
+        new("Notes", "Get", "api/v1/notes", c => Reply.Collection(c.S.Notes)),
         new("Notes", "Post", "api/v1/notes", c => FarmHandlers.SaveNote(c, null)),
         new("NotesMetadata", "Get", "api/v1/notes/metadata", FarmHandlers.NotesMetadata),
         new("Note", "Put", "api/v1/notes/{noteId}", c => FarmHandlers.SaveNote(c, c.Arg(0))),
         new("Note", "Delete", "api/v1/notes/{noteId}", c => FarmHandlers.Remove(c.S.Notes, c.Arg(0))),
-        new("GroupEvents", "Get", "api/v1/groupevents", c => FarmHandlers.Collection(c.S.GroupEvents)),
+        new("GroupEvents", "Get", "api/v1/groupevents", c => Reply.Collection(c.S.GroupEvents)),
         new("GroupEvents", "Post", "api/v1/groupevents", c => FarmHandlers.SaveGroupEvent(c, null)),
         new("GroupEvents", "Put", "api/v1/groupevents/{eventId}", c => FarmHandlers.SaveGroupEvent(c, c.Arg(0))),
         new("GroupEvents", "Delete", "api/v1/groupevents/{eventId}", FarmHandlers.DeleteGroupEvent),
@@ -113,7 +113,7 @@ public static class Routes
         new("SortingScheduler", "Get", "api/v1/sorting/scheduler", FarmHandlers.SortingScheduler),
         new("SortingQuick", "Post", "api/v1/sorting/quick", FarmHandlers.QuickSort),
         new("SortingTasks", "Get", "api/v1/sorting/tasks", FarmHandlers.SortingTasks),
-        new("SortingTask", "Get", "api/v1/sorting/tasks/{taskId}", c => (object)c.S.SortingTasks.FirstOrDefault(t => (int?)t["TaskId"] == c.Arg(0)) ?? Reply.NotFound()),
+        new("SortingTask", "Get", "api/v1/sorting/tasks/{taskId}", c => (object)FarmState.ById(c.S.SortingTasks, c.Arg(0), "TaskId") ?? Reply.NotFound()),
         new("SortingTask", "Post", "api/v1/sorting/tasks/{taskId}", c => FarmHandlers.SaveSortingTask(c, null)),
         new("SortingTask", "Put", "api/v1/sorting/tasks/{taskId}", c => FarmHandlers.SaveSortingTask(c, c.Arg(0))),
         new("SortingTask", "Delete", "api/v1/sorting/tasks/{taskId}", c => FarmHandlers.Remove(c.S.SortingTasks, c.Arg(0), "TaskId")),

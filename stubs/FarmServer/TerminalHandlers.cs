@@ -9,8 +9,6 @@ public static class TerminalHandlers
 
     private static MilkingPoint PointOf(Call c) => ParlorOf(c)?.MilkingPoints.FirstOrDefault(m => m.Id == c.Arg(1));
 
-    private static object Fail(string key, string field = null) => AnimalHandlers.Fail(key, field);
-
     private static string Effect(FarmState s, MilkingPoint mp)
     {
         var cow = s.AnimalById(mp.CowId ?? 0);
@@ -100,7 +98,7 @@ public static class TerminalHandlers
         if (mp == null)
             return Reply.NotFound();
         if (cow == null || cow.IsCulled)
-            return Fail("AnimalNotFound", "CowId");
+            return Reply.Failure("AnimalNotFound", "CowId");
         foreach (var other in parlor.MilkingPoints.Where(m => m.CowId == cow.Id))
             other.CowId = null;
         mp.CowId = cow.Id;
@@ -129,7 +127,7 @@ public static class TerminalHandlers
                 (points[index + 1].CowId, mp.CowId) = (mp.CowId, points[index + 1].CowId);
                 break;
             default:
-                return Fail("OperationIsNotSupported", "Action");
+                return Reply.Failure("OperationIsNotSupported", "Action");
         }
         return Reply.Empty;
     }
@@ -150,7 +148,7 @@ public static class TerminalHandlers
         if (parlor == null)
             return Reply.NotFound();
         if (animal == null)
-            return Fail("AnimalNotFound", "AnimalId");
+            return Reply.Failure("AnimalNotFound", "AnimalId");
         if (!parlor.QuickSort.Contains(animal.Id))
             parlor.QuickSort.Add(animal.Id);
         animal.SortPenId ??= c.S.Pens.FirstOrDefault(p => p.IsDefault)?.PenId;

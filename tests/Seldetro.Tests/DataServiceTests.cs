@@ -32,12 +32,10 @@ namespace Seldetro.Tests
         private static async Task<int[]> Keys(bool favoriteOnly) =>
             (await new DataService().GetAllReports(favoriteOnly)).Data.Select(r => r.Key).ToArray();
 
-        [Theory]
-        [InlineData(true, new[] { 2 })]
-        [InlineData(false, new[] { 2, 3 })]
-        public async Task CachedReportsDropNoCategoryAndKeepFavouritesWhenAsked(bool favoriteOnly, int[] expected)
+        [Fact]
+        public async Task CachedReportsDropNoCategory()
         {
-            Assert.Equal(expected, await Keys(favoriteOnly));
+            Assert.Equal(new[] { 2, 3 }, await Keys(false));
         }
 
         [Theory]

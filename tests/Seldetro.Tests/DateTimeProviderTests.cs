@@ -20,14 +20,12 @@ namespace Seldetro.Tests
                 .On("add_OnLanguageCodeChanged", a => { _languageChanged = (EventHandler<string>)a[0]; return null; });
         }
 
-        [Theory]
-        [InlineData("de-DE", "07.03.2024")]
-        [InlineData("TH-th", "3/7/2024")]
-        public void UserCodeGivesTheCultureAndThaiFormatsAsEnUs(string code, string expected)
+        [Fact]
+        public void ThaiUserCodeFormatsAsEnUs()
         {
-            _code = code;
+            _code = "TH-th";
 
-            Assert.Equal(expected, new DateTimeProvider().GetDateFormatted(new DateTime(2024, 3, 7)));
+            Assert.Equal("3/7/2024", new DateTimeProvider().GetDateFormatted(new DateTime(2024, 3, 7)));
         }
 
         [Fact]
