@@ -137,11 +137,11 @@ namespace Seldetro.Droid.Views.Frags.Account
         }
 
         /// <summary>
-        /// Disabled on tap to stop repeated taps; OnResume is the only place that enables it again.
+        /// Disabled on tap to stop repeated taps while the view model's login runs; it decides when the form is usable again.
         /// </summary>
         private void LoginButton_Click(object sender, EventArgs e)
         {
-            _loginBtn.Enabled = false;
+            _loginBtn.Enabled = !ViewModel.ViewDisEnabled;
         }
 
         /// <summary>
