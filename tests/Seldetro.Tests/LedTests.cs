@@ -1,0 +1,73 @@
+using System.Linq;
+using Android.Views;
+using Android.Widget;
+using Xunit;
+
+namespace Seldetro.Tests
+{
+    /// <summary>LED lighting jobs on the active farm (past the suspend gate).</summary>
+    public sealed class LedTests : PhoneTest
+    {
+        [Fact]
+        public void LedOperationIsSwitchedOffAndOnAndTheMenuFollows()
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            Do("home");
+            Assert.NotNull(MenuRow("Menu_LedReport"));
+
+            ToggleLedOperation("General_Disabled");
+            Do("back");
+            WaitForDashboard();
+            Do("home");
+            Assert.Null(MenuRow("Menu_LedReport"));
+
+            ToggleLedOperation("General_Enabled");
+        }
+
+        [Fact]
+        public void LedOperationIsForcedOffOnASuspendedFarm()
+        {
+            StartAndLogIn();
+            Do("home");
+            Assert.Null(MenuRow("Menu_LedReport"));
+
+            Do($"row list_view {MenuRow("Menu_Settings")}");
+            WaitFor(() => Row("list_view", "MenuItemLedSetting") != null, "the LED settings item");
+            var item = (Phone.Find("list_view") as ViewGroup).GetChildAt(Row("list_view", "MenuItemLedSetting").Value - 1);
+            Assert.True(Shows(item, "General_Disabled"));
+            Assert.False(item.Enabled);
+        }
+
+        /// <summary>Settings, LED operation, switch it, save; then back on Settings, which shows the new state.</summary>
+        private void ToggleLedOperation(string shown)
+        {
+            Do($"row list_view {MenuRow("Menu_Settings")}");
+            WaitFor(() => Row("list_view", "MenuItemLedSetting") != null, "the LED settings item");
+            Do($"row list_view {Row("list_view", "MenuItemLedSetting")}");
+            Do("tap toggle");
+            Do("tap right_icon_toolbar");
+            WaitFor(() => Row("list_view", shown) != null, "LED operation " + shown);
+        }
+
+        private int? MenuRow(string title) => Row("list_view", title);
+
+        /// <summary>The number (from 1) of the row of the list that shows the text, or null.</summary>
+        private int? Row(string list, string text)
+        {
+            var rows = Phone.Find(list) as ViewGroup;
+            for (var i = 0; rows != null && i < rows.ChildCount; i++)
+            {
+                if (Shows(rows.GetChildAt(i), text))
+                {
+                    return i + 1;
+                }
+            }
+
+            return null;
+        }
+
+        private static bool Shows(View view, string text) =>
+            (view as TextView)?.Text == text
+            || (view is ViewGroup group && Enumerable.Range(0, group.ChildCount).Any(i => Shows(group.GetChildAt(i), text)));
+    }
+}
