@@ -230,7 +230,7 @@ public static class FarmHandlers
     {
         IsEnabled = LedOn(c.S),
         Animals = c.S.LitAnimals.Select(c.S.AnimalByIdOrName)
-                   .Where(a => a != null).Select(a => new { AnimalId = a.Id, a.AnimalName, GroupName = c.S.GroupOf(a)?.Name })
+                   .Where(a => a != null).Select(a => new { AnimalId = a.Id, a.AnimalName, GroupName = c.S.GroupOf(a)?.Name, a.Status })
     };
 
     public static object SaveLedTask(Call c, int? id)

@@ -29,6 +29,7 @@ namespace FarmServer
             var state = FarmState.Load(seedPath);
             var builder = WebApplication.CreateSlimBuilder();
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
+            builder.Services.AddSingleton(state);
             var app = builder.Build();
             app.Urls.Add(urls);
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Android.Views;
 using Android.Widget;
@@ -8,6 +9,13 @@ namespace Seldetro.Tests
     /// <summary>LED lighting jobs on the active farm (past the suspend gate).</summary>
     public sealed class LedTests : PhoneTest
     {
+        private readonly ActiveFarmFixture _farm;
+
+        public LedTests(ActiveFarmFixture farm)
+        {
+            _farm = farm;
+        }
+
         [Fact]
         public void LedOperationIsSwitchedOffAndOnAndTheMenuFollows()
         {
@@ -36,6 +44,23 @@ namespace Seldetro.Tests
             var item = (Phone.Find("list_view") as ViewGroup).GetChildAt(Row("list_view", "MenuItemLedSetting").Value - 1);
             Assert.True(Shows(item, "General_Disabled"));
             Assert.False(item.Enabled);
+        }
+
+        [Fact]
+        public void LedReportListsTheLitAnimalsOpensTheirCardAndTurnsThemOff()
+        {
+            _farm.State.LitAnimals = new List<string> { "2", "5" };
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            Do("home");
+            Do($"row list_view {MenuRow("Menu_LedReport")}");
+            WaitFor(() => Row("led_animals_view", "102") != null, "the lit cow 102 in the LED report");
+
+            Do($"row led_animals_view {Row("led_animals_view", "102")}");
+            Assert.NotNull(Phone.Find("go_to_animal_card_button"));
+            Do("tap header_cancel_image");
+            Do("tap turn_led_off_image");
+
+            WaitFor(() => (Phone.Find("led_animals_view") as ViewGroup)?.ChildCount == 0, "an empty LED report");
         }
 
         /// <summary>Settings, LED operation, switch it, save; then back on Settings, which shows the new state.</summary>

@@ -36,6 +36,9 @@ namespace Seldetro.Tests
             _server = FarmServerApp.Start($"http://{ip}:80", seed);
         }
 
+        /// <summary>The farm the server keeps, for a test that needs it in a given state first.</summary>
+        public FarmState State => (FarmState)_server.Services.GetService(typeof(FarmState));
+
         public void Dispose()
         {
             _server.StopAsync().GetAwaiter().GetResult();

@@ -17,6 +17,8 @@ using Seldetro.Core.Models.GroupEvents;
 using Seldetro.Core.Models.GroupEvents.Wrappers;
 using Seldetro.Core.Models.KPI;
 using Seldetro.Core.Models.Led;
+using Seldetro.Core.Models.LedLightning;
+using Seldetro.Core.Models.LedLightning.API;
 using Seldetro.Core.Models.Notes;
 using Seldetro.Core.Models.Parlors;
 using Seldetro.Core.Models.Reports;
@@ -124,6 +126,10 @@ namespace Seldetro.Core.Interfaces
         Task<WebResult<ErrorModelResult>> SetGlobalLedOperationStatus(LedOperationActivationModel model);
 
         Task<WebResult<LedWorkingListResult>> GetLedTasks();
+
+        Task<WebResult<ErrorModelResult>> TurnOffLed(TurnOffLedModel turnOffLedModel);
+
+        Task<WebResult<LedReportApiModel>> GetLedLightningReport();
 
         Task<WebResult<ReportListModel>> GetLedReportList();
 

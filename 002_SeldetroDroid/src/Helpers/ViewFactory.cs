@@ -79,6 +79,17 @@ namespace Seldetro.Droid.Helpers
         }
 
         /// <summary>
+        /// Dismisses the dialog shown before and shows the one made for the view model in its place.
+        /// </summary>
+        public static MvxDialogFragment ReplaceDialogView(MvxDialogFragment shown, IDialogViewModel dialogViewModel, Android.Support.V4.App.FragmentManager fragmentManager)
+        {
+            shown?.Dismiss();
+            var dialog = CreateaDialogView(dialogViewModel);
+            dialog?.Show(fragmentManager.BeginTransaction(), dialog.ToString());
+            return dialog;
+        }
+
+        /// <summary>
         /// Dispatches on the runtime type of the view model. The first matching case wins, so a
         /// subclass case must come before its base type.
         /// </summary>
