@@ -1,7 +1,9 @@
-using System.Collections.Generic;
+using System;
+using System.IO;
 using System.Linq;
 using Android.Views;
 using Android.Widget;
+using FarmServer;
 using Xunit;
 
 namespace Seldetro.Tests
@@ -9,6 +11,10 @@ namespace Seldetro.Tests
     /// <summary>LED lighting jobs on the active farm (past the suspend gate).</summary>
     public sealed class LedTests : PhoneTest
     {
+        /// <summary>A fresh farm of farm.json, whose rows a test puts back on the server before it starts.</summary>
+        private static FarmState Seed => FarmState.Load(Path.Combine(AppContext.BaseDirectory, "farm.json"));
+
+
         private readonly ActiveFarmFixture _farm;
 
         public LedTests(ActiveFarmFixture farm)
@@ -49,10 +55,8 @@ namespace Seldetro.Tests
         [Fact]
         public void LedReportListsTheLitAnimalsOpensTheirCardAndTurnsThemOff()
         {
-            _farm.State.LitAnimals = new List<string> { "2", "5" };
-            StartAndLogIn(ActiveFarmFixture.Ip);
-            Do("home");
-            Do($"row list_view {MenuRow("Menu_LedReport")}");
+            _farm.State.LitAnimals = Seed.LitAnimals;
+            OpenOnTheActiveFarm("Menu_LedReport");
             WaitFor(() => Row("led_animals_view", "102") != null, "the lit cow 102 in the LED report");
 
             Do($"row led_animals_view {Row("led_animals_view", "102")}");
@@ -61,6 +65,30 @@ namespace Seldetro.Tests
             Do("tap turn_led_off_image");
 
             WaitFor(() => (Phone.Find("led_animals_view") as ViewGroup)?.ChildCount == 0, "an empty LED report");
+        }
+
+        [Fact]
+        public void LedTasksAreListedDisabledAndDeleted()
+        {
+            _farm.State.LedTasks = Seed.LedTasks;
+            OpenOnTheActiveFarm("Menu_WorkingList");
+            WaitFor(() => Row("led_entities_grid", "Vet visit") != null, "the LED tasks");
+
+            Do($"row led_entities_grid {Row("led_entities_grid", "Report_HealthAlerts")} ToggleButtonIsActive");
+            WaitFor(() => !(bool)_farm.State.LedTasks.Single(t => (int)t["Id"] == 1)["IsEnabled"], "the task disabled on the farm server");
+            Do($"row led_entities_grid {Row("led_entities_grid", "Vet visit")} deletebtn");
+            Do("tap delete_list_dialog_yes_button");
+
+            WaitFor(() => Row("led_entities_grid", "Vet visit") == null, "the deleted task gone from the list");
+            Assert.Single(_farm.State.LedTasks);
+        }
+
+        /// <summary>Logged in on the active farm, the side menu's item with that title.</summary>
+        private void OpenOnTheActiveFarm(string menuTitle)
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            Do("home");
+            Do($"row list_view {MenuRow(menuTitle)}");
         }
 
         /// <summary>Settings, LED operation, switch it, save; then back on Settings, which shows the new state.</summary>

@@ -182,7 +182,8 @@ namespace Seldetro.Core.Repositories
 
 
             //Wand menu
-            if (loginService?.LoginData != null && Mvx.IoCProvider.Resolve<IWandService>().IsWandAvailable && !loginService.IsViewOnlyUser)
+            var isWandMenuVisible = loginService?.LoginData != null && Mvx.IoCProvider.Resolve<IWandService>().IsWandAvailable && !loginService.IsViewOnlyUser;
+            if (isWandMenuVisible)
             {
                 SharedMenuItems.Add(new MenuItemModel
                 {
@@ -191,7 +192,12 @@ namespace Seldetro.Core.Repositories
                     IconName = "wand",
                     Color = color
                 });
+            }
 
+            // The working lists hold the wand's lists and the LED tasks (MainWorkingListViewModel.InitTabs).
+            if (isWandMenuVisible || (loginService?.LoginData != null && loginService.LoginData.IsLedOperationEnabled
+                && bizModelRepository != null && bizModelRepository.IsLedTaskAvailableForUser()))
+            {
                 SharedMenuItems.Add(new MenuItemModel
                 {
                     Title = textSource["Menu_WorkingList"],

@@ -88,6 +88,20 @@ namespace Seldetro.Core.ViewModels.WorkingList
 
             var wand = Mvx.IoCProvider.Resolve<IWandService>();
 
+            // The LED tasks come first (the pager's order), while LED operation is on and the
+            // user's role may have LED tasks.
+            Task ledTask;
+            if (AppServices.LoginService.LoginData.IsLedOperationEnabled && AppServices.BizModelRepository.IsLedTaskAvailableForUser())
+            {
+                LedWorkingListViewModel = new LedWorkingListViewModel();
+                ledTask = LedWorkingListViewModel.Initialize();
+                Tabs.Add(WorkingListType.Led, LedWorkingListViewModel);
+            }
+            else
+            {
+                ledTask = Task.CompletedTask;
+            }
+
             Task mainTask;
             // The wand tab is added only when a wand is available and the user is not view-only,
             // so Tabs can be empty.
@@ -102,10 +116,9 @@ namespace Seldetro.Core.ViewModels.WorkingList
                 mainTask = Task.CompletedTask;
             }
 
-            await Task.WhenAll(mainTask);
+            await Task.WhenAll(ledTask, mainTask);
 
-            // The tab bar shows only with two or more tabs, and this method never adds more than
-            // one.
+            // The tab bar shows only with two or more tabs.
             ShowTabsControl = Tabs.Count > 1;
 
             if (Tabs.Any())

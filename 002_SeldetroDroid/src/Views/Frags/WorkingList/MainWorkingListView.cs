@@ -1,0 +1,50 @@
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Seldetro.Core.ViewModels;
+using Seldetro.Core.ViewModels.WorkingList;
+using Seldetro.Droid.CustomControls.Pager;
+using Seldetro.Droid.Views.Frags.WorkingList.Controls;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+using MvvmCross.Platforms.Android.Presenters.Attributes;
+
+namespace Seldetro.Droid.Views.Frags.WorkingList
+{
+    /// <summary>
+    /// The working lists, a root page of the side menu: its tabs (the LED tasks, the wand's lists)
+    /// are the pages of WorkingListFragmentAdapter, set once the view model has built them.
+    /// </summary>
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, false)]
+    [Register(nameof(MainWorkingListView))]
+    public class MainWorkingListView : BaseFragmentView<MainWorkingListViewModel>
+    {
+        private NonSwipeableViewPager _pager;
+
+        public bool InitializationCompleted
+        {
+            get => _pager.Adapter != null;
+            set
+            {
+                if (value && _pager.Adapter == null)
+                    _pager.Adapter = new WorkingListFragmentAdapter(ChildFragmentManager, ViewModel);
+            }
+        }
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+
+            ParentActivity?.HideActionBar(false);
+            var view = this.BindingInflate(Resource.Layout.MainWorkingListView, null);
+            _pager = view.FindViewById<NonSwipeableViewPager>(Resource.Id.workingList_pager);
+
+            var set = this.CreateBindingSet<MainWorkingListView, MainWorkingListViewModel>();
+            set.Bind(this).For(v => v.Title).To(vm => vm.Title);
+            set.Bind(this).For(v => v.InitializationCompleted).To(vm => vm.InitializationCompleted);
+            set.Apply();
+
+            return view;
+        }
+    }
+}
