@@ -2345,6 +2345,10 @@ namespace Seldetro.Droid {
 			public const int led_entities_grid = 2131231360;
 			public const int led_group_view = 2131231361;
 			public const int led_reason_view = 2131231362;
+			public const int led_task_days = 2131237376;
+			public const int led_task_end_time = 2131237377;
+			public const int led_task_reports = 2131237378;
+			public const int led_task_start_time = 2131237379;
 			public const int Left = 2131230733;
 			public const int left = 2131231363;
 			public const int leftImage = 2131231364;
@@ -3945,6 +3949,8 @@ namespace Seldetro.Droid {
 			public const int led_task_add_animal = 2131427531;
 
 			public const int led_task_add_group = 2131427532;
+
+			public const int led_task_check_item = 2131433984;
 
 			public const int led_turn_on_action_view = 2131427533;
 

@@ -83,6 +83,51 @@ namespace Seldetro.Tests
             Assert.Single(_farm.State.LedTasks);
         }
 
+        [Fact]
+        public void LedTaskIsCreatedByReportAndEdited()
+        {
+            _farm.State.LedTasks = Seed.LedTasks;
+            OpenOnTheActiveFarm("Menu_WorkingList");
+            Do("tap add");
+            Do("type led_task_start_time 05:30");
+            Do("type led_task_end_time 07:00");
+            Do("row led_task_reports 2");
+            Do("row led_task_days 2");
+            Do("tap btn_save");
+            WaitFor(() => Row("led_entities_grid", "Report_PregnancyCheck") != null, "the new task in the list");
+            var task = _farm.State.LedTasks.Last();
+            Assert.Equal(2, (int)task["ReportId"]);
+            Assert.Equal(new[] { 2 }, task["WeekDays"].ToObject<int[]>());
+
+            Do($"row led_entities_grid {Row("led_entities_grid", "Report_PregnancyCheck")} ledTaskName");
+            Do("type led_task_end_time 09:00");
+            Do("tap btn_save");
+
+            WaitFor(() => Row("led_entities_grid", "05:30-09:00") != null, "the edited hours in the list");
+            Assert.Equal(9 * 3600, (int)task["EndTime"]);
+        }
+
+        [Fact]
+        public void LedTaskIsSavedOnlyWithTimesAndAReportAndDayOrAnAnimal()
+        {
+            OpenOnTheActiveFarm("Menu_WorkingList");
+            Do("tap add");
+            Do("type led_task_start_time 05:30");
+            Do("type led_task_end_time 07:00");
+            Do("row led_task_reports 1");
+            Assert.False(Phone.Find("btn_save").Enabled);
+            Do("row led_task_days 1");
+            Assert.True(Phone.Find("btn_save").Enabled);
+            Do("type led_task_end_time 7");
+            Assert.False(Phone.Find("btn_save").Enabled);
+            Do("type led_task_end_time 07:00");
+
+            Do("tap toggle");
+            Assert.False(Phone.Find("btn_save").Enabled);
+            Do("row add_animals_grid 1");
+            Assert.True(Phone.Find("btn_save").Enabled);
+        }
+
         /// <summary>Logged in on the active farm, the side menu's item with that title.</summary>
         private void OpenOnTheActiveFarm(string menuTitle)
         {

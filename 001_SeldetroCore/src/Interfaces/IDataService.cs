@@ -131,6 +131,10 @@ namespace Seldetro.Core.Interfaces
 
         Task<WebResult<LedReportApiModel>> GetLedLightningReport();
 
+        Task<WebResult<LedWorkingListApiModel>> CreateNewLedTask(LedWorkingListApiModel workingList);
+
+        Task<WebResult<LedWorkingListApiModel>> EditLedTask(LedWorkingListApiModel workingList);
+
         Task<WebResult<ReportListModel>> GetLedReportList();
 
         Task<WebResult<EmpyWebResult>> ToggleLedTaskEnabled(int ledTaskId, LedTaskEnabledModel model);

@@ -29,6 +29,7 @@ namespace Seldetro.Core.Models.WorkingList
                 ReportId = byGroups.ReportId;
                 QuickFilterValue = byGroups.QuickFilterValue;
                 Groups = byGroups.Groups;
+                WeekDays = byGroups.WeekDays;
             }
             else if (apiModel is LedWorkingListApiByAnimalsModel byAnimals)
             {
@@ -58,6 +59,8 @@ namespace Seldetro.Core.Models.WorkingList
         public bool QuickFilterValue { get; set; }
 
         public List<LightGroupModel> Groups { get; set; }
+
+        public List<int> WeekDays { get; set; }
 
         public string AnimalTaskName { get; set; }
 

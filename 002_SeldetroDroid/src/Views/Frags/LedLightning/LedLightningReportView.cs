@@ -1,12 +1,9 @@
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
-using Seldetro.Core.Interfaces;
 using Seldetro.Core.ViewModels;
 using Seldetro.Core.ViewModels.LedLightning.Reports;
-using Seldetro.Droid.Helpers;
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.Droid.Support.V4;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 
@@ -18,25 +15,8 @@ namespace Seldetro.Droid.Views.Frags.LedLightning
     /// </summary>
     [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, false)]
     [Register("LedLightningReportView")]
-    public class LedLightningReportView : BaseFragmentView<LedLightningReportViewModel>
+    public class LedLightningReportView : DialogHostFragmentView<LedLightningReportViewModel>
     {
-        private MvxDialogFragment _currentDialog;
-        private IDialogViewModel _currentDialogViewModel;
-
-        /// <summary>
-        /// A non-null value replaces the open dialog with a new one for that view model.
-        /// </summary>
-        public IDialogViewModel CurrentDialogViewModel
-        {
-            get => _currentDialogViewModel;
-            set
-            {
-                _currentDialogViewModel = value;
-                if (_currentDialogViewModel != null)
-                    _currentDialog = ViewFactory.ReplaceDialogView(_currentDialog, _currentDialogViewModel, FragmentManager);
-            }
-        }
-
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);

@@ -46,5 +46,14 @@ namespace Seldetro.Droid.Views.Frags.WorkingList
 
             return view;
         }
+
+        /// <summary>
+        /// The pages go with the view: a view made again (back from a task) gets them anew.
+        /// </summary>
+        public override void OnDestroyView()
+        {
+            _pager.Adapter = null;
+            base.OnDestroyView();
+        }
     }
 }
