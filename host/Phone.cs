@@ -26,6 +26,8 @@ namespace Seldetro.Host
             "  enter ID            the keyboard's Done key on a field\n" +
             "  row ID N [CHILDID]  tap row N (from 1) of a list, or a view inside it; selects item N of a\n" +
             "                      spinner or suggestion list, shows page N of a pager\n" +
+            "  row ID N LISTID M   tap row M of the list LISTID inside row N\n" +
+            "  swipe ID N left|right  swipe row N of a list with the finger\n" +
             "  menu N              tap the n-th options-menu item\n" +
             "  home                the action bar's home / drawer button\n" +
             "  back                the back key\n" +
@@ -128,7 +130,9 @@ namespace Seldetro.Host
                     editor.OnEditorAction(ImeAction.Done);
                     return true;
                 case "row" when words.Length >= 3 && int.TryParse(words[2], out var row):
-                    return Row(id, row, words.ElementAtOrDefault(3));
+                    return Row(_printer.Find(id), id, row, words.ElementAtOrDefault(3), words.ElementAtOrDefault(4));
+                case "swipe" when words.Length == 4 && int.TryParse(words[2], out var swiped) && (words[3] == "left" || words[3] == "right"):
+                    return Swipe(id, swiped, words[3] == "left");
                 default:
                     Out.WriteLine(Help);
                     return false;
@@ -153,9 +157,8 @@ namespace Seldetro.Host
             return true;
         }
 
-        private bool Row(string id, int n, string childId)
+        private bool Row(View list, string id, int n, string childId, string childRow)
         {
-            var list = _printer.Find(id);
             var position = n - 1;
             switch (list)
             {
@@ -181,7 +184,8 @@ namespace Seldetro.Host
             if (childId != null)
             {
                 var child = _printer.Find(childId, rowView);
-                return child == null ? Fail($"Row {n} of [{id}] shows no [{childId}]") : Click(child, childId);
+                return child == null ? Fail($"Row {n} of [{id}] shows no [{childId}]")
+                    : int.TryParse(childRow, out var m) ? Row(child, childId, m, null, null) : Click(child, childId);
             }
 
             var rowTap = ScreenPrinter.RowTap(list.GetType());
@@ -198,6 +202,21 @@ namespace Seldetro.Host
                 rowView.PerformClick();
             }
 
+            return true;
+        }
+
+        /// <summary>A finger moving 300 px across row n in 100 ms: its touch listener takes the fling.</summary>
+        private bool Swipe(string id, int n, bool left)
+        {
+            var rowView = (_printer.Find(id) as ViewGroup)?.GetChildAt(n - 1);
+            if (rowView == null)
+            {
+                return Fail($"[{id}] has no row {n}");
+            }
+
+            var (from, to) = left ? (400f, 100f) : (100f, 400f);
+            rowView.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, from, 0, 0));
+            rowView.DispatchTouchEvent(MotionEvent.Obtain(0, 100, MotionEventActions.Up, to, 0, 0));
             return true;
         }
 

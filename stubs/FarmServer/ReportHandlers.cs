@@ -255,8 +255,8 @@ public static class ReportHandlers
                 continue;
             var value = row.GetValueOrDefault(parts[0]);
             var text = Convert.ToString(value, CultureInfo.InvariantCulture) ?? "";
-            var arg = parts[2].Trim().TrimStart('(').TrimEnd(')');
-            var list = arg.Split(',').Select(x => x.Trim()).ToList();
+            var arg = Unquote(parts[2].Trim().TrimStart('(').TrimEnd(')'));
+            var list = parts[2].Trim().TrimStart('(').TrimEnd(')').Split(',').Select(x => Unquote(x.Trim())).ToList();
             var num = Num(value);
             var ok = parts[1] switch
             {
@@ -274,6 +274,10 @@ public static class ReportHandlers
         }
         return true;
     }
+
+    /// <summary>A text value comes quoted ('a', with '' for a quote inside it).</summary>
+    private static string Unquote(string v) =>
+        v.Length >= 2 && v[0] == '\'' && v[^1] == '\'' ? v[1..^1].Replace("''", "'") : v;
 
     private static double? Num(object v) =>
         v is bool ? null : double.TryParse(Convert.ToString(v, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out var d) ? d : null;

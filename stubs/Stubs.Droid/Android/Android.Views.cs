@@ -104,6 +104,8 @@ namespace Android.Views
 
         public MotionEventActions Action { get; private set; }
 
+        public long EventTime { get; private set; }
+
         public float RawX => _x;
 
         public float GetX() => _x;
@@ -112,7 +114,7 @@ namespace Android.Views
 
         public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState)
         {
-            return new MotionEvent { Action = action, _x = x, _y = y };
+            return new MotionEvent { Action = action, EventTime = eventTime, _x = x, _y = y };
         }
     }
 
@@ -973,9 +975,12 @@ namespace Android.Views
         }
     }
 
+    /// <summary>A touch that moves more than a few pixels between down and up is a fling (velocity in px/s), else a tap.</summary>
     public class GestureDetector : Java.Lang.Object
     {
+        private const float TouchSlop = 8;
         private readonly IOnGestureListener _listener;
+        private MotionEvent _down;
 
         public GestureDetector(Context context, IOnGestureListener listener)
         {
@@ -986,7 +991,13 @@ namespace Android.Views
         {
             switch (ev.Action)
             {
-                case MotionEventActions.Down: return _listener.OnDown(ev);
+                case MotionEventActions.Down:
+                    _down = ev;
+                    return _listener.OnDown(ev);
+                case MotionEventActions.Up when _down != null
+                    && (System.Math.Abs(ev.GetX() - _down.GetX()) > TouchSlop || System.Math.Abs(ev.GetY() - _down.GetY()) > TouchSlop):
+                    var seconds = System.Math.Max(ev.EventTime - _down.EventTime, 1) / 1000f;
+                    return _listener.OnFling(_down, ev, (ev.GetX() - _down.GetX()) / seconds, (ev.GetY() - _down.GetY()) / seconds);
                 case MotionEventActions.Up: return _listener.OnSingleTapUp(ev);
                 default: return false;
             }

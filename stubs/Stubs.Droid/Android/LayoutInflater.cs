@@ -45,6 +45,12 @@ namespace Android.Views
         /// <summary>Called for each view this inflater creates, with the attributes of its element (for bindings).</summary>
         public Action<View, IAttributeSet> ViewCreated { get; set; }
 
+        /// <summary>
+        /// What an inflater without its own ViewCreated calls instead: while a layout is binding-inflated, the
+        /// layouts plain inflates make inside it (a custom view inflating its content) bind to the same context.
+        /// </summary>
+        public static Func<Action<View, IAttributeSet>> AmbientViewCreated { get; set; }
+
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
 
         public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
@@ -105,7 +111,7 @@ namespace Android.Views
                 view.LayoutParameters = parent.CreateLayoutParams(attrs);
             }
 
-            ViewCreated?.Invoke(view, attrs);
+            (ViewCreated ?? AmbientViewCreated?.Invoke())?.Invoke(view, attrs);
             if (element.HasElements)
             {
                 InflateChildren(element, view as ViewGroup ?? throw new InvalidOperationException(

@@ -73,17 +73,18 @@ namespace MvvmCross.IoC
         }
 
         /// <summary>
-        /// Uses the public constructor with the most parameters whose parameter types are all registered.
+        /// Uses the public constructor with the most parameters whose parameter types are all registered; an
+        /// optional parameter of a type not registered takes its default value.
         /// </summary>
         public object IoCConstruct(Type type)
         {
             var constructor = type.GetConstructors(BindingFlags.Public | BindingFlags.Instance)
                                   .OrderByDescending(c => c.GetParameters().Length)
-                                  .FirstOrDefault(c => c.GetParameters().All(p => CanResolve(p.ParameterType)));
+                                  .FirstOrDefault(c => c.GetParameters().All(p => p.IsOptional || CanResolve(p.ParameterType)));
             if (constructor == null)
                 throw new InvalidOperationException("No constructor of " + type.FullName + " has only registered parameter types");
 
-            var arguments = constructor.GetParameters().Select(p => Resolve(p.ParameterType)).ToArray();
+            var arguments = constructor.GetParameters().Select(p => CanResolve(p.ParameterType) ? Resolve(p.ParameterType) : p.DefaultValue).ToArray();
             return constructor.Invoke(arguments);
         }
 

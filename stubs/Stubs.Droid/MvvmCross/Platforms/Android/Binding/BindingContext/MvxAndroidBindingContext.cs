@@ -21,6 +21,11 @@ namespace MvvmCross.Platforms.Android.Binding.BindingContext
 
         private readonly Context _droidContext;
 
+        static MvxAndroidBindingContext()
+        {
+            LayoutInflater.AmbientViewCreated = () => Current is MvxAndroidBindingContext current ? current.BindView : (Action<View, IAttributeSet>)null;
+        }
+
         public MvxAndroidBindingContext(Context droidContext, IMvxLayoutInflaterHolder layoutInflaterHolder, object source = null)
             : base(source)
         {
