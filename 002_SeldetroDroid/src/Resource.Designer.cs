@@ -2342,6 +2342,8 @@ namespace Seldetro.Droid {
 			public const int ledTaskName = 2131231357;
 			public const int ledTask_repeats_for_checkbox = 2131231358;
 			public const int led_animals_view = 2131231359;
+			public const int led_blink_fast = 2131237380;
+			public const int led_blink_slow = 2131237381;
 			public const int led_entities_grid = 2131231360;
 			public const int led_group_view = 2131231361;
 			public const int led_reason_view = 2131231362;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Android.Views;
@@ -126,6 +127,48 @@ namespace Seldetro.Tests
             Assert.False(Phone.Find("btn_save").Enabled);
             Do("row add_animals_grid 1");
             Assert.True(Phone.Find("btn_save").Enabled);
+        }
+
+        [Fact]
+        public void LedsAreTurnedOnForTheAnimalsOfAReport()
+        {
+            _farm.State.LitAnimals = new List<string>();
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            Do("row reports_list 1 list_view 1");
+            WaitFor(() => Phone.Screen().Contains("\"Led_TurnLedOnTitle\""), "the report's LED menu");
+            var menu = Phone.Screen().Split('\n').Single(l => l.StartsWith("menu:")).Split(", ").ToList();
+            Assert.True(Phone.Execute($"menu {menu.FindIndex(i => i.EndsWith("\"Led_TurnLedOnTitle\"")) + 1}"));
+            Phone.RunUntilIdle();
+
+            Do("tap led_blink_fast");
+            Do("type slider_duration 500");
+            Assert.Equal("2Hours_Short ", Text("text_duration"));
+            Do("type slider_duration 3");
+            Assert.Equal("10Minutes_Short", Text("text_duration"));
+            Do("type slider_duration 47");
+            Assert.Equal("50Minutes_Short", Text("text_duration"));
+            Do("tap btn_save");
+
+            WaitFor(() => Phone.Screen().Contains("<ReportsView>"), "the report again");
+            Assert.Equal(new[] { "3", "4", "5", "8" }, _farm.State.LitAnimals.OrderBy(id => id));
+        }
+
+        [Fact]
+        public void LedOperationIsForcedOffForAViewOnlyUser()
+        {
+            _farm.State.User.FarmRole = "ExternalUser";
+            try
+            {
+                StartAndLogIn(ActiveFarmFixture.Ip);
+                Do("home");
+
+                Assert.Null(MenuRow("Menu_LedReport"));
+                Assert.Null(MenuRow("Menu_WorkingList"));
+            }
+            finally
+            {
+                _farm.State.User.FarmRole = "FarmManager";
+            }
         }
 
         /// <summary>Logged in on the active farm, the side menu's item with that title.</summary>

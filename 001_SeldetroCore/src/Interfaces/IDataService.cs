@@ -127,6 +127,8 @@ namespace Seldetro.Core.Interfaces
 
         Task<WebResult<LedWorkingListResult>> GetLedTasks();
 
+        Task<WebResult<ErrorModelResult>> TurnOnLed(TurnOnLedModel turnOnLedModel);
+
         Task<WebResult<ErrorModelResult>> TurnOffLed(TurnOffLedModel turnOffLedModel);
 
         Task<WebResult<LedReportApiModel>> GetLedLightningReport();
