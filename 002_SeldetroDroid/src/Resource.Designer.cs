@@ -2349,6 +2349,7 @@ namespace Seldetro.Droid {
 			public const int led_reason_view = 2131231362;
 			public const int led_task_days = 2131237376;
 			public const int led_task_end_time = 2131237377;
+			public const int led_task_new = 2131237382;
 			public const int led_task_reports = 2131237378;
 			public const int led_task_start_time = 2131237379;
 			public const int Left = 2131230733;

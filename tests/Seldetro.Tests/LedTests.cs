@@ -111,8 +111,9 @@ namespace Seldetro.Tests
         [Fact]
         public void LedTaskIsSavedOnlyWithTimesAndAReportAndDayOrAnAnimal()
         {
+            _farm.State.LedTasks.Clear();
             OpenOnTheActiveFarm("Menu_WorkingList");
-            Do("tap add");
+            Do("tap led_task_new");
             Do("type led_task_start_time 05:30");
             Do("type led_task_end_time 07:00");
             Do("row led_task_reports 1");
