@@ -182,8 +182,7 @@ namespace Seldetro.Core.Repositories
 
 
             //Wand menu
-            var isWandMenuVisible = loginService?.LoginData != null && Mvx.IoCProvider.Resolve<IWandService>().IsWandAvailable && !loginService.IsViewOnlyUser;
-            if (isWandMenuVisible)
+            if (loginService?.LoginData != null && Mvx.IoCProvider.Resolve<IWandService>().IsWandAvailable && !loginService.IsViewOnlyUser)
             {
                 SharedMenuItems.Add(new MenuItemModel
                 {
@@ -192,12 +191,7 @@ namespace Seldetro.Core.Repositories
                     IconName = "wand",
                     Color = color
                 });
-            }
 
-            // The working lists hold the wand's lists and the LED tasks (MainWorkingListViewModel.InitTabs).
-            if (isWandMenuVisible || (loginService?.LoginData != null && loginService.LoginData.IsLedOperationEnabled
-                && bizModelRepository != null && bizModelRepository.IsLedTaskAvailableForUser()))
-            {
                 SharedMenuItems.Add(new MenuItemModel
                 {
                     Title = textSource["Menu_WorkingList"],
