@@ -27,7 +27,7 @@ namespace Seldetro.Droid.Views.Frags.Terminal.AllMilkingPoints
     /// Replaces the main content area without adding to the back stack, so Back does not return to
     /// this list.
     /// </summary>
-    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_main, addToBackStack: false, PopBackStackTypeArgument = Activities.Main.MvxPopBackStack.CurrentGroup)]
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, addToBackStack: false, PopBackStackTypeArgument = Activities.Main.MvxPopBackStack.CurrentGroup)]
     [Register("AllMilkingPointsView")]
     public class AllMilkingPointsView : BaseFragmentView<AllMilkingPointsViewModel>
     {

@@ -21,7 +21,7 @@ namespace Seldetro.Droid.Views.Frags.Terminal.MilkingPoint
     /// <summary>
     /// Added to the back stack, so Back returns to the previous screen.
     /// </summary>
-    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_main, addToBackStack: true, PopBackStackTypeArgument = Activities.Main.MvxPopBackStack.CurrentGroup)]
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, addToBackStack: true, PopBackStackTypeArgument = Activities.Main.MvxPopBackStack.CurrentGroup)]
     [Register("MilkingPointView")]
     public class MilkingPointView : BaseFragmentView<MilkingPointViewModel>
     {
