@@ -101,9 +101,9 @@ namespace Seldetro.Core.ViewModels.AddEntity.MilkingPointPair
             IsLoading = true;
             var res = await AppServices.DataService.RunEntranceId(_parlorId, NotPairedMilkingPointItemId, new EntranceIdActionModel() { Action = EntranceIdAction.EntranceIdInsert, CowId = SelectedCowAutoCompleteSearchModel.SelectedItem.Model.EntityId });
             // Unlike AssignCow, IsLoading is cleared before res is read. A null result would throw
-            // on res.SucessWithData instead of being skipped.
+            // on res.HasError instead of being skipped.
             IsLoading = false;
-            if (res.SucessWithData)
+            if (!res.HasError)
             {
                 //send message to update milkingpoint pairs pages
 

@@ -138,7 +138,7 @@ namespace Seldetro.Droid.Views.Frags.Terminal.AllMilkingPoints
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
         {
             menu.FindItem(Resource.Id.actionbar_sort)?.SetVisible(true);
-            var quickSortItem = menu.FindItem(Resource.Id.actionbar_quick_sort);
+            var quickSortItem = menu.FindItem(Resource.Id.action_quick_sort);
 
             // The quick sort item comes from a menu inflated elsewhere, so it may be missing; it
             // is hidden when quick sort is unavailable.

@@ -70,15 +70,23 @@ namespace Seldetro.Droid.Views.Frags.Terminal.MilkingPoint
             // Sort is never offered here; quick sort stays hidden until the back-gate state is
             // known.
             menu.FindItem(Resource.Id.actionbar_sort)?.SetVisible(false);
-            _quickSortItem = menu.FindItem(Resource.Id.actionbar_quick_sort);
+            _quickSortItem = menu.FindItem(Resource.Id.action_quick_sort);
             _quickSortItem?.SetVisible(false);
+
+            // A back gate the view model reported before this menu existed gets its actions now.
+            if (ViewModel.IsBackGateEnabled)
+            {
+                ViewModelOnOnBackGateEnabledChanged();
+            }
             
             base.OnCreateOptionsMenu(menu, inflater);
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.actionbar_quick_sort)
+            // The submenu's quick sort entry has no id and order 0, the open-gate order, so its title
+            // tells it apart.
+            if (item.ItemId == Resource.Id.action_quick_sort || item.TitleFormatted?.ToString() == ViewModel.TextSource[TextResources.QuickSort])
             {
                 ViewModel.AppServices.NavigationService.NavigateToView(ViewModelType.QuickSortViewModel);
                 
