@@ -204,5 +204,25 @@ namespace Seldetro.Tests
 
             WaitFor(() => ContentFragment is QuickSortView, "quick sort");
         }
+
+        [Fact]
+        public void MilkingEffectivenessShowsKpisAndAbnormalMilkingsAndKeepsTheDefaultTab()
+        {
+            StartAndLogIn();
+            OpenParlour();
+            Do("row milkingmenu_list 3");
+            WaitFor(() => Phone.Screen().Contains("[pager] NonSwipeableViewPager page 1 of 2"), "the cows tab");
+
+            Assert.Contains("#1 \"MilkingEffectiveness_MilkedCows\" \"2\"", Phone.Screen());
+            Assert.Contains("\"MilkingEffectiveness_TotalCows: 5\"", Phone.Screen());
+            Do("row abnormal_list 1 arrow");
+            Assert.Contains("#1 \"MilkingEffectiveness_PreventMilking\" \"1\" [arrow] \"104\"", Phone.Screen());
+            Do("row KpiList 2");
+            Assert.Contains("[pager] NonSwipeableViewPager page 2 of 2", Phone.Screen());
+
+            Do("home");
+            Do("row milkingmenu_list 3");
+            WaitFor(() => Phone.Screen().Contains("[pager] NonSwipeableViewPager page 2 of 2\n          <MilkingInWeightView>"), "the milk tab kept as the default");
+        }
     }
 }
