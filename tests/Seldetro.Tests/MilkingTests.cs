@@ -3,6 +3,7 @@ using Android.App;
 using Seldetro.Droid.Views;
 using Seldetro.Droid.Views.Frags.EventActions;
 using Seldetro.Droid.Views.Frags.QuickSort;
+using Seldetro.Droid.Views.Frags.Terminal.AllMilkingPoints;
 using Xunit;
 
 namespace Seldetro.Tests
@@ -102,6 +103,19 @@ namespace Seldetro.Tests
             Assert.Contains("\"AllTerminals_DisableRinsing\"", Phone.Screen());
             Menu("AllTerminals_DisableRinsing");
             WaitFor(() => Phone.Screen().Contains("\"AllTerminals_EnableRinsing\""), "rinsing off");
+        }
+
+        [Fact]
+        public void APointPickedFromTheSearchOpens()
+        {
+            StartAndLogIn();
+            OpenMilkingPoints();
+            var points = (AllMilkingPointsView)ContentFragment;
+            var point2 = points.ViewModel.MilkingPointSearchEntities.Single(e => e.EntityName.DisplayValue == "2");
+
+            Phone.RunWork((System.Action)(() => points.ViewModel.SelectMilkingPointFromSearchCommand.Execute(point2)));
+
+            WaitFor(() => Text("milking_point_header_cow_number_text_view") == "104", "point 2 with cow 104");
         }
 
         [Fact]
