@@ -143,6 +143,12 @@ namespace Seldetro.Core.ViewModels.Settings
                 SettingsType = SettingsType.RegulatoryInformation,
             });
 
+            this.SettingsMenuItems.Add(new SettingsItemModel
+            {
+                Title = this.TextSource["DataSharingLogIn_Title"],
+                SettingsType = SettingsType.DataSharing,
+            });
+
             if (AppConsts.IsDevMode())
             {
                 this.SettingsMenuItems.Add(new SettingsItemModel()
