@@ -22,6 +22,7 @@ namespace Seldetro.Host
         public const string Help =
             "Commands:\n" +
             "  tap ID              click the shown view (or options-menu item) with that id\n" +
+            "  hold ID             long-press the shown view with that id\n" +
             "  type ID TEXT        set the text of a field (the rest of the line; empty clears it)\n" +
             "  enter ID            the keyboard's Done key on a field\n" +
             "  row ID N [CHILDID]  tap row N (from 1) of a list, or a view inside it; selects item N of a\n" +
@@ -110,6 +111,8 @@ namespace Seldetro.Host
                     return true;
                 case "tap" when id != null:
                     return Tap(id);
+                case "hold" when id != null:
+                    return Hold(id);
                 case "type" when id != null:
                     if (!(_printer.Find(id) is TextView field))
                     {
@@ -150,6 +153,19 @@ namespace Seldetro.Host
             }
 
             ActivityHost.Current.PerformOptionsItemSelected(item);
+            return true;
+        }
+
+        /// <summary>A finger held on the view: a disabled view takes none.</summary>
+        private bool Hold(string id)
+        {
+            var view = _printer.Find(id);
+            if (view == null || !view.Enabled)
+            {
+                return Fail(view == null ? $"No shown view [{id}]" : $"[{id}] is disabled");
+            }
+
+            view.PerformLongClick();
             return true;
         }
 

@@ -1,3 +1,6 @@
+using MvvmCross;
+using Seldetro.Core.Enums;
+using Seldetro.Core.Interfaces;
 using Xunit;
 
 namespace Seldetro.Tests
@@ -5,6 +8,22 @@ namespace Seldetro.Tests
     /// <summary>Settings, hidden settings, About, web page, dialogs, background sync and dev tools, driven through the host's Phone.</summary>
     public sealed class SettingsTests : PhoneTest
     {
+        [Fact]
+        public void HoldingTheLoginLogoOpensTheHiddenSettingsWhichSwitchTheEnvironmentAndItsServer()
+        {
+            WaitForLogin();
+
+            Do("hold imgLogo");
+            Do("row spinner_environment 3");
+            Assert.Equal("Dev", Text("app_mode_name"));
+            Do("tap right_icon_toolbar");
+
+            WaitForLogin();
+            var login = Mvx.IoCProvider.Resolve<ILoginService>();
+            Assert.Equal(EnvironmentMode.Dev, login.AppEnvironment);
+            Assert.Equal("https://proxy-dev.example/ReverseProxy/rest/api", login.BaseUrl);
+        }
+
         [Fact]
         public void TheSideMenuSettingsListTheItemsAndDataSharingOpensItsSignIn()
         {
