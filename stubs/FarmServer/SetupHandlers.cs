@@ -57,7 +57,7 @@ public static class SetupHandlers
             PremiumTrialInfo = new
             {
                 Link = f.PremiumTrialLink,
-                RemainingDays = f.PremiumTrialDays,
+                RemainingDays = f.PremiumTrialStatus == "Active" ? f.PremiumTrialDays : (int?)null,
                 ActualPlan = new { Youngstock = f.YoungStockApplicationBundle, Heifers = f.ApplicationBundle, Cows = f.ApplicationBundle }
             },
             supportedVersions = new { minIOS = f.MinIOS, minAndroid = f.MinAndroid },

@@ -53,6 +53,7 @@ namespace Seldetro.Tests
             seed["Farm"]["ServerStatus"] = "Active";
             seed["Farm"]["BizModel"] = "Up";
             seed["Farm"]["ApplicationBundle"] = "Premium";
+            seed["Farm"]["PremiumTrialLink"] = "http://www.herdapp.example/trial?device=[DEVICE]&origin=[ORIGIN]";
         })
         {
         }

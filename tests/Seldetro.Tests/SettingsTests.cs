@@ -1,6 +1,9 @@
+using System.Linq;
+using Android.Webkit;
 using MvvmCross;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Interfaces;
+using Syncfusion.SfPdfViewer.Android;
 using Xunit;
 
 namespace Seldetro.Tests
@@ -51,12 +54,53 @@ namespace Seldetro.Tests
             WaitFor(() => Text("lbl_errorMessage") == "Enum_ErrorTypes_Null", "the failed sign-in");
         }
 
+        [Fact]
+        public void AboutShowsTheVersionsPlanAndSuspensionAndOpensTheThirdPartyNotice()
+        {
+            StartAndLogIn();
+
+            OpenAbout();
+
+            Assert.Equal("manager@greenmeadow.example", Text("username_info_layout"));
+            Assert.Contains("#1 \"Enum_ApplicationPlan_Starter\"", Phone.Screen());
+            Assert.Equal("AboutView_SuspendedTitle AboutView_SuspendedMessage", Text("txtSuspended"));
+            Assert.Null(Phone.Find("start_free_trial_layout"));
+            Do("tap third_party_ingo_layout");
+            WaitFor(() => (Phone.Find("pdfViewer") as SfPdfViewer)?.Document?.Length > 0, "the third-party notice");
+        }
+
+        [Fact]
+        public void AboutOnAnActiveFarmWithATrialOffersItsWebPage()
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+
+            OpenAbout();
+
+            Assert.Null(Phone.Find("txtSuspended"));
+            Do("tap start_free_trial_layout");
+            WaitFor(() => (Phone.Find("mywebview") as WebView)?.Url == "http://www.herdapp.example/trial?device=Mobile&origin=About", "the trial page");
+        }
+
+        /// <summary>The side menu's About row.</summary>
+        private void OpenAbout()
+        {
+            OpenMenuItem("Menu_About");
+            WaitFor(() => Text("mobile_version_layout") == "1.0.0", "About");
+        }
+
         /// <summary>The side menu's Settings row.</summary>
         private void OpenSettings()
         {
-            Do("home");
-            Do("row list_view 6");
+            OpenMenuItem("Menu_Settings");
             WaitFor(() => Phone.Screen().Contains("<MainSettingsView>"), "the settings menu");
+        }
+
+        /// <summary>Opens the side menu and taps the row with that title.</summary>
+        private void OpenMenuItem(string title)
+        {
+            Do("home");
+            var rows = Phone.Screen().Split('\n').SkipWhile(l => !l.Contains("[list_view]")).Skip(1).ToList();
+            Do($"row list_view {rows.FindIndex(l => l.Contains($"\"{title}\"")) + 1}");
         }
     }
 }
