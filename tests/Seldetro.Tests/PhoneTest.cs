@@ -54,6 +54,7 @@ namespace Seldetro.Tests
             seed["Farm"]["BizModel"] = "Up";
             seed["Farm"]["ApplicationBundle"] = "Premium";
             seed["Farm"]["PremiumTrialLink"] = "http://www.herdapp.example/trial?device=[DEVICE]&origin=[ORIGIN]";
+            seed["Farm"]["PremiumTrialStatus"] = "AwaitingApproval";
         })
         {
         }

@@ -1,8 +1,12 @@
+using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Android.Webkit;
 using MvvmCross;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Interfaces;
+using Seldetro.Core.Interfaces.ApiServices;
+using Seldetro.Core.Models.System.BizModel;
 using Syncfusion.SfPdfViewer.Android;
 using Xunit;
 
@@ -79,6 +83,44 @@ namespace Seldetro.Tests
             Assert.Null(Phone.Find("txtSuspended"));
             Do("tap start_free_trial_layout");
             WaitFor(() => (Phone.Find("mywebview") as WebView)?.Url == "http://www.herdapp.example/trial?device=Mobile&origin=About", "the trial page");
+        }
+
+        [Fact]
+        public void TheServerUpgradePromptAsksTheServerAndSaysItCannotUpdate()
+        {
+            StartAndLogIn();
+
+            Phone.RunWork((Action)(() => Mvx.IoCProvider.Resolve<ICompatibilityService>().ShowServerUncompatibilityDialog("0.9")));
+            Do("tap YesNoDialog_BtnYes");
+
+            WaitFor(() => Phone.Screen().Contains("\"Enum_AlertDialogTypes_UpdateVersionRequiredCantUpdate_Title\""), "the cannot-update dialog");
+            Do("tap fragment_confirmation_close_btn");
+            Assert.DoesNotContain("AlertDialogTypes", Phone.Screen());
+        }
+
+        [Fact]
+        public void TheAppUpdatePromptRunsTheCancelActionOnNo()
+        {
+            StartAndLogIn();
+            var cancelled = false;
+
+            Phone.RunWork((Action)(() => Mvx.IoCProvider.Resolve<ICompatibilityService>().ShowClientUpdateVersionDialog(() => Task.FromResult(cancelled = true))));
+            WaitFor(() => Phone.Screen().Contains("\"ClientUpdateVersion_Body\""), "the app-update prompt");
+            Do("tap YesNoDialog_BtnNo");
+
+            WaitFor(() => cancelled, "the cancel action");
+            Assert.Null(Phone.Find("YesNoDialog_BtnNo"));
+        }
+
+        [Fact]
+        public void BackgroundSyncLoadsTheAwaitedTrialAndTheDashboardActivatesIt()
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+
+            Do("tap YesNoDialog_BtnYes");
+
+            var setup = Mvx.IoCProvider.Resolve<IApiService>().Setup;
+            WaitFor(() => setup.GetPremiumTrial().Result.Data?.Status == PremiumTrialStatus.Active, "the active trial on the server");
         }
 
         /// <summary>The side menu's About row.</summary>
