@@ -44,6 +44,20 @@ namespace Seldetro.Tests
         }
 
         [Fact]
+        public void ThePickedLanguageIsSavedAndShownInTheSettings()
+        {
+            StartAndLogIn();
+            OpenSettings();
+
+            Do("row list_view 1");
+            Do("row language_report_list 9");
+            Do("tap right_icon_toolbar");
+
+            WaitFor(() => Phone.Screen().Contains("#1 \"Language\" \"Deutsch\""), "the saved language");
+            Assert.Equal("de-de", Mvx.IoCProvider.Resolve<ILocalizationService>().UserLanguageCode);
+        }
+
+        [Fact]
         public void DataSharingSignInNeedsBothFieldsAndShowsAFailedSignIn()
         {
             StartAndLogIn();
