@@ -7,6 +7,7 @@ using Seldetro.Core.Enums;
 using Seldetro.Core.Interfaces;
 using Seldetro.Core.Interfaces.ApiServices;
 using Seldetro.Core.Models.System.BizModel;
+using Seldetro.Core.Services;
 using Syncfusion.SfPdfViewer.Android;
 using Xunit;
 
@@ -137,6 +138,26 @@ namespace Seldetro.Tests
             WaitFor(() => setup.GetPremiumTrial().Result.Data?.Status == PremiumTrialStatus.Active, "the active trial on the server");
         }
 
+        [Fact]
+        public void TheDevEnvironmentShowsTheTrackedAnalyticsAndSwitchesToPseudoLocalizedTexts()
+        {
+            WaitForLogin();
+            Do("hold imgLogo");
+            Do("row spinner_environment 3");
+            Do("tap right_icon_toolbar");
+            StartAndLogIn();
+
+            OpenMenuItem("Analytics Presenter");
+            WaitFor(() => Text("text")?.Contains("ViewName = 'dashboard'") == true, "the tracked dashboard view");
+            Do("home");
+            OpenMenuItem("Psuedo Localization");
+            Do("tap ToggleButtonIsActive");
+
+            Assert.IsType<PseudoLocalizationService>(Mvx.IoCProvider.Resolve<ILocalizationService>());
+            Do("home");
+            WaitFor(() => Phone.Screen().Contains("<DashboardView>") && !Phone.Screen().Contains("\"Fertility\""), "the pseudo-localized Dashboard");
+        }
+
         /// <summary>The side menu's About row.</summary>
         private void OpenAbout()
         {
@@ -155,6 +176,7 @@ namespace Seldetro.Tests
         private void OpenMenuItem(string title)
         {
             Do("home");
+            WaitFor(() => Phone.Screen().Contains($"\"{title}\""), title);
             var rows = Phone.Screen().Split('\n').SkipWhile(l => !l.Contains("[list_view]")).Skip(1).ToList();
             Do($"row list_view {rows.FindIndex(l => l.Contains($"\"{title}\"")) + 1}");
         }
