@@ -43,7 +43,7 @@ namespace Seldetro.Tests
         }
     }
 
-    /// <summary>A test's own seed on 127.0.0.2:80: farm.json's farm, active, on the Up model with the Premium bundles, past the app's gates.</summary>
+    /// <summary>A test's own seed on 127.0.0.2:80: farm.json's farm, active, on the Up model with the Premium bundles and the Enhanced mode, a trial awaiting approval, past the app's gates.</summary>
     public sealed class ActiveFarmFixture : FarmServerFixture
     {
         public const string Ip = "127.0.0.2";
@@ -55,6 +55,7 @@ namespace Seldetro.Tests
             seed["Farm"]["ApplicationBundle"] = "Premium";
             seed["Farm"]["PremiumTrialLink"] = "http://www.herdapp.example/trial?device=[DEVICE]&origin=[ORIGIN]";
             seed["Farm"]["PremiumTrialStatus"] = "AwaitingApproval";
+            seed["Farm"]["FarmMode"] = "Enhanced";
         })
         {
         }

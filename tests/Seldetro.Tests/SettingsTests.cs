@@ -40,6 +40,7 @@ namespace Seldetro.Tests
             OpenSettings();
 
             Assert.Contains("\"RegulatoryInformation_SettingsTitle\"", Phone.Screen());
+            Assert.DoesNotContain("GroupsRoutineEvents_SettingsTitle", Phone.Screen());
             Do("row list_view 4");
             WaitFor(() => Phone.Screen().Contains("<DataSharingLogInView>"), "the data-sharing sign-in");
         }
@@ -56,6 +57,20 @@ namespace Seldetro.Tests
 
             WaitFor(() => Phone.Screen().Contains("#1 \"Language\" \"Deutsch\""), "the saved language");
             Assert.Equal("de-de", Mvx.IoCProvider.Resolve<ILocalizationService>().UserLanguageCode);
+        }
+
+        [Fact]
+        public void GroupRoutineEventsOfAnEnhancedPremiumFarmAreListedAndAnEditIsSaved()
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            OpenSettings();
+
+            TapRow("GroupsRoutineEvents_SettingsTitle");
+            Do("row list_view 1");
+            Assert.Equal("Enums_GroupRoutineEventType_Milking", Text("event_name"));
+            Do("tap apply_button");
+
+            WaitFor(() => Phone.Screen().Contains("#1 \"Enums_GroupRoutineEventType_Milking 05:00\" \"Milking 1, Milking 2\""), "the list after the edit");
         }
 
         [Fact]
@@ -176,6 +191,12 @@ namespace Seldetro.Tests
         private void OpenMenuItem(string title)
         {
             Do("home");
+            TapRow(title);
+        }
+
+        /// <summary>Taps the row with that title in the last shown [list_view].</summary>
+        private void TapRow(string title)
+        {
             WaitFor(() => Phone.Screen().Contains($"\"{title}\""), title);
             var rows = Phone.Screen().Split('\n').SkipWhile(l => !l.Contains("[list_view]")).Skip(1).ToList();
             Do($"row list_view {rows.FindIndex(l => l.Contains($"\"{title}\"")) + 1}");
