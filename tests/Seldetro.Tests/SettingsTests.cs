@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Android.Webkit;
 using MvvmCross;
 using Seldetro.Core.Enums;
+using Seldetro.Core.Helpers;
 using Seldetro.Core.Interfaces;
 using Seldetro.Core.Interfaces.ApiServices;
 using Seldetro.Core.Models.System.BizModel;
@@ -151,6 +152,9 @@ namespace Seldetro.Tests
 
             var setup = Mvx.IoCProvider.Resolve<IApiService>().Setup;
             WaitFor(() => setup.GetPremiumTrial().Result.Data?.Status == PremiumTrialStatus.Active, "the active trial on the server");
+            Func<PremiumTrialStatus> cached = () => CacheHelper.GetObject<PremiumTrialStatusModel>("PremiumTrial").Result.Status;
+            WaitFor(() => cached() != PremiumTrialStatus.AwaitingApproval, "the edited trial in the cache");
+            Assert.Equal(PremiumTrialStatus.Active, cached());
         }
 
         [Fact]

@@ -357,7 +357,7 @@ namespace Seldetro.Core.Services
             // res is assumed non-null; a null API result throws here and surfaces as a faulted
             // task, because there is no catch.
             if (!res.HasError && res.HasData)
-                await CacheHelper.InsertObject("PremiumTrial", res, CacheType.UserAccount, false).ConfigureAwait(false);
+                await CacheHelper.InsertObject("PremiumTrial", res.Data, CacheType.UserAccount, false).ConfigureAwait(false);
             return res;
         });
         
