@@ -46,7 +46,7 @@ namespace Seldetro.Tests
         }
     }
 
-    /// <summary>A test's own seed on 127.0.0.2:80: farm.json's farm, active, on the Up model with the Premium bundles and the Enhanced mode, a trial awaiting approval, past the app's gates.</summary>
+    /// <summary>A test's own seed on 127.0.0.2:80: farm.json's farm, active, on the Up model with the Premium bundles and the Enhanced mode, a trial link, past the app's gates.</summary>
     public sealed class ActiveFarmFixture : FarmServerFixture
     {
         public const string Ip = "127.0.0.2";
@@ -57,7 +57,6 @@ namespace Seldetro.Tests
             seed["Farm"]["BizModel"] = "Up";
             seed["Farm"]["ApplicationBundle"] = "Premium";
             seed["Farm"]["PremiumTrialLink"] = "http://www.herdapp.example/trial?device=[DEVICE]&origin=[ORIGIN]";
-            seed["Farm"]["PremiumTrialStatus"] = "AwaitingApproval";
             seed["Farm"]["FarmMode"] = "Enhanced";
         })
         {

@@ -17,6 +17,13 @@ namespace Seldetro.Tests
     /// <summary>Settings, hidden settings, About, web page, dialogs, background sync and dev tools, driven through the host's Phone.</summary>
     public sealed class SettingsTests : PhoneTest
     {
+        private readonly ActiveFarmFixture _farm;
+
+        public SettingsTests(ActiveFarmFixture farm)
+        {
+            _farm = farm;
+        }
+
         [Fact]
         public void HoldingTheLoginLogoOpensTheHiddenSettingsWhichSwitchTheEnvironmentAndItsServer()
         {
@@ -146,15 +153,23 @@ namespace Seldetro.Tests
         [Fact]
         public void BackgroundSyncLoadsTheAwaitedTrialAndTheDashboardActivatesIt()
         {
-            StartAndLogIn(ActiveFarmFixture.Ip);
+            _farm.State.Farm.PremiumTrialStatus = "AwaitingApproval";
+            try
+            {
+                StartAndLogIn(ActiveFarmFixture.Ip);
 
-            Do("tap YesNoDialog_BtnYes");
+                Do("tap YesNoDialog_BtnYes");
 
-            var setup = Mvx.IoCProvider.Resolve<IApiService>().Setup;
-            WaitFor(() => setup.GetPremiumTrial().Result.Data?.Status == PremiumTrialStatus.Active, "the active trial on the server");
-            Func<PremiumTrialStatus> cached = () => CacheHelper.GetObject<PremiumTrialStatusModel>("PremiumTrial").Result.Status;
-            WaitFor(() => cached() != PremiumTrialStatus.AwaitingApproval, "the edited trial in the cache");
-            Assert.Equal(PremiumTrialStatus.Active, cached());
+                var setup = Mvx.IoCProvider.Resolve<IApiService>().Setup;
+                WaitFor(() => setup.GetPremiumTrial().Result.Data?.Status == PremiumTrialStatus.Active, "the active trial on the server");
+                Func<PremiumTrialStatus> cached = () => CacheHelper.GetObject<PremiumTrialStatusModel>("PremiumTrial").Result.Status;
+                WaitFor(() => cached() != PremiumTrialStatus.AwaitingApproval, "the edited trial in the cache");
+                Assert.Equal(PremiumTrialStatus.Active, cached());
+            }
+            finally
+            {
+                _farm.State.Farm.PremiumTrialStatus = "None";
+            }
         }
 
         [Fact]
