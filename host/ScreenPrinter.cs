@@ -167,6 +167,15 @@ namespace Seldetro.Host
                 found?.Add(view);
             }
 
+            // A field's shown suggestions (the drop-down), one line each, tapped with 'row ID N'.
+            if (text != null && view is AutoCompleteTextView field && field.Adapter?.Count > 0)
+            {
+                for (var i = 0; i < field.Adapter.Count; i++)
+                {
+                    Line(text, depth, $"#{i + 1} {string.Join(" ", Texts(field.Adapter.GetView(i, null, null)))}");
+                }
+            }
+
             if (IsList(view))
             {
                 var rows = (ViewGroup)view;

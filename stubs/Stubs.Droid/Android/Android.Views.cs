@@ -910,6 +910,8 @@ namespace Android.Views
             }
 
             IsActionViewExpanded = true;
+            // The expanded action view shows in the current activity's toolbar, as on the phone.
+            (ActivityHost.Current as Android.Support.V7.App.AppCompatActivity)?.SupportToolbar?.AddView(ActionView);
             return true;
         }
 
@@ -921,6 +923,7 @@ namespace Android.Views
             }
 
             IsActionViewExpanded = false;
+            (ActionView.Parent as ViewGroup)?.RemoveView(ActionView);
             return true;
         }
     }

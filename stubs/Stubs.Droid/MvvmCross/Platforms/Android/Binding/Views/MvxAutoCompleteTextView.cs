@@ -97,7 +97,10 @@ namespace MvvmCross.Platforms.Android.Binding.Views
 
         private void OnItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            SelectedObject = Adapter?.GetRawItem(e.Position);
+            // As on the phone, the picked suggestion's text replaces the typed text first.
+            var item = Adapter?.GetRawItem(e.Position);
+            Text = item?.ToString();
+            SelectedObject = item;
         }
     }
 }
