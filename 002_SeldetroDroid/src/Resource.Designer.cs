@@ -1894,6 +1894,7 @@ namespace Seldetro.Droid {
 			public const int btn_close = 2131230920;
 			public const int btn_close_layout = 2131230921;
 			public const int btn_login = 2131230922;
+			public const int btn_next = 2131235328;
 			public const int btn_save = 2131230923;
 			public const int btn_save_details = 2131230924;
 			public const int btn_tabItem_cows = 2131230925;

@@ -328,7 +328,7 @@ public static class AnimalHandlers
         var s = c.S;
         var body = c.BodyObject;
         var name = ((string)body["AnimalName"])?.Trim();
-        var groupId = (int?)body["Group"]?["Id"] ?? s.Groups.FirstOrDefault(g => g.IsDefault)?.Id ?? 0;
+        var groupId = (int?)body.SelectToken("Group.Id") ?? s.Groups.FirstOrDefault(g => g.IsDefault)?.Id ?? 0;
         if (string.IsNullOrEmpty(name))
             return Failure("AnimalIDCantBeEmpty", "AnimalName");
         if (s.Animals.Any(a => a.AnimalName == name))
@@ -342,7 +342,7 @@ public static class AnimalHandlers
             Status = sex == "Male" ? "None" : lactation > 0 ? "Open" : "Heifer",
             LactationNumber = sex == "Male" ? 0 : lactation,
             BirthDate = Epoch(body["BirthDate"]), EntryDate = FarmState.Now, LastCalvingDate = Epoch(body["CalvingDate"]),
-            RfidTag = (string)body["RfidTag"]?["TagNumber"], RenrevelTag = (string)body["RenrevelTag"]?["TagNumber"], Orn = (string)body["ORN"],
+            RfidTag = (string)body.SelectToken("RfidTag.TagNumber"), RenrevelTag = (string)body.SelectToken("RenrevelTag.TagNumber"), Orn = (string)body["ORN"],
             SireId = (int?)body["Sire"], DamId = (int?)body["DamCow"]
         };
         s.Animals.Add(animal);

@@ -85,7 +85,7 @@ public static class FarmHandlers
             : bulls.Any(b => s.Sires.All(x => x.Id != b)) ? ("NotExistingGroupId", "BullIds")
             : default((string, string)?);
         if (error != null)
-            return Failure(error.Value.Item1, error.Value.Item2);
+            return Failure(error.Value.Item1, error.Value.Item2, wrap: true);
         group.Name = name;
         group.Number = number.Value;
         group.Branch = branch;

@@ -72,7 +72,7 @@ public static class ReportHandlers
     {
         var projection = c.Q("projection");
         if (projection is "cowsMetaData" or "malesMetaData")
-            return new JObject();
+            return new { GroupList = c.S.Groups.Select(g => new { g.Id, g.Name }), RenrevelTagList = new object[0] };
         return Table(c, AnimalsListId, "AnimalsList", "Cow", Pick(c.S, ListColumns), c.S.Animals.Where(a => !a.IsCulled),
                      "CowDatabaseIDCalculation", a => a.Id, "animals", a => RowActions(c.S, a, new() { "Cull" }));
     }

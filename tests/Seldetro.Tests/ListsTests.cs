@@ -1,7 +1,14 @@
 using System.Linq;
+using System.Text.RegularExpressions;
+using Android.App;
+using Android.Support.V4.App;
+using Android.Views;
 using Android.Widget;
 using MvvmCross;
 using Seldetro.Core.Interfaces;
+using Seldetro.Core.Models.Enums.Error;
+using Seldetro.Droid.Views.Frags.AddEntity.AddCow;
+using Seldetro.Droid.Views.Frags.AddEntity.AddGroup;
 using Xunit;
 
 namespace Seldetro.Tests
@@ -16,6 +23,84 @@ namespace Seldetro.Tests
         {
             Assert.True(Phone.Execute(command));
             Phone.RunUntilIdle();
+        }
+
+        private ViewGroup Rows => Phone.Find("report_list_container") as ViewGroup;
+
+        /// <summary>The texts of row n of the shown list.</summary>
+        private string Row(int n) => string.Join(" ", Phone.Screen().Split('\n')).Split($"#{n} \"")[1].Split('#')[0];
+
+        /// <summary>Whether a shown row starts with these texts.</summary>
+        private bool HasRow(string start) => Regex.IsMatch(Phone.Screen(), @"#\d+ " + Regex.Escape(start));
+
+        /// <summary>The shown fragment of that class.</summary>
+        private T Shown<T>() where T : Fragment => ((FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments.OfType<T>().Single();
+
+        /// <summary>Logs in to the active farm (shared by the tests, so counts may have grown) and opens the side menu's n-th item, a list.</summary>
+        private void OpenList(int menuRow)
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            Do("home");
+            Do($"row list_view {menuRow}");
+            WaitFor(() => Rows?.ChildCount > 0, "the list's rows");
+        }
+
+        [Fact]
+        public void AnimalListShowsTheFarmsAnimalsAndKeepsASavedSort()
+        {
+            OpenList(4);
+            Assert.StartsWith("101\"", Row(1));
+
+            Do("tap filter_icon");
+            Do("tap sort_button");
+            Do("row list_view 5");
+            Do("tap descending_btn");
+            Do("tap save_setup_btn");
+            WaitFor(() => Rows != null && Row(1).StartsWith("104\""), "the list sorted by lactation, highest first");
+
+            Do("home");
+            Do("row list_view 1");
+            Do("home");
+            Do("row list_view 4");
+            WaitFor(() => Rows?.ChildCount > 0 && Row(1).StartsWith("104\""), "the saved sort on a new list");
+        }
+
+        [Fact]
+        public void AddingACowRefusesATakenNumberAndPutsTheNewCowInTheList()
+        {
+            OpenList(4);
+
+            Do("tap repLists_fba");
+            Do("type add_cow_input_et_name 101");
+            Run("row add_cow_input_acs_group 3");
+            Do("type add_cow_input_et_lactation 2");
+            Do("tap btn_next");
+            Assert.NotNull(Phone.Find("add_cow_input_cacte_renrevel_tag_number"));
+            Do("tap btn_save");
+            WaitFor(() => Phone.Find("lbl_errorMessage") != null, "the taken-number error");
+            Assert.Equal(ErrorTypes.AnimalIdAlreadyInUse, Shown<AddCowView>().ViewModel.ErrorsList.Single().Key);
+            Assert.NotNull(Phone.Find("add_cow_input_et_name"));
+
+            Do("type add_cow_input_et_name 301");
+            Do("tap btn_save");
+            WaitFor(() => HasRow("\"301\" \"Dry Cows\" \"LactationNumberCalculation\" \"2\""), "the new cow in the list");
+        }
+
+        [Fact]
+        public void GroupListCreatesAGroupAfterTheServersNameValidation()
+        {
+            OpenList(5);
+
+            Do("tap repLists_fba");
+            Do("type add_group_input_et_num_of_group 9");
+            Do("type add_group_input_et_group_name  ");
+            Do("tap btn_save");
+            WaitFor(() => Phone.Find("lbl_errorMessage") != null, "the empty-name error");
+            Assert.Equal(ErrorTypes.GroupNameCannotBeEmpy, Shown<CreateGroupView>().ViewModel.ErrorsList.Single().Key);
+
+            Do("type add_group_input_et_group_name Fresh cows");
+            Do("tap btn_save");
+            WaitFor(() => HasRow("\"Fresh cows\" \"9\""), "the new group in the list");
         }
 
         [Fact]

@@ -18,6 +18,7 @@ using Seldetro.Droid.Utiles;
 using Seldetro.Core.Models.Wrappers;
 using Android.Content.Res;
 using MvvmCross.Views;
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using ImageView = Android.Widget.ImageView;
 
@@ -108,7 +109,18 @@ namespace Seldetro.Droid.Views.Frags
             CurrentSortFilterControl = CurrentRootView.FindViewById<CustomSortFilterControl>(Resource.Id.scc_sortControl);
             ParentActivity.HideActionBar(false);
             ParentActivity.SearchOpen += SearchOpen;
+            BindViewModel();
             return CurrentRootView;
+        }
+        /// <summary>
+        /// The pages, the current page and the title follow the view model.
+        /// </summary>
+        protected virtual void BindViewModel() {
+            var set = this.CreateBindingSet<BaseReportListFragment<T>, T>();
+            set.Bind(this).For(v => v.Title).To(vm => vm.Title);
+            set.Bind(this).For(v => v.Items).To(vm => vm.Items);
+            set.Bind(this).For(v => v.CurrentItemIndex).To(vm => vm.CurrentItemIndex);
+            set.Apply();
         }        
         public override void OnDestroyView() {
             CurrentRootView    = null;

@@ -1,0 +1,14 @@
+using Android.Runtime;
+using Seldetro.Core.ViewModels;
+using Seldetro.Core.ViewModels.AnimalList;
+using MvvmCross.Platforms.Android.Presenters.Attributes;
+
+namespace Seldetro.Droid.Views.Frags.AnimalList
+{
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, false)]
+    [Register("AnimalListView")]
+    public class AnimalListView : BaseReportListFragment<AnimalListViewModel>
+    {
+        protected override int ResId => Resource.Layout.AnimalListView;
+    }
+}
