@@ -71,6 +71,7 @@ namespace Seldetro.Tests
             OpenList(4);
 
             Do("tap repLists_fba");
+            Do("row action_list 1");
             Do("type add_cow_input_et_name 101");
             Run("row add_cow_input_acs_group 3");
             Do("type add_cow_input_et_lactation 2");
@@ -84,6 +85,37 @@ namespace Seldetro.Tests
             Do("type add_cow_input_et_name 301");
             Do("tap btn_save");
             WaitFor(() => HasRow("\"301\" \"Dry Cows\" \"LactationNumberCalculation\" \"2\""), "the new cow in the list");
+        }
+
+        [Fact]
+        public void AddingAMaleFromTheActionsPutsHimInTheList()
+        {
+            OpenList(4);
+
+            Do("tap repLists_fba");
+            Do("row action_list 2");
+            Do("type add_cow_input_et_name B-02");
+            Run("row add_cow_input_acs_group 2");
+            Do("tap btn_save");
+
+            WaitFor(() => HasRow("\"B-02\" \"Milking 2\""), "the new male in the list");
+        }
+
+        [Fact]
+        public void UnCullingBringsTheAnimalBackToTheAnimalList()
+        {
+            OpenList(4);
+            Assert.False(HasRow("\"C-07\""));
+
+            Do("tap repLists_fba");
+            Do("row action_list 3");
+            WaitFor(() => Phone.Screen().Contains("<CulledListView>") && HasRow("\"C-07\""), "the culled cow");
+            Do("swipe report_list_container 1 left");
+            Do("row report_list_container 1 reports_action_list 1");
+            WaitFor(() => Rows?.ChildCount == 0, "the culled list emptied");
+
+            Do("back");
+            WaitFor(() => Phone.Screen().Contains("<AnimalListView>") && HasRow("\"C-07\" \"Dry Cows\""), "the cow back in the animal list");
         }
 
         [Fact]

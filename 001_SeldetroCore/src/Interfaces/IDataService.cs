@@ -71,7 +71,11 @@ namespace Seldetro.Core.Interfaces
 
         Task<WebResult<CowsMetadata>> GetCowMetaData();
 
+        Task<WebResult<MalesMetadata>> GetMalesMetaData();
+
         Task<WebResult<ErrorModelResult>> AddFemale(NewFemaleModel cowModel);
+
+        Task<WebResult<ErrorModelResult>> AddMale(NewMaleModel cowModel);
 
         Task<WebResult<CowGraphResultModel>> GetCowGraphData(int cowId, int graphId, string resolution = "Hour", string series = null, string events = null, string days = null);
 

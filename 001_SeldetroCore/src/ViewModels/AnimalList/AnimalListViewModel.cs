@@ -37,6 +37,8 @@ namespace Seldetro.Core.ViewModels.AnimalList {
 
             AnimalActionList = new List<EventActionModel>() {
                 new EventActionModel(){ EventAction = async () =>{ await AddAnimal(EntityTypes.Cow); }, IconName = "cow", EventName = TextSource["AddFemale"] },
+                new EventActionModel(){ EventAction = async () =>{ await AddAnimal(EntityTypes.Male); }, IconName = "male", EventName = TextSource["AddMale"] },
+                new EventActionModel(){ EventAction = NavigateToCulledList, IconName = "unculled", EventName = TextSource["AnimalListView_CulledListActionList"] },
             };
         }
 
@@ -119,6 +121,18 @@ namespace Seldetro.Core.ViewModels.AnimalList {
             AppServices.AnalyticBizModelProvider.TrackView("new_cow");
             var args = new AddEntityModelArgs(entityType);
             return AppServices.NavigationService.NavigateToView(ViewModelType.AddCowViewModel,args);
+        }
+
+        #endregion
+        #region Culled List
+
+        /// <summary>
+        /// As after adding, the list reloads on return, so animals taken out of the culled list show.
+        /// </summary>
+        private Task NavigateToCulledList() {
+            NeedToRefesh = true;
+            AppServices.AnalyticBizModelProvider.TrackEvent("navitgate_to_culled_list", "go_to_culled_list", IsFinishingEntity);
+            return AppServices.NavigationService.NavigateToView(ViewModelType.CulledListViewModel);
         }
 
         #endregion

@@ -17,8 +17,9 @@ using MvvmCross.Commands;
 namespace Seldetro.Core.ViewModels.AddEntity.Animal
 {
     /// <summary>
-    /// Two-stage wizard that adds a cow: id, group, birth date and lactation on the first stage,
-    /// RENREVEL tag (typed, suggested or read over NFC) and calving date on the second.
+    /// Two-stage wizard that adds a cow, or a male when navigated to with EntityTypes.Male: id,
+    /// group, birth date and lactation on the first stage, RENREVEL tag (typed, suggested or read
+    /// over NFC) and calving date on the second. A male is sent without lactation and calving date.
     /// </summary>
     [Versioning(ViewModelType.AddCowViewModel, "1.0")]
     public class AddCowViewModel : BaseAddEntityViewModel
@@ -46,6 +47,8 @@ namespace Seldetro.Core.ViewModels.AddEntity.Animal
             RenrevelTagSearchModel = new AutoCompleteSearchModel<TagModel>(false) { Mode = SearchMode.StartWith };
             NfcViewModel = new NfcViewModel(OnTagRead, autoAdjustIsScanning: true);
         }
+
+        private bool IsMale => NavigationParameter?.EntityType == EntityTypes.Male;
 
         public WizardStage SelectedStage
         {
@@ -130,7 +133,7 @@ namespace Seldetro.Core.ViewModels.AddEntity.Animal
         public override async Task Initialize()
         {
             await base.Initialize();
-            Title = TextSource["AddFemale"];
+            Title = TextSource[IsMale ? "AddMale" : "AddFemale"];
             SelectedStage = WizardStage.Stage1;
             await InitMetaData();
             ValidSaveCommand();
@@ -141,12 +144,22 @@ namespace Seldetro.Core.ViewModels.AddEntity.Animal
             try
             {
                 IsLoading = true;
-                var res = await AppServices.DataService.GetCowMetaData();
-                if (res == null || res.HasError || res.Data == null)
+                AnimalsMetadata metaData;
+                if (IsMale)
+                {
+                    var males = await AppServices.DataService.GetMalesMetaData();
+                    metaData = males == null || males.HasError ? null : males.Data;
+                }
+                else
+                {
+                    var cows = await AppServices.DataService.GetCowMetaData();
+                    metaData = cows == null || cows.HasError ? null : cows.Data;
+                }
+                if (metaData == null)
                     return;
 
-                GroupsItemsSource = SearchHelper.GetSelectItemsSource(res.Data.GroupList, g => g.Name);
-                RenrevelTagSearchModel.SuggestionsList = SearchHelper.GetSearchSuggestions(res.Data.RenrevelTagList ?? new List<TagModel>(), t => t.TagNumber);
+                GroupsItemsSource = SearchHelper.GetSelectItemsSource(metaData.GroupList, g => g.Name);
+                RenrevelTagSearchModel.SuggestionsList = SearchHelper.GetSearchSuggestions(metaData.RenrevelTagList ?? new List<TagModel>(), t => t.TagNumber);
                 RenrevelTagSearchModel.SelectedItemChanged += OnRenrevelTagSelected;
             }
             catch (Exception ex)
@@ -200,24 +213,34 @@ namespace Seldetro.Core.ViewModels.AddEntity.Animal
             {
                 IsLoading = true;
                 var tagNumber = RenrevelTagSearchModel?.SelectedItem?.Model?.TagNumber ?? RenrevelTagSearchModel?.Text;
-                var model = new NewFemaleModel
+                var renrevelTag = string.IsNullOrEmpty(tagNumber) ? null : new TagModel { TagType = TagType.Renrevel, TagNumber = tagNumber };
+                WebResult<ErrorModelResult> res;
+                if (IsMale)
                 {
-                    AnimalName = AnimalName,
-                    Group = GroupSelectedItem?.Model,
-                    BirthDate = BirthDate,
-                    CalvingDate = CalvingDate,
-                    RenrevelTag = string.IsNullOrEmpty(tagNumber) ? null : new TagModel { TagType = TagType.Renrevel, TagNumber = tagNumber }
-                };
-                // A lactation that is not a whole number is left unset, and the server reports it.
-                if (int.TryParse(Lactation, out var lactation))
-                    model.LactationNumber = lactation;
+                    res = await AppServices.DataService.AddMale(new NewMaleModel { AnimalName = AnimalName, Group = GroupSelectedItem?.Model, BirthDate = BirthDate, RenrevelTag = renrevelTag });
+                }
+                else
+                {
+                    var model = new NewFemaleModel
+                    {
+                        AnimalName = AnimalName,
+                        Group = GroupSelectedItem?.Model,
+                        BirthDate = BirthDate,
+                        CalvingDate = CalvingDate,
+                        RenrevelTag = renrevelTag
+                    };
+                    // A lactation that is not a whole number is left unset, and the server reports it.
+                    if (int.TryParse(Lactation, out var lactation))
+                        model.LactationNumber = lactation;
 
-                var res = await AppServices.DataService.AddFemale(model);
+                    res = await AppServices.DataService.AddFemale(model);
+                }
                 if (res is null)
                     return;
                 if (res.HasError)
                 {
-                    SetErrorMessage(JsonHelper.DeSerializerResponse<ErrorModelResult>(res.ErrorMessage));
+                    // The male route sends its failures inside "Result", the female route the whole body.
+                    SetErrorMessage(JsonHelper.DeSerializerResponse<ErrorModelResult>(res.ErrorMessage, IsMale ? "Result" : null));
                     return;
                 }
                 if (res.Data?.Failures != null && res.Data.Failures.Any())

@@ -1,6 +1,7 @@
 using Android.Runtime;
 using Seldetro.Core.ViewModels;
 using Seldetro.Core.ViewModels.AnimalList;
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 
 namespace Seldetro.Droid.Views.Frags.AnimalList
@@ -9,6 +10,31 @@ namespace Seldetro.Droid.Views.Frags.AnimalList
     [Register("AnimalListView")]
     public class AnimalListView : BaseReportListFragment<AnimalListViewModel>
     {
+        private bool _isActionListOpen;
+
         protected override int ResId => Resource.Layout.AnimalListView;
+
+        /// <summary>
+        /// Once the action list has opened or closed, the view model may toggle it again.
+        /// </summary>
+        public bool IsActionListOpen
+        {
+            get => _isActionListOpen;
+            set
+            {
+                _isActionListOpen = value;
+                if (ViewModel != null)
+                    ViewModel.IgnoreOpenActionList = false;
+            }
+        }
+
+        protected override void BindViewModel()
+        {
+            base.BindViewModel();
+
+            var set = this.CreateBindingSet<AnimalListView, AnimalListViewModel>();
+            set.Bind(this).For(v => v.IsActionListOpen).To(vm => vm.IsActionListOpen);
+            set.Apply();
+        }
     }
 }
