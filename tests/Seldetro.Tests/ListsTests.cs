@@ -171,3 +171,35 @@ namespace Seldetro.Tests
         }
     }
 }
+
+namespace Seldetro.Tests
+{
+    using Seldetro.Core.Models.Filters;
+
+    /// <summary>The sort and filter texts the lists send to the farm server and save there.</summary>
+    public sealed class SortFilterQueryTests
+    {
+        [Fact]
+        public void ADescendingSortIsSignedInTheQueryAndTheSavedSortAlwaysCarriesItsSign()
+        {
+            var model = new SortFilterModel { SortOptionSelected = new SortModel { Key = "DIMCalculation", IsAscending = true } };
+            Assert.Equal(("DIMCalculation", "+DIMCalculation"), (model.SortText, model.SortTextForSaveModel));
+
+            model.SortOptionSelected = new SortModel { Key = "DIMCalculation", IsAscending = false };
+            Assert.Equal(("-DIMCalculation", "-DIMCalculation"), (model.SortText, model.SortTextForSaveModel));
+        }
+
+        [Fact]
+        public void TheSelectedFiltersAreJoinedWithAnd()
+        {
+            var model = new SortFilterModel();
+            Assert.Equal(string.Empty, model.FilterText);
+
+            model.FilterOptions.Add(new FilterModel("GroupNameCalculation", "1,2", true));
+            model.FilterOptions.Add(new FilterModel { Key = "DIMCalculation" });
+            model.FilterOptions.Add(new FilterModel("LactationNumberCalculation", "3", false));
+
+            Assert.Equal("GroupNameCalculation In (1,2) And LactationNumberCalculation In (3)", model.FilterText);
+        }
+    }
+}
