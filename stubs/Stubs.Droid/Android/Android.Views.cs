@@ -296,7 +296,7 @@ namespace Android.Views
 
         /// <summary>Visible itself and through all its parents, in a window that is showing.</summary>
         public bool IsShown => _visibility == ViewStates.Visible && IsAttachedToWindow
-            && (Parent == null || ((View)Parent).IsShown);
+            && (Parent == null || ((View)Parent).IsShown && (Parent as ViewGroup)?.ShowsChild(this) != false);
 
         public bool IsAttachedToWindow { get; private set; }
 
@@ -573,6 +573,9 @@ namespace Android.Views
         public int ChildCount => _children.Count;
 
         public View GetChildAt(int index) => index >= 0 && index < _children.Count ? _children[index] : null;
+
+        /// <summary>Whether the child is laid out where the parent shows it (a pager shows its current page only).</summary>
+        internal virtual bool ShowsChild(View child) => true;
 
         public void AddView(View child) => AddView(child, -1, child.LayoutParameters ?? GenerateDefaultLayoutParams());
 

@@ -120,6 +120,9 @@ namespace Android.Support.V4.View
             Populate();
         }
 
+        /// <summary>As on the phone, a page view left from an earlier adapter (a restored fragment) is not laid out.</summary>
+        internal override bool ShowsChild(Android.Views.View child) => !(_shown is Android.Support.V4.App.Fragment page) || page.View == child;
+
         private void Populate()
         {
             if (!IsAttachedToWindow || _adapter == null || _adapter.Count == 0 || (_shown != null && _shownPosition == _currentItem))
