@@ -28,6 +28,7 @@ namespace Seldetro.Host
             "                      spinner or suggestion list, shows page N of a pager\n" +
             "  row ID N LISTID M   tap row M of the list LISTID inside row N\n" +
             "  swipe ID N left|right  swipe row N of a list with the finger\n" +
+            "  pull ID             pull the view down with the finger (refreshes a list)\n" +
             "  menu N              tap the n-th options-menu item\n" +
             "  home                the action bar's home / drawer button\n" +
             "  back                the back key\n" +
@@ -133,6 +134,8 @@ namespace Seldetro.Host
                     return Row(_printer.Find(id), id, row, words.ElementAtOrDefault(3), words.ElementAtOrDefault(4));
                 case "swipe" when words.Length == 4 && int.TryParse(words[2], out var swiped) && (words[3] == "left" || words[3] == "right"):
                     return Swipe(id, swiped, words[3] == "left");
+                case "pull" when id != null:
+                    return Move(_printer.Find(id), id, (0, 0), (0, 300));
                 default:
                     Out.WriteLine(Help);
                     return false;
@@ -206,17 +209,19 @@ namespace Seldetro.Host
         }
 
         /// <summary>A finger moving 300 px across row n in 100 ms: its touch listener takes the fling.</summary>
-        private bool Swipe(string id, int n, bool left)
+        private bool Swipe(string id, int n, bool left) =>
+            Move((_printer.Find(id) as ViewGroup)?.GetChildAt(n - 1), $"row {n} of [{id}]", (left ? 400 : 100, 0), (left ? 100 : 400, 0));
+
+        /// <summary>A finger put down on the view at one point and lifted 100 ms later at another.</summary>
+        private bool Move(View view, string what, (float X, float Y) from, (float X, float Y) to)
         {
-            var rowView = (_printer.Find(id) as ViewGroup)?.GetChildAt(n - 1);
-            if (rowView == null)
+            if (view == null)
             {
-                return Fail($"[{id}] has no row {n}");
+                return Fail($"No shown {what}");
             }
 
-            var (from, to) = left ? (400f, 100f) : (100f, 400f);
-            rowView.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, from, 0, 0));
-            rowView.DispatchTouchEvent(MotionEvent.Obtain(0, 100, MotionEventActions.Up, to, 0, 0));
+            view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, from.X, from.Y, 0));
+            view.DispatchTouchEvent(MotionEvent.Obtain(0, 100, MotionEventActions.Up, to.X, to.Y, 0));
             return true;
         }
 

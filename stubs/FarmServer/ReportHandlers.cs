@@ -181,6 +181,7 @@ public static class ReportHandlers
             return (item, row);
         }).ToList();
 
+        var total = rows.Count;
         var filter = c.Q("filter");
         if (!string.IsNullOrWhiteSpace(filter))
             rows = rows.Where(r => Matches(r.row, filter)).ToList();
@@ -200,7 +201,6 @@ public static class ReportHandlers
             });
         }
 
-        var total = rows.Count;
         if (int.TryParse(c.Q("limit"), out var limit) && limit > 0)
             rows = rows.Take(limit).ToList();
         for (var i = 0; i < rows.Count; i++)

@@ -1,4 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using Android.Views;
+using Seldetro.Core.Models.Enums;
+using Seldetro.Core.Models.Filters;
+using Seldetro.Core.Models.Reports.Enums;
+using Seldetro.Core.ViewModels.Setup.Filters;
+using Seldetro.Core.ViewModels.Setup.Filters.FilterDailogs;
 using Xunit;
 
 namespace Seldetro.Tests
@@ -18,6 +26,8 @@ namespace Seldetro.Tests
 
         private string Row(int n) => string.Join(" ", Phone.Screen().Split('\n')).Split($"#{n} \"")[1].Split('#')[0];
 
+        private void WaitForFirstRow(string animal) => WaitFor(() => Rows?.ChildCount > 0 && Row(1).StartsWith(animal + "\""), $"{animal} first");
+
         [Fact]
         public void AFavouriteReportOpensWithItsRowsFromTheFarmServer()
         {
@@ -26,6 +36,118 @@ namespace Seldetro.Tests
             Assert.Equal("Report_CowsForBreeding", Text("title"));
             Assert.Equal("4", Text("row_count_text"));
             Assert.StartsWith("105\" \"Milking 2\" \"DNB\"", Row(1));
+        }
+
+        [Fact]
+        public void AReportIsSortedFilteredAndClearedThroughItsPanel()
+        {
+            OpenFavouriteReport();
+
+            Do("tap filter_icon");
+            Do("tap sort_button");
+            Do("row list_view 2");
+            Do("tap descending_btn");
+            Do("tap apply_action_btn");
+            WaitForFirstRow("202");
+
+            Do("tap filter_icon");
+            Do("tap filter");
+            Do("row list_view 2");
+            Do("row dialog_filter_list 4");
+            Do("tap FilterDailog_btnApply");
+            Do("tap apply_action_btn");
+            WaitFor(() => Text("row_count_text") == "2/4", "the filtered count");
+            Assert.StartsWith("105\"", Row(1));
+
+            Do("tap filter_icon");
+            Do("tap clear_btn");
+            WaitFor(() => Text("row_count_text") == "4", "all rows again");
+        }
+
+        [Fact]
+        public void ASavedSortIsKeptByTheFarmServerAndTheReportIsSharedAsAPdf()
+        {
+            var pdf = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Report_PregnancyCheck.pdf");
+            File.Delete(pdf);
+            OpenFavouriteReport(2);
+            WaitForFirstRow("102");
+
+            Do("tap filter_icon");
+            Do("tap sort_button");
+            Do("row list_view 1");
+            Do("tap descending_btn");
+            Do("tap save_setup_btn");
+            WaitForFirstRow("201");
+            Do("back");
+            WaitForDashboard();
+            Do("row reports_list 1 list_view 2");
+            WaitForFirstRow("201");
+
+            WaitFor(() => Phone.Execute("tap share_report"), "the share menu item");
+            WaitFor(() => File.Exists(pdf), "the PDF");
+            Assert.Equal("%PDF", File.ReadAllText(pdf).Substring(0, 4));
+        }
+    }
+
+    /// <summary>The filter and sort strings the report sends, built from the choices in the filter dialogs and the sort screen.</summary>
+    public sealed class ReportSortFilterRuleTests
+    {
+        /// <summary>Picks the filter in the filter screen, fills its dialog and saves it, as the user does.</summary>
+        private static FilterModel Filter(string key, FilterType type, Action<BaseFilterDailogViewModel> fill)
+        {
+            var filter = new FilterModel { Key = key, FilterType = type };
+            var screen = new FiltersViewModel();
+            screen.FilterSelectedCommand.Execute(filter);
+            fill(screen.FilterDialogViewModel);
+            screen.FilterDialogViewModel.SaveCommand.Execute(null);
+            return filter;
+        }
+
+        [Fact]
+        public void TheFilterAndSortStringsFollowTheChoices()
+        {
+            var model = new SortFilterModel
+            {
+                FilterOptions = new List<FilterModel>
+                {
+                    Filter("LactationNumberCalculation", FilterType.Numeric, d =>
+                    {
+                        var numeric = (FilterDailogNumericViewModel)d;
+                        numeric.SelectedCondition = FilterCondition.GreaterThan;
+                        numeric.FromValue = 1;
+                    }),
+                    Filter("DIMCalculation", FilterType.Numeric, d =>
+                    {
+                        var numeric = (FilterDailogNumericViewModel)d;
+                        numeric.SelectedCondition = FilterCondition.Between;
+                        numeric.FromValue = 10;
+                        numeric.ToValue = 20.5;
+                    })
+                },
+                SortOptionSelected = new SortModel { Key = "DIMCalculation", IsAscending = false }
+            };
+
+            Assert.Equal("LactationNumberCalculation Gt 1 And DIMCalculation IRn (10,20.5)", model.FilterText);
+            Assert.Equal("-DIMCalculation", model.SortText);
+            model.SortOptionSelected = new SortModel { Key = "DIMCalculation", IsAscending = true };
+            Assert.Equal("DIMCalculation", model.SortText);
+            Assert.Equal("+DIMCalculation", model.SortTextForSaveModel);
+        }
+
+        [Fact]
+        public void AFilterWithAnEmptyValueIsRefused()
+        {
+            var empty = Filter("LactationNumberCalculation", FilterType.Numeric, d => { });
+            var halfRange = Filter("DIMCalculation", FilterType.Numeric, d =>
+            {
+                var numeric = (FilterDailogNumericViewModel)d;
+                numeric.SelectedCondition = FilterCondition.NotBetween;
+                numeric.FromValue = 10;
+            });
+
+            Assert.False(empty.HasValue);
+            Assert.False(halfRange.HasValue);
+            Assert.Equal("", new SortFilterModel { FilterOptions = new List<FilterModel> { empty, halfRange } }.FilterText);
         }
     }
 }

@@ -267,6 +267,31 @@ namespace Android.Support.V4.Widget
         public SwipeRefreshLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
 
         protected SwipeRefreshLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        /// <summary>Raised when the finger pulls the content down (a touch moving down more than 100 px).</summary>
+        public event EventHandler Refresh;
+
+        public bool Refreshing { get; set; }
+
+        private float? _downY;
+
+        public override bool OnTouchEvent(MotionEvent e)
+        {
+            if (e.Action == MotionEventActions.Down)
+            {
+                _downY = e.GetY();
+                return true;
+            }
+
+            if (e.Action == MotionEventActions.Up && e.GetY() - _downY > 100)
+            {
+                Refreshing = true;
+                Refresh?.Invoke(this, EventArgs.Empty);
+            }
+
+            _downY = null;
+            return true;
+        }
     }
 }
 
