@@ -39,6 +39,33 @@ namespace Seldetro.Tests
         }
 
         [Fact]
+        public void OnTheSuspendedFarmAFavouriteReportTapStopsAtTheGate()
+        {
+            StartAndLogIn();
+
+            Do("row reports_list 1 list_view 1");
+
+            WaitFor(() => Phone.Screen().Contains("AboutView_SuspendedTitle"), "the suspended message");
+            Assert.DoesNotContain("<ReportsView>", Phone.Screen());
+        }
+
+        [Fact]
+        public void TheKpiBrowserShowsTheKpisOfTheTappedCategoryAndOpensAndClosesThem()
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+
+            Do("row reports_list 1 kpi_row");
+            WaitFor(() => Phone.Screen().Contains("<KpiBrowserView>") && (Phone.Find("kpiList_recyclerView") as ViewGroup)?.ChildCount == 2, "the Fertility KPIs");
+            Assert.StartsWith("Enum_KpiName_HRP\" \"33.3%\" \"Discription_KpiName_HRP\"", Row(1));
+            Assert.StartsWith("Enum_KpiName_HDR\" \"80%\"", Row(2));
+
+            Do("row kpiList_recyclerView 1 kpiControl_extendImage");
+            Assert.DoesNotContain("Discription_KpiName_HRP", Phone.Screen());
+            Do("pull swipe_refresh_layout");
+            WaitFor(() => Phone.Screen().Contains("Discription_KpiName_HRP"), "the favourite KPI open again after the refresh");
+        }
+
+        [Fact]
         public void AReportIsSortedFilteredAndClearedThroughItsPanel()
         {
             OpenFavouriteReport();

@@ -318,10 +318,14 @@ namespace Android.Support.V7.Widget
         protected AppCompatSpinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    /// <summary>Holds one child per adapter item (a created and bound view holder), rebuilt when the data changes.</summary>
+    /// <summary>
+    /// Holds one child per adapter item (a created and bound view holder), rebuilt when the data changes; as on the
+    /// phone, the children are laid out only while the list is attached to a window (else once it is).
+    /// </summary>
     public class RecyclerView : ViewGroup
     {
         private readonly List<ViewHolder> _holders = new List<ViewHolder>();
+        private bool _layoutPending;
         private readonly RecycledViewPool _recycledViewPool = new RecycledViewPool();
         private Adapter _adapter;
         private LayoutManager _layoutManager;
@@ -360,8 +364,23 @@ namespace Android.Support.V7.Widget
 
         public RecycledViewPool GetRecycledViewPool() => _recycledViewPool;
 
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            if (_layoutPending)
+            {
+                Post(() => OnDataSetChanged(this, EventArgs.Empty));
+            }
+        }
+
         private void OnDataSetChanged(object sender, EventArgs e)
         {
+            _layoutPending = !IsAttachedToWindow;
+            if (_layoutPending)
+            {
+                return;
+            }
+
             foreach (var holder in _holders)
             {
                 RemoveView(holder.ItemView);

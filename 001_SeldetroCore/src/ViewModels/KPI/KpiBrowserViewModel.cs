@@ -61,6 +61,7 @@ namespace Seldetro.Core.ViewModels.KPI
         {
             await base.Initialize();
 
+            _categoryKpi = NavigationParameter;
             await BuildKpiItems();
         }
 

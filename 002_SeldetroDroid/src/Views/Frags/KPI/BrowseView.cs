@@ -22,7 +22,7 @@ using Android.Graphics;
 
 namespace Seldetro.Droid.Views.Frags.KPI
 {
-    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.main_contentView, true, popBackStackImmediateFlag: MvxPopBackStack.Inclusive)]
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, true, popBackStackImmediateFlag: MvxPopBackStack.Inclusive)]
     [Register("KpiBrowserView")]
     public class KpiBrowserView : BaseFragmentView<KpiBrowserViewModel>
     {
