@@ -27,7 +27,7 @@ namespace Seldetro.Host
             "  row ID N [CHILDID]  tap row N (from 1) of a list, or a view inside it; selects item N of a\n" +
             "                      spinner or suggestion list, shows page N of a pager\n" +
             "  row ID N LISTID M   tap row M of the list LISTID inside row N\n" +
-            "  swipe ID N left|right  swipe row N of a list with the finger\n" +
+            "  swipe ID N [LISTID M] left|right  swipe row N of a list (or row M of the list LISTID in it)\n" +
             "  pull ID             pull the view down with the finger (refreshes a list)\n" +
             "  menu N              tap the n-th options-menu item\n" +
             "  home                the action bar's home / drawer button\n" +
@@ -132,8 +132,8 @@ namespace Seldetro.Host
                     return true;
                 case "row" when words.Length >= 3 && int.TryParse(words[2], out var row):
                     return Row(_printer.Find(id), id, row, words.ElementAtOrDefault(3), words.ElementAtOrDefault(4));
-                case "swipe" when words.Length == 4 && int.TryParse(words[2], out var swiped) && (words[3] == "left" || words[3] == "right"):
-                    return Swipe(id, swiped, words[3] == "left");
+                case "swipe" when (words.Length == 4 || words.Length == 6) && int.TryParse(words[2], out var swiped) && (words.Last() == "left" || words.Last() == "right"):
+                    return Swipe(id, swiped, words.Length == 6 ? words[3] : null, words.Length == 6 ? int.Parse(words[4]) : 0, words.Last() == "left");
                 case "pull" when id != null:
                     return Move(_printer.Find(id), id, (0, 0), (0, 300));
                 default:
@@ -208,9 +208,17 @@ namespace Seldetro.Host
             return true;
         }
 
-        /// <summary>A finger moving 300 px across row n in 100 ms: its touch listener takes the fling.</summary>
-        private bool Swipe(string id, int n, bool left) =>
-            Move((_printer.Find(id) as ViewGroup)?.GetChildAt(n - 1), $"row {n} of [{id}]", (left ? 400 : 100, 0), (left ? 100 : 400, 0));
+        /// <summary>A finger moving 300 px across row n (or row m of the list inside it) in 100 ms: its touch listener takes the fling.</summary>
+        private bool Swipe(string id, int n, string innerId, int m, bool left)
+        {
+            var row = (_printer.Find(id) as ViewGroup)?.GetChildAt(n - 1);
+            if (innerId != null)
+            {
+                row = (row == null ? null : _printer.Find(innerId, row) as ViewGroup)?.GetChildAt(m - 1);
+            }
+
+            return Move(row, $"row {n} of [{id}]" + (innerId == null ? "" : $", row {m} of [{innerId}]"), (left ? 400 : 100, 0), (left ? 100 : 400, 0));
+        }
 
         /// <summary>A finger put down on the view at one point and lifted 100 ms later at another.</summary>
         private bool Move(View view, string what, (float X, float Y) from, (float X, float Y) to)

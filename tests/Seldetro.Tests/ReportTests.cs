@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Android.Views;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Filters;
 using Seldetro.Core.Models.Reports.Enums;
+using Seldetro.Core.Models.System.BizModel;
+using Seldetro.Core.ViewModels.Reports;
 using Seldetro.Core.ViewModels.Setup.Filters;
 using Seldetro.Core.ViewModels.Setup.Filters.FilterDailogs;
 using Xunit;
@@ -63,6 +66,32 @@ namespace Seldetro.Tests
             Assert.DoesNotContain("Discription_KpiName_HRP", Phone.Screen());
             Do("pull swipe_refresh_layout");
             WaitFor(() => Phone.Screen().Contains("Discription_KpiName_HRP"), "the favourite KPI open again after the refresh");
+        }
+
+        [Fact]
+        public void TheReportsBrowserOpensAReportAndSetsAndClearsAFavouriteThatTheDashboardFollows()
+        {
+            const string favourite = "\"Report_PregnancyCheck\" \"2\" \"Report_ExpectedCalvings\" \"2\"";
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            Do("home");
+            Do("row list_view 3");
+            WaitFor(() => Phone.Screen().Contains("#4 \"Herd\" \"Report_HerdOverview\" \"9\""), "the reports by category");
+            Do("row reports_browser_group_list 1 reports_browser_rows_list 3");
+            WaitFor(() => Text("title") == "Report_ExpectedCalvings" && Rows?.ChildCount == 2, "the report");
+            Do("back");
+
+            Do("swipe reports_browser_group_list 1 reports_browser_rows_list 3 left");
+            Do("row reports_browser_group_list 1 reports_browser_rows_list 3");
+            WaitFor(() => Phone.Screen().Contains("General_DoneToast"), "the favourite set");
+            Do("back");
+            WaitFor(() => Phone.Screen().Contains("<DashboardView>") && Phone.Screen().Contains(favourite), "the new favourite on the Dashboard");
+
+            Do("home");
+            Do("row list_view 3");
+            Do("swipe reports_browser_group_list 1 reports_browser_rows_list 3 left");
+            Do("row reports_browser_group_list 1 reports_browser_rows_list 3");
+            Do("back");
+            WaitFor(() => Phone.Screen().Contains("<DashboardView>") && !Phone.Screen().Contains(favourite), "the favourite cleared on the Dashboard");
         }
 
         [Fact]
@@ -175,6 +204,25 @@ namespace Seldetro.Tests
             Assert.False(empty.HasValue);
             Assert.False(halfRange.HasValue);
             Assert.Equal("", new SortFilterModel { FilterOptions = new List<FilterModel> { empty, halfRange } }.FilterText);
+        }
+    }
+
+    /// <summary>Which missing report categories get the plan's upgrade teaser in the reports browser.</summary>
+    public sealed class ReportsBrowserTeaserRuleTests
+    {
+        [Theory]
+        [InlineData(ApplicationPlan.Starter, ReportCategory.Health, true)]
+        [InlineData(ApplicationPlan.Starter, ReportCategory.Group, true)]
+        [InlineData(ApplicationPlan.Starter, ReportCategory.Sorting, false)]
+        [InlineData(ApplicationPlan.Advanced, ReportCategory.Group, true)]
+        [InlineData(ApplicationPlan.Advanced, ReportCategory.Health, false)]
+        [InlineData(ApplicationPlan.Premium, ReportCategory.Group, false)]
+        [InlineData(null, ReportCategory.Group, false)]
+        public void TheTeaserFollowsThePlan(ApplicationPlan? plan, ReportCategory category, bool teaser)
+        {
+            var rule = typeof(ReportsBrowserViewModel).GetMethod("IsTeaserAvailableForCategory", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            Assert.Equal(teaser, rule.Invoke(new ReportsBrowserViewModel(), new object[] { plan, category }));
         }
     }
 }
