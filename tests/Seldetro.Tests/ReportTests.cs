@@ -38,7 +38,7 @@ namespace Seldetro.Tests
 
             Assert.Equal("Report_CowsForBreeding", Text("title"));
             Assert.Equal("4", Text("row_count_text"));
-            Assert.StartsWith("105\" \"Milking 2\" \"DNB\"", Row(1));
+            Assert.StartsWith("105\" \"Milking 2\"", Row(1));
         }
 
         [Fact]
@@ -92,6 +92,25 @@ namespace Seldetro.Tests
             Do("row reports_browser_group_list 1 reports_browser_rows_list 3");
             Do("back");
             WaitFor(() => Phone.Screen().Contains("<DashboardView>") && !Phone.Screen().Contains(favourite), "the favourite cleared on the Dashboard");
+        }
+
+        [Fact]
+        public void ARowOffersTheActionsOfItsAnimalAndDoNotBreedOffIsSentToTheFarmServer()
+        {
+            OpenFavouriteReport();
+
+            Do("swipe Reports_MvxRecyclerView 2 left");
+            Assert.Contains("\"70\" \"breeding\" \"do_not_breed\" \"quicksort\"", Row(2));
+            Do("swipe Reports_MvxRecyclerView 1 left");
+            Assert.Contains("\"DNB\" \"DIMCalculation\" \"130\" \"allow_breeding\" \"quicksort\"", Row(1));
+            Assert.DoesNotContain("breeding", Row(2));
+
+            Do("row Reports_MvxRecyclerView 1 reports_action_list 1");
+            WaitFor(() => Phone.Screen().Contains("General_DoneToast"), "the done notice");
+            Do("back");
+            WaitForDashboard();
+            Do("row reports_list 1 list_view 1");
+            WaitFor(() => Rows?.ChildCount == 4 && Row(1).StartsWith("105\" \"Milking 2\" \"DIMCalculation\""), "105 without its do-not-breed badge");
         }
 
         [Fact]
