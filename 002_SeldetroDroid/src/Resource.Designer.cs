@@ -2474,6 +2474,7 @@ namespace Seldetro.Droid {
 			public const int new_button = 2131231482;
 			public const int new_sorting_task_image = 2131231483;
 			public const int new_sorting_task_title = 2131231484;
+			public const int next_week_btn = 2131236864;
 			public const int nfc_button_separator = 2131231488;
 			public const int nfc_tag_number_btn = 2131231489;
 			public const int nobookmarklabel = 2131231491;
@@ -2525,6 +2526,7 @@ namespace Seldetro.Droid {
 			public const int pregnancy_date_picker = 2131231534;
 			public const int pregnancy_spinner = 2131231535;
 			public const int premium_info_text = 2131231536;
+			public const int previous_week_btn = 2131236865;
 			public const int print = 2131231537;
 			public const int printbutton = 2131231538;
 			public const int printgrid = 2131231539;
@@ -2748,6 +2750,7 @@ namespace Seldetro.Droid {
 			public const int sorting_comment_label = 2131231747;
 			public const int sorting_comment_txt = 2131231748;
 			public const int sorting_days_of_week_grid = 2131231749;
+			public const int sorting_group_autocomplete = 2131236866;
 			public const int sorting_pen_combo = 2131231750;
 			public const int sorting_reason_image = 2131231751;
 			public const int sorting_reason_title = 2131231752;
@@ -2761,8 +2764,10 @@ namespace Seldetro.Droid {
 			public const int sorting_report_toolbar = 2131231760;
 			public const int sorting_scroll = 2131231761;
 			public const int sorting_task_animals = 2131231762;
+			public const int sorting_task_animal_items = 2131236867;
 			public const int sorting_task_day_of_week_checkbox = 2131231763;
 			public const int sorting_task_day_of_week_text = 2131231764;
+			public const int sorting_task_group_items = 2131236868;
 			public const int sorting_task_subtitle = 2131231765;
 			public const int sort_button = 2131231741;
 			public const int sort_filter_resote_view = 2131231742;
@@ -4171,6 +4176,8 @@ namespace Seldetro.Droid {
 			public const int sorting_report_toolbar = 2131427644;
 
 			public const int sorting_report_view_by_item = 2131427645;
+			public const int sorting_scheduler_shift_item = 2131433472;
+
 
 			public const int sorting_shift_dialog_layout = 2131427646;
 

@@ -354,7 +354,9 @@ public static class FarmHandlers
         {
             var names = (t["Animals"] as JArray)?.Select(x => (string)x).ToList() ?? new List<string>();
             var groups = (t["Groups"] as JArray)?.Select(x => (int)x).ToList() ?? new List<int>();
-            foreach (var a in s.Animals.Where(a => !a.IsCulled && (names.Contains(a.AnimalName) || names.Contains(a.Id.ToString()) || groups.Contains(a.GroupId))))
+            var report = (string)t["Type"] == "report" ? s.Reports.FirstOrDefault(r => r.Key == (int?)t["ReportId"]) : null;
+            var reported = report == null ? new List<Animal>() : ReportHandlers.ReportAnimals(s, report).Where(a => groups.Count == 0 || groups.Contains(a.GroupId)).ToList();
+            foreach (var a in s.Animals.Where(a => !a.IsCulled && (names.Contains(a.AnimalName) || names.Contains(a.Id.ToString()) || (report == null && groups.Contains(a.GroupId)) || reported.Contains(a))))
                 yield return (a, PenName((int?)t["PenId"]), (string)t["TaskName"] ?? "SortingTask");
         }
     }
@@ -386,18 +388,60 @@ public static class FarmHandlers
         };
     }
 
+    /// <summary>The shifts, pens and reports a sorting task chooses from.</summary>
+    public static object SortingMetaData(Call c)
+    {
+        var current = CurrentShiftId(c.S);
+        return new
+        {
+            Shifts = c.S.Shifts.OrderBy(sh => sh.StartHour).Select(sh => new { ShiftId = sh.Id, sh.Name, IsCurrent = sh.Id == current }),
+            Pens = c.S.Pens,
+            Reports = c.S.Reports.Select(r => new { Id = r.Key, r.Name })
+        };
+    }
+
+    private static long? Epoch(JToken t) => long.TryParse((string)t, out var v) ? v : null;
+
+    private static List<int> Ints(JToken t) => (t as JArray)?.Select(x => (int)x).ToList() ?? new List<int>();
+
+    /// <summary>Whether the task's schedule sorts on that day (epoch seconds at 00:00) and shift.</summary>
+    public static bool Occurs(JObject task, long day, int shiftId)
+    {
+        var schedule = task["Schedule"] as JObject ?? new JObject();
+        var date = Epoch(task["Date"]);
+        var start = date - date % 86400;
+        switch (((string)schedule["Type"] ?? "single").ToLowerInvariant())
+        {
+            case "single":
+                return start == day && (int?)schedule["ShiftId"] == shiftId;
+            case "repeatanimals":
+                return start <= day && day < start + ((int?)schedule["RepeatsFor"] ?? 0) * 86400L && Ints(schedule["ShiftIds"]).Contains(shiftId);
+            case "repeat":
+                var weeks = (int)((day / 86400 + 4) / 7 - ((start ?? day) / 86400 + 4) / 7);
+                var every = Math.Max(1, (int?)schedule["RepeatsEvery"] ?? 1);
+                return weeks >= 0 && weeks % every == 0 && Ints(schedule["WeekDays"]).Contains((int)((day / 86400 + 4) % 7) + 1)
+                       && Ints(schedule["ShiftIds"]).Contains(shiftId);
+            default:
+                return false;
+        }
+    }
+
+    /// <summary>The week (Sunday first) relativeWeek weeks from this one, each task on each day and shift it sorts on.</summary>
     public static object SortingScheduler(Call c)
     {
         var s = c.S;
-        var shift = s.Shifts.FirstOrDefault(sh => sh.Id == CurrentShiftId(s))?.Name;
-        var tasks = s.SortingTasks.Select(t => new
-        {
-            Id = (int)t["TaskId"], Type = (string)t["Type"] ?? "animals", TaskName = (string)t["TaskName"], TintColor = (string)t["TintColor"] ?? "#4A90E2",
-            IconName = (string)t["IconName"] ?? "sorting", Meta = new { QuickSort = false }, ShiftTitle = shift, IsPastShift = false
-        }).ToList();
-        if (s.Animals.Any(a => a.SortPenId != null && !a.IsCulled))
-            tasks.Insert(0, new { Id = 0, Type = "animals", TaskName = "QuickSort", TintColor = "#F5A623", IconName = "quicksort", Meta = new { QuickSort = true }, ShiftTitle = shift, IsPastShift = false });
-        return new { SchedulerTasks = tasks };
+        var today = FarmState.Now - FarmState.Now % 86400;
+        var weekStart = today - (today / 86400 + 4) % 7 * 86400L + (int.TryParse(c.Q("relativeWeek"), out var week) ? week : 0) * 7 * 86400L;
+        var tasks = from d in Enumerable.Range(0, 7)
+                    from sh in s.Shifts
+                    from t in s.SortingTasks
+                    where Occurs(t, weekStart + d * 86400L, sh.Id)
+                    select new
+                    {
+                        Id = (int)t["TaskId"], Type = (string)t["Type"] ?? "animals", TaskName = (string)t["TaskName"], TintColor = (string)t["TintColor"] ?? "#4A90E2",
+                        IconName = (string)t["IconName"] ?? "sorting", Meta = new { QuickSort = (bool?)t["Meta"]?["QuickSort"] ?? false }, ShiftId = sh.Id, Date = weekStart + d * 86400L
+                    };
+        return new { StartDate = weekStart, SchedulerTasks = tasks };
     }
 
     public static object SortingTasks(Call c)

@@ -25,6 +25,7 @@ public static class Routes
         new(null, "Get", "api/v3/auth/configuration", c => new { Result = SetupHandlers.LoginModel(c.S) }),
         new(null, "Post", "api/SoftwareBatch", SetupHandlers.SoftwareBatch, AuthKind.Ims),
         new(null, "Get", "api/v1/sorting/pens", FarmHandlers.SortingPens),
+        new(null, "Get", "api/v1/sorting/metadata", FarmHandlers.SortingMetaData),
 
         // Setup (Configuration:Get also answers the fixed token check GET /v1/configuration)
         new("Configuration", "Get", "api/v1/configuration", c => SetupHandlers.LoginModel(c.S)),

@@ -67,7 +67,7 @@ namespace Seldetro.Tests
             StartAndLogIn();
 
             Do("home");
-            Do("row list_view 8");
+            Do("row list_view 10");
 
             WaitForLogin();
             Assert.Equal("", Text("txtPassword"));

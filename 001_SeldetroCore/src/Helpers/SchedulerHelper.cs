@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Interfaces;
 using Seldetro.Core.Models.SortingGate;
@@ -39,6 +41,35 @@ namespace Seldetro.Core.Helpers
                     ShiftId = shiftId
                 }
             };
+        }
+
+        /// <summary>
+        /// The first day (Sunday) of the week relativeWeek weeks from the one of now.
+        /// </summary>
+        public static DateTime GetWeekStart(DateTime now, int relativeWeek)
+        {
+            return now.Date.AddDays(-(int)now.DayOfWeek + 7 * relativeWeek);
+        }
+
+        /// <summary>
+        /// A shift of a past day is past, of a later day future; today the shifts before the
+        /// current one (shifts run in ShiftId order) are past, the current one current and the
+        /// rest future.
+        /// </summary>
+        public static ShiftTimeType GetShiftTimeType(DateTime shiftDate, SortingShiftModel shift, IEnumerable<SortingShiftModel> shifts, DateTime now)
+        {
+            if (shiftDate.Date != now.Date)
+            {
+                return shiftDate.Date < now.Date ? ShiftTimeType.Past : ShiftTimeType.Future;
+            }
+
+            var currentShiftId = shifts.FirstOrDefault(s => s.IsCurrent)?.ShiftId ?? shift.ShiftId;
+            if (shift.ShiftId == currentShiftId)
+            {
+                return ShiftTimeType.Current;
+            }
+
+            return shift.ShiftId < currentShiftId ? ShiftTimeType.Past : ShiftTimeType.Future;
         }
     }
 }

@@ -191,6 +191,12 @@ namespace Seldetro.Core.Interfaces
 
         Task<WebResult<ShiftsHistoryModel>> GetShiftsHistory();
 
+        Task<WebResult<SortingGateMetaDataModel>> GetSortingGateMetaData();
+
+        Task<WebResult<SchedulerModel>> GetSortingGateSchedulerData(int relativeWeek);
+
+        Task<WebResult<SortingTasksModel>> GetSortingTasks(List<string> ids);
+
         Task<WebResult<List<WorkingListApiModel>>> GetWorkingLists();
 
         Task<WebResult<WorkingListApiModel>> CreateNewWorkingList(WorkingListApiModel workingList);

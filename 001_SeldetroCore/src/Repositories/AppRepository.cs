@@ -168,6 +168,26 @@ namespace Seldetro.Core.Repositories
                 Color = color
             });
 
+            //Sorting gate menu
+            if (loginService?.LoginData != null && loginService.LoginData.IsSortingEnabled)
+            {
+                SharedMenuItems.Add(new MenuItemModel
+                {
+                    Title = textSource["Menu_SortingReport"],
+                    ViewModelType = ViewModelType.SortingReportViewModel,
+                    IconName = "sorting",
+                    Color = color
+                });
+
+                SharedMenuItems.Add(new MenuItemModel
+                {
+                    Title = textSource["Menu_SortingScheduler"],
+                    ViewModelType = ViewModelType.SortingSchedulerViewModel,
+                    IconName = "sorting",
+                    Color = color
+                });
+            }
+
             //Led operation menu
             if (loginService?.LoginData != null && loginService.LoginData.IsLedOperationEnabled)
             {

@@ -441,6 +441,8 @@ namespace Seldetro.Core.Services
 
         public virtual Task<WebResult<ShiftsHistoryModel>> GetShiftsHistory() => Task.Run(async () => await _apiService.Sorting.GetShiftsHistory().ConfigureAwait(false));
 
+        public virtual Task<WebResult<SortingGateMetaDataModel>> GetSortingGateMetaData() => Task.Run(async () => await _apiService.Sorting.GetSortingGateMetaData().ConfigureAwait(false));
+
         public virtual Task<WebResult<List<WorkingListApiModel>>> GetWorkingLists() => Task.Run(async () => await _apiService.WorkingList.GetWorkingLists().ConfigureAwait(false));
 
         public virtual Task<WebResult<WorkingListApiModel>> CreateNewWorkingList(WorkingListApiModel workingList) => Task.Run(async () => await _apiService.WorkingList.CreateNewWorkingList(workingList).ConfigureAwait(false));

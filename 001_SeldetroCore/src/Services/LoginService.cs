@@ -420,6 +420,12 @@ namespace Seldetro.Core.Services
 
                 await localizationService.LoadTextProvider(userLanguageCode, true, false);
 
+                if (LoginData.IsSortingEnabled)
+                {
+                    var resSortingGateMetaData = await _lazyDataService.Value.GetSortingGateMetaData();
+                    SortingGateMetaData = resSortingGateMetaData.SucessWithData ? resSortingGateMetaData.Data : null;
+                }
+
                 analyticService.SetAnalyticHeader();
                 successLogin = true;
             }

@@ -34,6 +34,9 @@ namespace Seldetro.Core.Interfaces.ApiServices
         [ApiUrl("/v1/sorting/pens", useRemote: true, useDevicePairingAuth: true)]
         Task<WebResult<SortingPensModel>> GetSortingPens();
 
+        [ApiUrl("/v1/sorting/metadata", useRemote: true, useDevicePairingAuth: true)]
+        Task<WebResult<SortingGateMetaDataModel>> GetSortingGateMetaData();
+
         [ApiHomePage(HomePageApi.SortingTasks, RequestMethod.Get, handleResponseWithUserAlert: true, useDevicePairingAuth: true)]
         Task<WebResult<SortingTasksModel>> GetSortingTasks(List<string> ids);
 

@@ -29,6 +29,10 @@ namespace Seldetro.Core.Models.SortingGate
 
         public int? PenId { get; set; }
 
+        public int? ReportId { get; set; }
+
+        public string ReportFilter { get; set; }
+
         public string Comment { get; set; }
 
         public string TaskName { get; set; }

@@ -6,6 +6,7 @@ using Seldetro.Core.Enums;
 using Seldetro.Core.Helpers;
 using Seldetro.Core.Infra.ExtensionMethods;
 using Seldetro.Core.Models.SortingGate;
+using Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared;
 using Seldetro.Core.ViewModels.SortingGate.SortingTask.Validators;
 using MvvmCross.Commands;
 
@@ -33,6 +34,7 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask
                     Type = ScheduleTypeModel.Single
                 }
             };
+            SortingTaskPenViewModel = new SortingTaskPenViewModel(this);
         }
 
         public SortingTaskModel OriginalSortingTaskModel { get; set; }
@@ -42,6 +44,8 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask
         public ISortingTaskValidator SortingTaskValidator { get; set; }
 
         public SortingGateMetaDataModel SortingGateMetadata { get; protected set; }
+
+        public ISortingTaskPenViewModel SortingTaskPenViewModel { get; }
 
         public bool IsSaveCommandEnabeld
         {
@@ -74,7 +78,11 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask
                 return;
             }
 
+            // A new task sorts once, on the day and shift it was created from.
             SortingTaskModel.Type = NavigationParameter.Type;
+            SortingTaskModel.TaskName = NavigationParameter.TaskName;
+            SortingTaskModel.Date = NavigationParameter.Date;
+            SortingTaskModel.Schedule.ShiftId = NavigationParameter.ShiftId;
 
             if (NavigationParameter.Id > 0)
             {
@@ -96,6 +104,7 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask
         public virtual Task SetMetaData()
         {
             SortingGateMetadata = AppServices.LoginService.SortingGateMetaData;
+            SortingTaskPenViewModel.SetPens(SortingGateMetadata?.Pens);
             return Task.CompletedTask;
         }
 

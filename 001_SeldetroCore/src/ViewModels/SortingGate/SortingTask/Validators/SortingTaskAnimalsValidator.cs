@@ -6,7 +6,8 @@ using Newtonsoft.Json;
 namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Validators
 {
     /// <summary>
-    /// An animal task can be saved when it names at least one animal or group, its schedule is
+    /// An animal task can be saved when it names at least one animal or group (a report task: a
+    /// report), its schedule is
     /// complete (a date and a shift once; a start date, a number of days and shifts when repeated
     /// for some days; week days, a week interval and shifts when repeated every few weeks), and it differs
     /// from the original.
@@ -20,7 +21,8 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Validators
                 return false;
             }
 
-            var hasAnimals = (currentSortingTaskModel.Animals?.Any() ?? false) || (currentSortingTaskModel.Groups?.Any() ?? false);
+            var hasAnimals = (currentSortingTaskModel.Animals?.Any() ?? false) || (currentSortingTaskModel.Groups?.Any() ?? false)
+                             || (currentSortingTaskModel.Type == SchedulerTaskType.Report && currentSortingTaskModel.ReportId.HasValue);
 
             return hasAnimals
                    && IsScheduleValid(currentSortingTaskModel)
