@@ -53,6 +53,7 @@ namespace Seldetro.Tests
             seed["Farm"]["ServerStatus"] = "Active";
             seed["Farm"]["BizModel"] = "Up";
             seed["Farm"]["ApplicationBundle"] = "Premium";
+            seed["Animals"][0]["SortPenId"] = 2;
         })
         {
         }

@@ -78,8 +78,62 @@ namespace Seldetro.Tests
             WaitFor(() => Rows("list_view").FirstOrDefault()?.StartsWith("Lame check") == true, "the task in the shift dialog");
             Do("row list_view 1");
             WaitFor(() => Phone.Find("sorting_comment") is EditText edit && edit.Text == "Lame check", "the task's editor");
+            Do("type sorting_comment Lame recheck");
+            Do("tap right_icon_toolbar");
+            WaitForTasks(row, 1);
+
+            Do($"row weekView {row}");
+            WaitFor(() => Rows("list_view").FirstOrDefault()?.StartsWith("Lame recheck") == true, "the edited task");
+            Do("row list_view 1");
             Do("tap delete_task_btn");
             WaitForTasks(row, 0);
+        }
+
+        [Fact]
+        public void SortingReportShowsThePensAnimalsByReasonGroupOrAnimalAndTheChosenShift()
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            OpenMenu("Menu_SortingReport");
+            WaitFor(() => Rows("sorting_report_list").FirstOrDefault() == "Pen B (treatment)|QuickSort (1)|101", "the quick-sorted cow by reason");
+
+            Do("row sorting_report_list 1 sorting_report_animal");
+            WaitFor(() => Phone.Screen().Contains("dialog AnimalDialog") && Phone.Screen().Contains("\"101\""), "the animal's dialog");
+            Do("tap header_cancel_image");
+            Do("tap sort_button");
+            Do("row sorting_view_by_list 2");
+            WaitFor(() => Rows("sorting_report_list").FirstOrDefault() == "Pen B (treatment)|Milking 1 (1)|101", "the cow by group");
+            Do("tap scc_refreshview");
+            Do("row sorting_shifts_list 2");
+            WaitFor(() => Text("selected_shift_text")?.StartsWith("SortingShift") == true, "a past shift's report");
+            Assert.Equal("Pen B (treatment)|Milking 1 (1)|101", Rows("sorting_report_list").FirstOrDefault());
+        }
+
+        private void WaitForSave(bool enabled) =>
+            WaitFor(() => Phone.Find("right_icon_toolbar")?.Enabled == enabled, enabled ? "Save enabled" : "Save disabled");
+
+        [Fact]
+        public void ATaskIsSavedOnlyWithGroupsAndADaysRepeatOnlyWithItsDaysAndShifts()
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            OpenMenu("Menu_SortingScheduler");
+            var row = CurrentShiftRow();
+            Do($"row weekView {row}");
+            Do("tap new_sorting_task_title");
+            Pick("sortingtask_type_combo", 3);
+            WaitForSave(false);
+
+            Do("type sorting_group_autocomplete M");
+            Pick("sorting_group_autocomplete", 1);
+            WaitForSave(true);
+            Do("tap sorting_repeats_for_checkbox");
+            WaitForSave(false);
+            Pick("sorting_repeats_for_days_combo", 2);
+            WaitForSave(false);
+            Do("row sorting_repeats_every_shifts_grid 1 repeats_every_shift_checkbox");
+            WaitForSave(true);
+
+            Do("tap right_icon_toolbar");
+            WaitForTasks(row - (row + 1) % 2, 1);
         }
 
         [Fact]

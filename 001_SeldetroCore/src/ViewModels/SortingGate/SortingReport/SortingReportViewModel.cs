@@ -188,8 +188,8 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingReport
         }
 
         /// <summary>
-        /// Only a shift with a positive id fetches a report. For id 0, only the analytics calls and
-        /// the loading flag run.
+        /// Id 0, the current shift before the shifts are known, fetches the server's current
+        /// report.
         /// </summary>
         async Task RefreshReport(ShiftMenu currentShift)
         {
@@ -208,7 +208,7 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingReport
                 {
                     AppServices.AnalyticBizModelProvider.TrackEvent("sort_gate", columName, reportViewValue);
                 }
-                if (currentShift.ShiftId > 0)
+                if (currentShift.ShiftId >= 0)
                 {
                     var reportResponse = await AppServices.DataService.GetSortingReport(currentShift.ShiftId, LimitReport);
                     // On an error or empty response, the previous report and header stay on screen
