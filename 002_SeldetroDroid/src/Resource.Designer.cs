@@ -4186,6 +4186,8 @@ namespace Seldetro.Droid {
 
 			public const int sorting_shift_dialog_task_item = 2131427647;
 
+			public const int sorting_shift_menu_item = 2131433473;
+
 			public const int sorting_task_add_animal = 2131427648;
 
 			public const int sorting_task_add_group = 2131427649;

@@ -25,7 +25,7 @@ namespace Seldetro.Core.Models.SortingGate
 
         public List<string> Animals { get; set; } = new List<string>();
 
-        public List<int> Groups { get; set; }
+        public List<int> Groups { get; set; } = new List<int>();
 
         public int? PenId { get; set; }
 

@@ -20,8 +20,9 @@ namespace Seldetro.Droid.Views.Frags.SortingGate.SortingReport
     /// <summary>
     /// The sorting report of a shift: the shifts to choose from, the "view by" options, and each
     /// pen with its groups of animal tiles; a tile opens the animal dialog.
+    /// A side-menu screen: the root of the content frame, off the back stack, as the Dashboard.
     /// </summary>
-    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, true)]
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, false)]
     [Register("SortingReportView")]
     public class SortingReportView : BaseFragmentView<SortingReportViewModel>
     {

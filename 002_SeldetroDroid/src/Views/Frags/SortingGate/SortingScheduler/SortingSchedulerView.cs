@@ -16,8 +16,9 @@ namespace Seldetro.Droid.Views.Frags.SortingGate.SortingScheduler
     /// <summary>
     /// The sorting gate's week under its header (the week's dates, and a way back to the current
     /// week); a shift row opens the shift dialog the view model hands over.
+    /// A side-menu screen: the root of the content frame, off the back stack, as the Dashboard.
     /// </summary>
-    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, true)]
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, false)]
     [Register("SortingSchedulerView")]
     public class SortingSchedulerView : BaseFragmentView<SortingSchedulerViewModel>
     {
