@@ -14,6 +14,7 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 using Seldetro.Droid;
+using Seldetro.Droid.CustomControls.DateTime;
 
 namespace Seldetro.Host
 {
@@ -22,7 +23,8 @@ namespace Seldetro.Host
         public const string Help =
             "Commands:\n" +
             "  tap ID              click the shown view (or options-menu item) with that id\n" +
-            "  type ID TEXT        set the text of a field (the rest of the line; empty clears it)\n" +
+            "  type ID TEXT        set the text of a field (the rest of the line; empty clears it), or\n" +
+            "                      pick a date picker's date (yyyy-MM-dd)\n" +
             "  enter ID            the keyboard's Done key on a field\n" +
             "  row ID N [CHILDID]  tap row N (from 1) of a list, or a view inside it; selects item N of a\n" +
             "                      spinner or suggestion list, shows page N of a pager\n" +
@@ -112,6 +114,14 @@ namespace Seldetro.Host
                     return true;
                 case "tap" when id != null:
                     return Tap(id);
+                case "type" when id != null && _printer.Find(id) is CustomDateTimePickerControl picker:
+                    if (!DateTime.TryParse(Regex.Match(line, @"^type\s+\S+\s?(.*)$").Groups[1].Value, out var date))
+                    {
+                        return Fail($"Not a date for [{id}]");
+                    }
+
+                    picker.SelectedDate = date;
+                    return true;
                 case "type" when id != null:
                     if (!(_printer.Find(id) is TextView field))
                     {

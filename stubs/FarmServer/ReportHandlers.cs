@@ -156,6 +156,7 @@ public static class ReportHandlers
                     actions.Add(new { Type = "NegativePregnancyCheck" });
                     break;
                 case "SendToSortingGate" when s.Farm.IsSortingEnabled:
+                case "Sort" when s.Farm.IsSortingEnabled:
                     actions.Add(new { Type = w });
                     break;
                 case "DoNotBreed":

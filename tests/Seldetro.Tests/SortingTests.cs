@@ -54,6 +54,9 @@ namespace Seldetro.Tests
             return shifts.FindIndex(s => s.TimeType == ShiftTimeType.Current) + 1;
         }
 
+        /// <summary>The task count the scheduler's row shows (other tests of the collection share the farm).</summary>
+        private int Tasks(int row) => int.Parse(Rows("weekView")[row - 1].Split('|').Last());
+
         private void WaitForTasks(int row, int count) =>
             WaitFor(() => Rows("weekView").ElementAtOrDefault(row - 1)?.EndsWith("|" + count) == true, $"{count} task(s) on the shift");
 
@@ -63,7 +66,7 @@ namespace Seldetro.Tests
             StartAndLogIn(ActiveFarmFixture.Ip);
             OpenMenu("Menu_SortingScheduler");
             var row = CurrentShiftRow();
-            var week = Text("schedule_Layout");
+            var tasks = Tasks(row);
 
             Do($"row weekView {row}");
             Do("tap new_sorting_task_title");
@@ -72,21 +75,21 @@ namespace Seldetro.Tests
             Pick("sorting_animal_autocomplete", 1);
             Do("type sorting_comment Lame check");
             Do("tap right_icon_toolbar");
-            WaitForTasks(row, 1);
+            WaitForTasks(row, tasks + 1);
 
             Do($"row weekView {row}");
-            WaitFor(() => Rows("list_view").FirstOrDefault()?.StartsWith("Lame check") == true, "the task in the shift dialog");
-            Do("row list_view 1");
+            WaitFor(() => Rows("list_view").Any(r => r.StartsWith("Lame check")), "the task in the shift dialog");
+            Do($"row list_view {Rows("list_view").FindIndex(r => r.StartsWith("Lame check")) + 1}");
             WaitFor(() => Phone.Find("sorting_comment") is EditText edit && edit.Text == "Lame check", "the task's editor");
             Do("type sorting_comment Lame recheck");
             Do("tap right_icon_toolbar");
-            WaitForTasks(row, 1);
+            WaitForTasks(row, tasks + 1);
 
             Do($"row weekView {row}");
-            WaitFor(() => Rows("list_view").FirstOrDefault()?.StartsWith("Lame recheck") == true, "the edited task");
-            Do("row list_view 1");
+            WaitFor(() => Rows("list_view").Any(r => r.StartsWith("Lame recheck")), "the edited task");
+            Do($"row list_view {Rows("list_view").FindIndex(r => r.StartsWith("Lame recheck")) + 1}");
             Do("tap delete_task_btn");
-            WaitForTasks(row, 0);
+            WaitForTasks(row, tasks);
         }
 
         [Fact]
@@ -94,18 +97,41 @@ namespace Seldetro.Tests
         {
             StartAndLogIn(ActiveFarmFixture.Ip);
             OpenMenu("Menu_SortingReport");
-            WaitFor(() => Rows("sorting_report_list").FirstOrDefault() == "Pen B (treatment)|QuickSort (1)|101", "the quick-sorted cow by reason");
+            WaitFor(() => Rows("sorting_report_list").Contains("Pen B (treatment)|QuickSort (1)|101"), "the quick-sorted cow by reason");
 
-            Do("row sorting_report_list 1 sorting_report_animal");
+            Do($"row sorting_report_list {Rows("sorting_report_list").IndexOf("Pen B (treatment)|QuickSort (1)|101") + 1} sorting_report_animal");
             WaitFor(() => Phone.Screen().Contains("dialog AnimalDialog") && Phone.Screen().Contains("\"101\""), "the animal's dialog");
             Do("tap header_cancel_image");
             Do("tap sort_button");
             Do("row sorting_view_by_list 2");
-            WaitFor(() => Rows("sorting_report_list").FirstOrDefault() == "Pen B (treatment)|Milking 1 (1)|101", "the cow by group");
+            WaitFor(() => Rows("sorting_report_list").Contains("Pen B (treatment)|Milking 1 (1)|101"), "the cow by group");
             Do("tap scc_refreshview");
             Do("row sorting_shifts_list 2");
             WaitFor(() => Text("selected_shift_text")?.StartsWith("SortingShift") == true, "a past shift's report");
-            Assert.Equal("Pen B (treatment)|Milking 1 (1)|101", Rows("sorting_report_list").FirstOrDefault());
+            Assert.Contains("Pen B (treatment)|Milking 1 (1)|101", Rows("sorting_report_list"));
+        }
+
+        [Fact]
+        public void SortingOneAnimalFromAReportRowCreatesAOneOffTask()
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            Do("row reports_list 1 list_view 1");
+            WaitFor(() => (Phone.Find("Reports_MvxRecyclerView") as ViewGroup)?.ChildCount > 0, "the report's rows");
+            Do("swipe Reports_MvxRecyclerView 1 left");
+            Do("row Reports_MvxRecyclerView 1 reports_action_list 3");
+            WaitForSave(false);
+
+            Do("type sortingtask_date_picker " + DateTime.UtcNow.ToString("yyyy-MM-dd"));
+            Pick("sortingtask_shift_combo", 2);
+            WaitForSave(true);
+            Do("tap right_icon_toolbar");
+            WaitFor(() => !Phone.Screen().Contains("<SortAnimalActionView>") && Phone.Screen().Contains("<ReportsView>"), "the report again");
+            Do("back");
+            WaitForDashboard();
+
+            OpenMenu("Menu_SortingScheduler");
+            Do($"row weekView {CurrentShiftRow()}");
+            WaitFor(() => Rows("list_view").Any(r => r.EndsWith("|105")), "the one-off task of cow 105");
         }
 
         private void WaitForSave(bool enabled) =>
@@ -117,6 +143,8 @@ namespace Seldetro.Tests
             StartAndLogIn(ActiveFarmFixture.Ip);
             OpenMenu("Menu_SortingScheduler");
             var row = CurrentShiftRow();
+            var morning = row - (row + 1) % 2;
+            var tasks = Tasks(morning);
             Do($"row weekView {row}");
             Do("tap new_sorting_task_title");
             Pick("sortingtask_type_combo", 3);
@@ -133,7 +161,7 @@ namespace Seldetro.Tests
             WaitForSave(true);
 
             Do("tap right_icon_toolbar");
-            WaitForTasks(row - (row + 1) % 2, 1);
+            WaitForTasks(morning, tasks + 1);
         }
 
         [Fact]

@@ -185,7 +185,7 @@ namespace Seldetro.Core.Helpers
                         EventType.SortAnimal, (eventAction, nameTranslate) =>
                         {
                             eventAction.EventName = GetTranslation(nameTranslate);
-                            eventAction.ViewModelType = ViewModelType.QuickSortViewModel;
+                            eventAction.ViewModelType = ViewModelType.SortAnimalActionViewModel;
                             return eventAction;
                         }
                     },

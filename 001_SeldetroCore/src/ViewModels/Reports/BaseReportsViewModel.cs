@@ -823,7 +823,7 @@ namespace Seldetro.Core.ViewModels.Reports
 
                     case ReportActionEnum.Sort:
                         navigationAction.IconName = "sorting";
-                        navigationAction.OnRowAction = OpenQuickSort;
+                        navigationAction.OnRowAction = OpenSortAnimalAction;
                         break;
 
                     case ReportActionEnum.NegativePregnancyCheck:
@@ -1179,6 +1179,15 @@ namespace Seldetro.Core.ViewModels.Reports
                 Paramater = item.EntityId
             };
             await AppServices.NavigationService.NavigateToView(ViewModelType.QuickSortViewModel, initParamas);
+        }
+
+        private async Task OpenSortAnimalAction(ReportActionItem item)
+        {
+            CloseSwipe = true;
+            var navigationParams = GetArgsForAction(EventsCategories.ReproductionAndGeneral, item, EventType.SortAnimal);
+            RegisterRefreshMessage();
+            AppServices.AnalyticBizModelProvider.TrackEvent("report_list_action_click", "sort", IsFinishingEntity);
+            await AppServices.NavigationService.NavigateToView(ViewModelType.SortAnimalActionViewModel, navigationParams);
         }
 
         private async Task OpenCullingAction(ReportActionItem item)
