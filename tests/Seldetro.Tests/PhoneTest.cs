@@ -58,6 +58,7 @@ namespace Seldetro.Tests
             seed["Farm"]["ApplicationBundle"] = "Premium";
             seed["Farm"]["PremiumTrialLink"] = "http://www.herdapp.example/trial?device=[DEVICE]&origin=[ORIGIN]";
             seed["Farm"]["FarmMode"] = "Enhanced";
+            seed["Animals"][0]["SortPenId"] = 2;
         })
         {
         }

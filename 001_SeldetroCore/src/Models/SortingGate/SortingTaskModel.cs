@@ -25,9 +25,13 @@ namespace Seldetro.Core.Models.SortingGate
 
         public List<string> Animals { get; set; } = new List<string>();
 
-        public List<int> Groups { get; set; }
+        public List<int> Groups { get; set; } = new List<int>();
 
         public int? PenId { get; set; }
+
+        public int? ReportId { get; set; }
+
+        public string ReportFilter { get; set; }
 
         public string Comment { get; set; }
 
