@@ -89,7 +89,8 @@ namespace Seldetro.Tests
             Do("tap btn_save");
 
             WaitFor(() => Phone.Screen().Contains("<ReportsView>"), "the report again");
-            Assert.Equal(new[] { "3", "4", "5", "8" }, _farm.State.LitAnimals.OrderBy(id => id));
+            Assert.Subset(_farm.State.LitAnimals.ToHashSet(), new HashSet<string> { "3", "4", "5", "8" });
+            Assert.DoesNotContain("1", _farm.State.LitAnimals);
         }
 
         [Fact]

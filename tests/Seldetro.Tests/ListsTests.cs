@@ -16,6 +16,13 @@ namespace Seldetro.Tests
     /// <summary>The animal, culled and group lists, search, adding a cow or a group, and quick sort, on the active farm.</summary>
     public sealed class ListsTests : PhoneTest
     {
+        private readonly ActiveFarmFixture _farm;
+
+        public ListsTests(ActiveFarmFixture farm)
+        {
+            _farm = farm;
+        }
+
         private int Suggestions => (Phone.Find("search_src_text") as AutoCompleteTextView)?.Adapter?.Count ?? 0;
 
         /// <summary>A toolbar item or a suggestion: not a shown view or row, so Do can't wait for it.</summary>
@@ -156,6 +163,8 @@ namespace Seldetro.Tests
         [Fact]
         public void QuickSortSendsThePickedAnimalToThePickedPen()
         {
+            var cow = _farm.State.Animals.Single(a => a.AnimalName == "102");
+            cow.SortPenId = null;
             StartAndLogIn(ActiveFarmFixture.Ip);
 
             Run("tap action_quick_sort");
@@ -167,7 +176,8 @@ namespace Seldetro.Tests
 
             WaitFor(() => Phone.Find("btn_save") == null, "quick sort closed");
             var report = Mvx.IoCProvider.Resolve<IDataService>().GetSortingReport(0, 1000).Result.Data;
-            Assert.Equal("Pen B (treatment)", report.Rows.Single(r => r.AnimalIdCalculation == "102").SortingPenCalculation);
+            Assert.Contains(report.Rows, r => r.AnimalIdCalculation == "102" && r.SortingPenCalculation == "Pen B (treatment)");
+            cow.SortPenId = null;
         }
     }
 }

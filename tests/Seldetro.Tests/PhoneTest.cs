@@ -5,9 +5,11 @@ using Android.Views;
 using Android.Widget;
 using FarmServer;
 using Microsoft.AspNetCore.Builder;
+using MvvmCross;
 using MvvmCross.IoC;
 using MvvmCross.Platforms.Android.Core;
 using Newtonsoft.Json.Linq;
+using Seldetro.Core.Interfaces;
 using Seldetro.Droid.Views;
 using Seldetro.Host;
 using Xunit;
@@ -93,6 +95,12 @@ namespace Seldetro.Tests
 
         public void Dispose()
         {
+            // The app in front polls its farm server until it stops listening: the next test's app must be the only one.
+            if (Mvx.IoCProvider.TryResolve<IApplicationContextService>(out var context))
+            {
+                context.StopListening();
+            }
+
             ActivityHost.Reset();
             try
             {

@@ -154,6 +154,7 @@ namespace Seldetro.Tests
         public void BackgroundSyncLoadsTheAwaitedTrialAndTheDashboardActivatesIt()
         {
             _farm.State.Farm.PremiumTrialStatus = "AwaitingApproval";
+            _farm.State.Touch("PremiumTrialStarts");
             try
             {
                 StartAndLogIn(ActiveFarmFixture.Ip);
