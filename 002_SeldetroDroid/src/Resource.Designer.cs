@@ -1761,6 +1761,9 @@ namespace Seldetro.Droid {
 			public const int add = 2131230789;
 			public const int add_animals_grid = 2131230790;
 			public const int add_animals_icon = 2131230791;
+			public const int add_bull_btn = 2131237888;
+			public const int add_bull_item_remove = 2131237889;
+			public const int add_bull_item_sire = 2131237890;
 			public const int add_cow_pager = 2131230792;
 			public const int add_eid_number_btn = 2131230793;
 			public const int add_groups_grid = 2131230794;

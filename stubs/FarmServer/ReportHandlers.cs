@@ -112,7 +112,8 @@ public static class ReportHandlers
             new("NumberOfAnimalsCalculation", "Integer", g => s.InGroup(g.Id).Count(), Filter: "Numeric"),
             new("PercentagePregnantCalculation", "Double", g => PercentPregnant(s, s.InGroup(g.Id)), "Long", "Percent", "Numeric"),
         };
-        return Table(c, GroupsListId, "GroupsList", "Group", cols, s.Groups, "GroupDatabaseIDCalculation", g => g.Id, "groups", null);
+        return Table(c, GroupsListId, "GroupsList", "Group", cols, s.Groups, "GroupDatabaseIDCalculation", g => g.Id, "groups",
+                     g => new List<object> { new { Type = "Edit" }, new { Type = "AddBull" } });
     }
 
     public static object SetFavorite(Call c)
