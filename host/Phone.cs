@@ -13,6 +13,7 @@ using Android.Support.V4.View;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
+using Seldetro.Core.Enums;
 using Seldetro.Droid;
 using Seldetro.Droid.CustomControls.DateTime;
 
@@ -25,7 +26,7 @@ namespace Seldetro.Host
             "  tap ID              click the shown view (or options-menu item) with that id\n" +
             "  hold ID             long-press the shown view with that id\n" +
             "  type ID TEXT        set the text of a field (the rest of the line; empty clears it), or\n" +
-            "                      pick a date picker's date (yyyy-MM-dd)\n" +
+            "                      pick a date picker's date (yyyy-MM-dd), or a time picker's time (HH:mm)\n" +
             "  enter ID            the keyboard's Done key on a field\n" +
             "  row ID N [CHILDID]  tap row N (from 1) of a list, or a view inside it; selects item N of a\n" +
             "                      spinner or suggestion list, shows page N of a pager\n" +
@@ -117,7 +118,19 @@ namespace Seldetro.Host
                 case "tap" when id != null:
                     return Tap(id);
                 case "type" when id != null && _printer.Find(id) is CustomDateTimePickerControl picker:
-                    if (!DateTime.TryParse(Regex.Match(line, @"^type\s+\S+\s?(.*)$").Groups[1].Value, out var date))
+                    var picked = Regex.Match(line, @"^type\s+\S+\s?(.*)$").Groups[1].Value;
+                    if (picker.Mode == DatePickerDisplayMode.TimeOnly)
+                    {
+                        if (!TimeSpan.TryParse(picked, out var time))
+                        {
+                            return Fail($"Not a time for [{id}]");
+                        }
+
+                        picker.SelectedTime = time;
+                        return true;
+                    }
+
+                    if (!DateTime.TryParse(picked, out var date))
                     {
                         return Fail($"Not a date for [{id}]");
                     }

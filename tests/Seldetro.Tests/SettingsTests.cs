@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.Webkit;
 using MvvmCross;
+using MvvmCross.Droid.Support.V7.AppCompat.Widget;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Helpers;
 using Seldetro.Core.Interfaces;
@@ -68,17 +69,30 @@ namespace Seldetro.Tests
         }
 
         [Fact]
-        public void GroupRoutineEventsOfAnEnhancedPremiumFarmAreListedAndAnEditIsSaved()
+        public void GroupRoutineEventsOfAnEnhancedPremiumFarmAreListedEditedAddedAndDeleted()
         {
             StartAndLogIn(ActiveFarmFixture.Ip);
             OpenSettings();
 
             TapRow("GroupsRoutineEvents_SettingsTitle");
             Do("row list_view 1");
-            Assert.Equal("Enums_GroupRoutineEventType_Milking", Text("event_name"));
+            Assert.Equal("Enums_GroupRoutineEventType_Milking", (Phone.Find("event_name") as MvxAppCompatSpinner)?.SelectedItem?.ToString());
             Do("tap apply_button");
-
             WaitFor(() => Phone.Screen().Contains("#1 \"Enums_GroupRoutineEventType_Milking 05:00\" \"Milking 1, Milking 2\""), "the list after the edit");
+
+            Do("tap new_button");
+            Assert.True(Phone.Execute("row event_name 3"));
+            Do("type start_time 06:30");
+            Assert.Null(Phone.Find("apply_button"));
+            Do("type group_id_autocomplete Milking 2");
+            WaitFor(() => Phone.Execute("row group_id_autocomplete 1"), "the group's suggestion");
+            Do("tap apply_button");
+            WaitFor(() => Phone.Screen().Contains("#3 \"Enums_GroupRoutineEventType_HeadLocking 06:30\" \"Milking 2\""), "the added event");
+
+            Do("row list_view 3");
+            Do("tap delete_evet_button");
+            Do("tap delete_list_dialog_yes_button");
+            WaitFor(() => Phone.Screen().Contains("<GroupRoutineEventsListView>") && !Phone.Screen().Contains("HeadLocking"), "the list without it");
         }
 
         [Fact]
