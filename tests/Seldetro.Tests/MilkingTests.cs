@@ -135,7 +135,7 @@ namespace Seldetro.Tests
             Assert.Contains("#3 \"4\" \"105\"", Phone.Screen());
             RunAction(3, "RunEntranceId_Delete");
             WaitForPoints("2 rows");
-            Assert.Contains("#2 \"4\"", Phone.Screen());
+            WaitFor(() => Phone.Screen().Contains("[not_paired_points_recycler] MvxRecyclerView 2 rows\n          #1 \"3\"\n          #2 \"4\""), "point 4 free again");
         }
 
         [Fact]
