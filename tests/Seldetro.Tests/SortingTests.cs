@@ -107,8 +107,7 @@ namespace Seldetro.Tests
             WaitFor(() => Rows("sorting_report_list").Contains("Pen B (treatment)|Milking 1 (1)|101"), "the cow by group");
             Do("tap scc_refreshview");
             Do("row sorting_shifts_list 2");
-            WaitFor(() => Text("selected_shift_text")?.StartsWith("SortingShift") == true, "a past shift's report");
-            Assert.Contains("Pen B (treatment)|Milking 1 (1)|101", Rows("sorting_report_list"));
+            WaitFor(() => Text("selected_shift_text")?.StartsWith("SortingShift") == true && Rows("sorting_report_list").Contains("Pen B (treatment)|Milking 1 (1)|101"), "a past shift's report");
         }
 
         [Fact]
