@@ -251,6 +251,9 @@ namespace Seldetro.Host
                 case ViewGroup rows when IsList(view):
                     parts.Add($"{rows.ChildCount} rows");
                     break;
+                case Android.Webkit.WebView web when web.Url != null:
+                    parts.Add(Quote(web.Url));
+                    break;
             }
 
             if (!view.Enabled)

@@ -18,8 +18,7 @@ namespace Seldetro.Tests
         public void AGroupRowsAddBullSavesTheChosenSireToTheGroup()
         {
             StartAndLogIn(ActiveFarmFixture.Ip);
-            Do("home");
-            Do("row list_view 5");
+            OpenMenu("Menu_GroupList");
             WaitFor(() => (Phone.Find("report_list_container") as ViewGroup)?.ChildCount > 0, "the group list");
             Do("swipe report_list_container 1 left");
             Do("row report_list_container 1 reports_action_list 2");

@@ -66,8 +66,7 @@ namespace Seldetro.Tests
         {
             StartAndLogIn();
 
-            Do("home");
-            Do("row list_view 10");
+            OpenMenu("Menu_LogOut");
 
             WaitForLogin();
             Assert.Equal("", Text("txtPassword"));

@@ -114,8 +114,7 @@ namespace Seldetro.Tests
         private void OpenOnTheActiveFarm(string menuTitle)
         {
             StartAndLogIn(ActiveFarmFixture.Ip);
-            Do("home");
-            Do($"row list_view {MenuRow(menuTitle)}");
+            OpenMenu(menuTitle);
         }
 
         /// <summary>Settings, LED operation, switch it, save; then back on Settings, which shows the new state.</summary>
@@ -130,24 +129,5 @@ namespace Seldetro.Tests
         }
 
         private int? MenuRow(string title) => Row("list_view", title);
-
-        /// <summary>The number (from 1) of the row of the list that shows the text, or null.</summary>
-        private int? Row(string list, string text)
-        {
-            var rows = Phone.Find(list) as ViewGroup;
-            for (var i = 0; rows != null && i < rows.ChildCount; i++)
-            {
-                if (Shows(rows.GetChildAt(i), text))
-                {
-                    return i + 1;
-                }
-            }
-
-            return null;
-        }
-
-        private static bool Shows(View view, string text) =>
-            (view as TextView)?.Text == text
-            || (view is ViewGroup group && Enumerable.Range(0, group.ChildCount).Any(i => Shows(group.GetChildAt(i), text)));
     }
 }

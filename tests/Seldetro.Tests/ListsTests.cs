@@ -43,19 +43,18 @@ namespace Seldetro.Tests
         /// <summary>The shown fragment of that class.</summary>
         private T Shown<T>() where T : Fragment => ((FragmentActivity)ActivityHost.Current).SupportFragmentManager.Fragments.OfType<T>().Single();
 
-        /// <summary>Logs in to the active farm (shared by the tests, so counts may have grown) and opens the side menu's n-th item, a list.</summary>
-        private void OpenList(int menuRow)
+        /// <summary>Logs in to the active farm (shared by the tests, so counts may have grown) and opens the side menu's item with that title, a list.</summary>
+        private void OpenList(string title)
         {
             StartAndLogIn(ActiveFarmFixture.Ip);
-            Do("home");
-            Do($"row list_view {menuRow}");
+            OpenMenu(title);
             WaitFor(() => Rows?.ChildCount > 0, "the list's rows");
         }
 
         [Fact]
         public void AnimalListShowsTheFarmsAnimalsAndKeepsASavedSort()
         {
-            OpenList(4);
+            OpenList("Menu_AnimalList");
             Assert.StartsWith("101\"", Row(1));
 
             Do("tap filter_icon");
@@ -65,17 +64,15 @@ namespace Seldetro.Tests
             Do("tap save_setup_btn");
             WaitFor(() => Rows != null && Row(1).StartsWith("104\""), "the list sorted by lactation, highest first");
 
-            Do("home");
-            Do("row list_view 1");
-            Do("home");
-            Do("row list_view 4");
+            OpenMenu("Menu_Dashboard");
+            OpenMenu("Menu_AnimalList");
             WaitFor(() => Rows?.ChildCount > 0 && Row(1).StartsWith("104\""), "the saved sort on a new list");
         }
 
         [Fact]
         public void AddingACowRefusesATakenNumberAndPutsTheNewCowInTheList()
         {
-            OpenList(4);
+            OpenList("Menu_AnimalList");
 
             Do("tap repLists_fba");
             Do("row action_list 1");
@@ -97,7 +94,7 @@ namespace Seldetro.Tests
         [Fact]
         public void AddingAMaleFromTheActionsPutsHimInTheList()
         {
-            OpenList(4);
+            OpenList("Menu_AnimalList");
 
             Do("tap repLists_fba");
             Do("row action_list 2");
@@ -111,7 +108,7 @@ namespace Seldetro.Tests
         [Fact]
         public void UnCullingBringsTheAnimalBackToTheAnimalList()
         {
-            OpenList(4);
+            OpenList("Menu_AnimalList");
             Assert.False(HasRow("\"C-07\""));
 
             Do("tap repLists_fba");
@@ -128,7 +125,7 @@ namespace Seldetro.Tests
         [Fact]
         public void GroupListCreatesAGroupAfterTheServersNameValidation()
         {
-            OpenList(5);
+            OpenList("Menu_GroupList");
 
             Do("tap repLists_fba");
             Do("type add_group_input_et_num_of_group 9");

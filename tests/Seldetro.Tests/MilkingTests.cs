@@ -19,7 +19,7 @@ namespace Seldetro.Tests
                 Do("home");
             }
 
-            Do("row list_view 2");
+            Do($"row list_view {Row("list_view", "Menu_Milking")}");
             Do("row milkingmenu_list 1");
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Android.App;
 using Android.Views;
 using Android.Widget;
@@ -181,5 +182,32 @@ namespace Seldetro.Tests
                 }
             }
         }
+
+        /// <summary>Opens the side menu and taps the row with that title.</summary>
+        protected void OpenMenu(string title)
+        {
+            Do("home");
+            WaitFor(() => Row("list_view", title) != null, title);
+            Do($"row list_view {Row("list_view", title)}");
+        }
+
+        /// <summary>The number (from 1) of the row of the list that shows the text, or null.</summary>
+        protected int? Row(string list, string text)
+        {
+            var rows = Phone.Find(list) as ViewGroup;
+            for (var i = 0; rows != null && i < rows.ChildCount; i++)
+            {
+                if (Shows(rows.GetChildAt(i), text))
+                {
+                    return i + 1;
+                }
+            }
+
+            return null;
+        }
+
+        protected static bool Shows(View view, string text) =>
+            (view as TextView)?.Text == text
+            || (view is ViewGroup group && Enumerable.Range(0, group.ChildCount).Any(i => Shows(group.GetChildAt(i), text)));
     }
 }

@@ -73,8 +73,7 @@ namespace Seldetro.Tests
         {
             const string favourite = "\"Report_PregnancyCheck\" \"2\" \"Report_ExpectedCalvings\" \"2\"";
             StartAndLogIn(ActiveFarmFixture.Ip);
-            Do("home");
-            Do("row list_view 3");
+            OpenMenu("Menu_Reports");
             WaitFor(() => Phone.Screen().Contains("#4 \"Herd\" \"Report_HerdOverview\" \"9\""), "the reports by category");
             Do("row reports_browser_group_list 1 reports_browser_rows_list 3");
             WaitFor(() => Text("title") == "Report_ExpectedCalvings" && Rows?.ChildCount == 2, "the report");
@@ -86,8 +85,7 @@ namespace Seldetro.Tests
             Do("back");
             WaitFor(() => Phone.Screen().Contains("<DashboardView>") && Phone.Screen().Contains(favourite), "the new favourite on the Dashboard");
 
-            Do("home");
-            Do("row list_view 3");
+            OpenMenu("Menu_Reports");
             Do("swipe reports_browser_group_list 1 reports_browser_rows_list 3 left");
             Do("row reports_browser_group_list 1 reports_browser_rows_list 3");
             Do("back");

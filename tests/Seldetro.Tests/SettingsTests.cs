@@ -196,10 +196,10 @@ namespace Seldetro.Tests
             Do("tap right_icon_toolbar");
             StartAndLogIn();
 
-            OpenMenuItem("Analytics Presenter");
+            OpenMenu("Analytics Presenter");
             WaitFor(() => Text("text")?.Contains("ViewName = 'dashboard'") == true, "the tracked dashboard view");
             Do("home");
-            OpenMenuItem("Psuedo Localization");
+            OpenMenu("Psuedo Localization");
             Do("tap ToggleButtonIsActive");
 
             Assert.IsType<PseudoLocalizationService>(Mvx.IoCProvider.Resolve<ILocalizationService>());
@@ -210,22 +210,15 @@ namespace Seldetro.Tests
         /// <summary>The side menu's About row.</summary>
         private void OpenAbout()
         {
-            OpenMenuItem("Menu_About");
+            OpenMenu("Menu_About");
             WaitFor(() => Text("mobile_version_layout") == "1.0.0", "About");
         }
 
         /// <summary>The side menu's Settings row.</summary>
         private void OpenSettings()
         {
-            OpenMenuItem("Menu_Settings");
+            OpenMenu("Menu_Settings");
             WaitFor(() => Phone.Screen().Contains("<MainSettingsView>"), "the settings menu");
-        }
-
-        /// <summary>Opens the side menu and taps the row with that title.</summary>
-        private void OpenMenuItem(string title)
-        {
-            Do("home");
-            TapRow(title);
         }
 
         /// <summary>Taps the row with that title in the last shown [list_view].</summary>

@@ -17,14 +17,6 @@ namespace Seldetro.Tests
     /// <summary>The sorting gate's jobs on the seeded active farm: the scheduler and its tasks, the sorting report, sorting one animal.</summary>
     public sealed class SortingTests : PhoneTest
     {
-        /// <summary>Side menu, the row with that title.</summary>
-        private void OpenMenu(string title)
-        {
-            Do("home");
-            WaitFor(() => Rows("list_view").Count > 0, "the side menu");
-            Do($"row list_view {Rows("list_view").FindIndex(r => r.Contains(title)) + 1}");
-        }
-
         /// <summary>The texts of each row of the shown list.</summary>
         private List<string> Rows(string list) =>
             Enumerable.Range(0, (Phone.Find(list) as ViewGroup)?.ChildCount ?? 0)
