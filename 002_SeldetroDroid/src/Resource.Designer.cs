@@ -3833,6 +3833,8 @@ namespace Seldetro.Droid {
 
 			public const int details_section_layout = 2131427466;
 
+			public const int dev_resources_item = 2131438080;
+
 			public const int DevResourcesFontView = 2131427467;
 
 			public const int DevResourcesIconsView = 2131427468;

@@ -116,6 +116,7 @@ namespace MvvmCross.Platforms.Android.Views
                                              .Select(a => a.ViewModelType)
                                              .Where(t => t != null)
                                              .ToList();
+                var presented = viewType.GetCustomAttributes<MvxBasePresentationAttribute>(false).Any();
                 if (viewModelTypes.Count == 0)
                 {
                     var viewModelType = FindViewModelType(viewType);
@@ -125,7 +126,9 @@ namespace MvvmCross.Platforms.Android.Views
 
                 foreach (var viewModelType in viewModelTypes)
                 {
-                    if (!lookup.TryGetValue(viewModelType, out var existing) || viewType.IsSubclassOf(existing))
+                    // A view with a presentation attribute wins over a tab page of the same view model.
+                    if (!lookup.TryGetValue(viewModelType, out var existing) || viewType.IsSubclassOf(existing)
+                        || (presented && !existing.GetCustomAttributes<MvxBasePresentationAttribute>(false).Any()))
                         lookup[viewModelType] = viewType;
                 }
             }
