@@ -222,6 +222,12 @@ namespace Seldetro.Host
         {
             var id = IdName(view.Id);
             var textView = view as TextView;
+            // A chart: each series with its number of points (nothing is drawn).
+            if (view is Com.Syncfusion.Charts.SfChart chart)
+            {
+                return "SfChart " + string.Join(", ", chart.Series.Select(s => $"{Quote(s.Label)} {(s.ItemsSource as System.Collections.IEnumerable)?.Cast<object>().Count() ?? 0} points"));
+            }
+
             if (id == null && string.IsNullOrEmpty(textView?.Text))
             {
                 return null;

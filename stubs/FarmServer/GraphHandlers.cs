@@ -77,28 +77,32 @@ public static class GraphHandlers
         return new { Succeeded = true, Failures = new object[0], GraphId = graphId };
     }
 
-    /// <summary>Calvings and dry-offs per week for the next twelve weeks, from the pregnant animals.</summary>
+    /// <summary>Calvings and dry-offs per week for the next twelve weeks, from the pregnant animals, and calvings less dry-offs.</summary>
     private static object ExpectedCalving(FarmState s)
     {
         var weekStart = FarmState.Now - FarmState.Now % (7 * 86400);
         var pregnant = s.Animals.Where(a => !a.IsCulled && s.ExpectedCalving(a) != null).ToList();
-        object Series(string name, Func<Animal, bool> who, long offset) => new
+        int[] Weekly(Func<Animal, bool> who, long offset) => Enumerable.Range(0, 12).Select(w =>
+        {
+            var from = weekStart + w * 7 * 86400L;
+            return pregnant.Where(who).Count(a => s.ExpectedCalving(a) - offset >= from && s.ExpectedCalving(a) - offset < from + 7 * 86400);
+        }).ToArray();
+        object Series(string name, IEnumerable<int> counts) => new
         {
             SeriesName = name,
-            Values = Enumerable.Range(0, 12).Select(w =>
-            {
-                var from = weekStart + w * 7 * 86400L;
-                var count = pregnant.Where(who).Count(a => s.ExpectedCalving(a) - offset >= from && s.ExpectedCalving(a) - offset < from + 7 * 86400);
-                return new { Type = "Calculated", Y = (double?)count, X = from };
-            })
+            Values = counts.Select((count, w) => new { Type = "Calculated", Y = (double?)count, X = weekStart + w * 7 * 86400L })
         };
+        var cows = Weekly(a => a.LactationNumber > 0, 0);
+        var heifers = Weekly(a => a.LactationNumber == 0, 0);
+        var dryOffs = Weekly(a => a.LactationNumber > 0 && a.Status != "Dry", 60 * 86400L);
         return new
         {
             Series = new[]
             {
-                Series("ExpectedCalvingsCowsCalculation", a => a.LactationNumber > 0, 0),
-                Series("ExpectedCalvingsHeifersCalculation", a => a.LactationNumber == 0, 0),
-                Series("ExpectedDryOffsCalculation", a => a.LactationNumber > 0 && a.Status != "Dry", 60 * 86400L)
+                Series("ExpectedCalvingsCowsCalculation", cows),
+                Series("ExpectedCalvingsHeifersCalculation", heifers),
+                Series("ExpectedDryOffsCalculation", dryOffs),
+                Series("DifferenceExpectedCalvingsAndDryOffsCalculation", cows.Select((n, w) => n + heifers[w] - dryOffs[w]))
             }
         };
     }

@@ -22,8 +22,10 @@ namespace Seldetro.Droid.Views.Frags.Reports.ExpectedCalving.Chart
         protected override void BindViewModel()
         {
             var set = this.CreateBindingSet<ExpectedCalvingChartInnerView, ExpectedCalvingChartViewModel>();
-            set.Bind(this).For(v => v.HasData).To(vm => vm.HasData);
+            // The chart is made for the selected graph first, so data already loaded (the screen's
+            // first tab loads before it shows) is drawn on it.
             set.Bind(this).For(v => v.SelectedGraph).To(vm => vm.SelectedGraph);
+            set.Bind(this).For(v => v.HasData).To(vm => vm.HasData);
             set.Apply();
         }
 
