@@ -27,8 +27,7 @@ namespace Seldetro.Tests
         private void OpenExpectedCalving()
         {
             StartAndLogIn(ActiveFarmFixture.Ip);
-            Do("home");
-            Do("row list_view 3");
+            OpenMenu("Menu_Reports");
             Do("row reports_browser_group_list 1 reports_browser_rows_list 4");
             WaitForTheChart();
         }
