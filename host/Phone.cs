@@ -32,6 +32,7 @@ namespace Seldetro.Host
             "                      spinner or suggestion list, shows page N of a pager\n" +
             "  row ID N LISTID M   tap row M of the list LISTID inside row N\n" +
             "  swipe ID N [LISTID M] left|right  swipe row N of a list (or row M of the list LISTID in it)\n" +
+            "  swipe ID left|right  swipe the view itself (a card's toolbar pages to the next or previous animal)\n" +
             "  pull ID             pull the view down with the finger (refreshes a list)\n" +
             "  menu N              tap the n-th options-menu item\n" +
             "  home                the action bar's home / drawer button\n" +
@@ -160,6 +161,8 @@ namespace Seldetro.Host
                     return Row(_printer.Find(id), id, row, words.ElementAtOrDefault(3), words.ElementAtOrDefault(4));
                 case "swipe" when (words.Length == 4 || words.Length == 6) && int.TryParse(words[2], out var swiped) && (words.Last() == "left" || words.Last() == "right"):
                     return Swipe(id, swiped, words.Length == 6 ? words[3] : null, words.Length == 6 ? int.Parse(words[4]) : 0, words.Last() == "left");
+                case "swipe" when words.Length == 3 && (words[2] == "left" || words[2] == "right"):
+                    return Move(_printer.Find(id), id, words[2] == "left" ? (400, 0) : (100, 0), words[2] == "left" ? (100, 0) : (400, 0));
                 case "pull" when id != null:
                     return Move(_printer.Find(id), id, (0, 0), (0, 300));
                 default:
