@@ -4251,6 +4251,8 @@ namespace Seldetro.Droid {
 
 			public const int thicklines = 2131427672;
 
+			public const int timeline_event_item = 2131437056;
+
 			public const int toolbar = 2131427673;
 
 			public const int toptoolbar = 2131427674;

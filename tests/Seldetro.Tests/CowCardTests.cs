@@ -1,0 +1,83 @@
+using System.Text.RegularExpressions;
+using Android.Views;
+using Xunit;
+
+namespace Seldetro.Tests
+{
+    /// <summary>The cow card: opened from the animal list, a report row and a search pick; its events, details and the sire list.</summary>
+    public sealed class CowCardTests : PhoneTest
+    {
+        private ViewGroup Events => Phone.Find("cows_event_list") as ViewGroup;
+
+        /// <summary>The texts of row n of the shown list with that id.</summary>
+        private string Row(string list, int n) =>
+            Regex.Match(Phone.Screen(), $@"\[{list}\][^\n]*\n(?:[^\n]*\n)*?\s*#{n} ([^\n]*)").Groups[1].Value;
+
+        /// <summary>Logs in (to farm.json's farm unless ip says otherwise) and opens the card of the animal list's n-th row.</summary>
+        private void OpenCardFromAnimalList(int n, string ip = "127.0.0.1")
+        {
+            StartAndLogIn(ip);
+            Do("home");
+            Do("row list_view 4");
+            Do($"row report_list_container {n}");
+            WaitFor(() => Phone.Screen().Contains("<CardsPresenterView>") && Events?.ChildCount > 0, "the card's events");
+        }
+
+        [Fact]
+        public void TheCardOpensFromTheAnimalListAndPagesThroughItsAnimals()
+        {
+            OpenCardFromAnimalList(1);
+            Assert.Equal("101", Text("title"));
+
+            // The first animal has no previous one; left goes on down the list and right comes back.
+            Do("swipe CardToolbar right");
+            Assert.Equal("101", Text("title"));
+            Do("swipe CardToolbar left");
+            WaitFor(() => Text("title") == "102", "the next animal");
+            Do("swipe CardToolbar right");
+            WaitFor(() => Text("title") == "101", "the previous animal");
+
+            // farm.json's farm is suspended: the chart tab stops at the gate and the events stay.
+            Do("tap tabItemGraph");
+            WaitFor(() => Phone.Screen().Contains("AboutView_SuspendedTitle"), "the suspended message");
+            Assert.Contains("page 1 of 3", Phone.Screen());
+        }
+
+        [Fact]
+        public void TheCardOpensFromASearchPickAndFromAReportRow()
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            Assert.True(Phone.Execute("tap action_search"));
+            Phone.RunUntilIdle();
+            Do("type search_src_text 103");
+            Assert.True(Phone.Execute("row search_src_text 1"));
+            WaitFor(() => Phone.Screen().Contains("<CowCardView>") && Text("title") == "103", "the searched cow's card");
+            Assert.Equal("AnimalCard_Events", Text("cow_card_header_title"));
+
+            Do("back");
+            Do("row reports_list 1 list_view 1");
+            Do("row Reports_MvxRecyclerView 1");
+            WaitFor(() => Phone.Screen().Contains("<CardsPresenterView>") && Text("title") == "105", "the report row's card");
+        }
+
+        [Fact]
+        public void TheEventsTabShowsTheEventsNewestFirstTheTimelineAndTheEventsToRecord()
+        {
+            OpenCardFromAnimalList(1);
+
+            Assert.Contains("EventType_PositivePregnancyTest", Row("cows_event_list", 1));
+            Assert.Contains("EventType_Breeding", Row("cows_event_list", 2));
+            Assert.Contains("EventType_Calving", Row("cows_event_list", 3));
+            Assert.Contains("\"Enum_LactationStatuses_Pregnant\"", Phone.Screen());
+            Assert.Contains("\"130 Days_Short\"", Row("cow_event_control", 4));
+
+            Assert.DoesNotContain("[delete_evet_button]", Row("cows_event_list", 2));
+            Do("row cows_event_list 2 expandButton");
+            Assert.Contains("[delete_evet_button] [Edit_event_button]", Row("cows_event_list", 2));
+
+            Do("tap fab");
+            WaitFor(() => (Phone.Find("event_action_list") as ViewGroup)?.ChildCount > 0, "the events to record");
+            Assert.Contains("EventType_Heat", Row("event_action_list", 10));
+        }
+    }
+}
