@@ -107,6 +107,18 @@ namespace Seldetro.Host
                 }
             }
 
+            // Last, a view inside a list's row (a field a row opens, such as a detail's editor).
+            foreach (var root in roots)
+            {
+                var found = new List<View>();
+                Walk(root, 0, new Dictionary<View, string>(), null, found, true);
+                var view = found.FirstOrDefault(v => IdName(v.Id) == idName);
+                if (view != null)
+                {
+                    return view;
+                }
+            }
+
             return null;
         }
 
@@ -148,7 +160,7 @@ namespace Seldetro.Host
         }
 
         /// <summary>Writes (or collects) the shown views under root; a list's rows are one line each, not walked into.</summary>
-        private void Walk(View view, int depth, Dictionary<View, string> fragments, StringBuilder text, List<View> found)
+        private void Walk(View view, int depth, Dictionary<View, string> fragments, StringBuilder text, List<View> found, bool intoRows = false)
         {
             if (!view.IsShown)
             {
@@ -176,7 +188,7 @@ namespace Seldetro.Host
                 }
             }
 
-            if (IsList(view))
+            if (IsList(view) && !intoRows)
             {
                 var rows = (ViewGroup)view;
                 for (var i = 0; i < rows.ChildCount; i++)
@@ -198,7 +210,7 @@ namespace Seldetro.Host
                         continue;
                     }
 
-                    Walk(child, depth, fragments, text, found);
+                    Walk(child, depth, fragments, text, found, intoRows);
                 }
             }
         }

@@ -113,9 +113,9 @@ public static class AnimalHandlers
                 case "AnimalName":
                     var name = ((string)v)?.Trim();
                     if (string.IsNullOrEmpty(name))
-                        return Failure("AnimalIDCantBeEmpty", "AnimalName");
+                        return DetailFailure("AnimalIDCantBeEmpty", "AnimalName", name);
                     if (s.Animals.Any(x => x.Id != a.Id && x.AnimalName == name))
-                        return Failure("AnimalIdAlreadyInUse", "AnimalName");
+                        return DetailFailure("AnimalIdAlreadyInUse", "AnimalName", name);
                     a.AnimalName = name;
                     break;
                 case "Orn": a.Orn = (string)v; break;
@@ -129,7 +129,7 @@ public static class AnimalHandlers
                 case "Group":
                     var groupId = isNull ? 0 : (int?)v["Id"] ?? 0;
                     if (s.Groups.All(g => g.Id != groupId))
-                        return Failure("GroupNotExist", "Group");
+                        return DetailFailure("GroupNotExist", "Group", groupId.ToString());
                     a.GroupId = groupId;
                     break;
             }
@@ -137,6 +137,10 @@ public static class AnimalHandlers
         s.Touch("Search", "ReportsBrowse", "RfIdTags");
         return Reply.Empty;
     }
+
+    /// <summary>A refused detail, as the app reads it: the field, its value and the error's name.</summary>
+    private static Reply DetailFailure(string error, string field, string value) =>
+        new(400, new { FieldName = field, FieldValue = value, Description = error });
 
     public static object Events(Call c)
     {

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Android.Views;
 using Xunit;
@@ -7,6 +8,13 @@ namespace Seldetro.Tests
     /// <summary>The cow card: opened from the animal list, a report row and a search pick; its events, details and the sire list.</summary>
     public sealed class CowCardTests : PhoneTest
     {
+        private readonly FarmServerFixture _farm;
+
+        public CowCardTests(FarmServerFixture farm)
+        {
+            _farm = farm;
+        }
+
         private ViewGroup Events => Phone.Find("cows_event_list") as ViewGroup;
 
         /// <summary>The texts of row n of the shown list with that id.</summary>
@@ -78,6 +86,50 @@ namespace Seldetro.Tests
             Do("tap fab");
             WaitFor(() => (Phone.Find("event_action_list") as ViewGroup)?.ChildCount > 0, "the events to record");
             Assert.Contains("EventType_Heat", Row("event_action_list", 10));
+        }
+    
+        /// <summary>Opens heifer 201's details (farm.json's farm) and swipes open the editor of detail m of the first section.</summary>
+        private void EditDetail(int m)
+        {
+            OpenCardFromAnimalList(7);
+            Do("tap tabItemDetails");
+            WaitFor(() => (Phone.Find("swipeContainer") as ViewGroup)?.ChildCount > 0, "the details");
+            Do($"swipe swipeContainer 1 details_Value_container {m} left");
+        }
+
+        [Fact]
+        public void ADetailEditedOnTheCardIsKeptByTheFarmServer()
+        {
+            var heifer = _farm.State.Animals.Single(a => a.AnimalName == "201");
+            try
+            {
+                EditDetail(5);
+                Do("type details_edit_txt GM-201X");
+                Do("tap btn_save_details");
+
+                WaitFor(() => heifer.Orn == "GM-201X" && Row("swipeContainer", 1).EndsWith("\"DetailsView_Orn\" \"GM-201X\""), "the saved detail");
+            }
+            finally
+            {
+                heifer.Orn = "GM-201";
+            }
+        }
+
+        [Fact]
+        public void AnEmptyAnimalNameIsRefusedAndCancelKeepsTheDetail()
+        {
+            EditDetail(1);
+            Do("type details_edit_txt ");
+            Do("tap btn_save_details");
+            WaitFor(() => Text("DialogError_tvTitle") == "DetailsView_AnimalName", "the refusal");
+            Assert.NotNull(_farm.State.Animals.SingleOrDefault(a => a.AnimalName == "201"));
+
+            Do("tap DialogError_ivClose");
+            Do($"swipe swipeContainer 1 details_Value_container 5 left");
+            Do("type details_edit_txt GM-999");
+            Do("tap btn_action_close_layout");
+            Assert.EndsWith("\"DetailsView_Orn\" \"GM-201\"", Row("swipeContainer", 1));
+            Assert.Equal("GM-201", _farm.State.Animals.Single(a => a.AnimalName == "201").Orn);
         }
     }
 }
