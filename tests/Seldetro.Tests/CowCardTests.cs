@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using Android.Views;
 using Xunit;
 
@@ -130,6 +131,33 @@ namespace Seldetro.Tests
             Do("tap btn_action_close_layout");
             Assert.EndsWith("\"DetailsView_Orn\" \"GM-201\"", Row("swipeContainer", 1));
             Assert.Equal("GM-201", _farm.State.Animals.Single(a => a.AnimalName == "201").Orn);
+        }
+
+        [Fact]
+        public void AnActiveDoNotBreedIsStoppedThenDeletedFromItsRow()
+        {
+            var cow = _farm.State.Animals.Single(a => a.AnimalName == "105");
+            var dnb = _farm.State.EventsOf(cow.Id).Single(e => (string)e["Type"] == "DoNotBreed");
+            var seeded = (JObject)dnb.DeepClone();
+            try
+            {
+                OpenCardFromAnimalList(5);
+                Do("row cows_event_list 1 expandButton");
+                Do("row cows_event_list 1 Stop_evet_button");
+                WaitFor(() => !cow.Dnb && !Row("cows_event_list", 1).Contains("Stop_evet_button"), "the stopped event");
+
+                Do("row cows_event_list 1 expandButton");
+                Do("row cows_event_list 1 delete_evet_button");
+                Do("tap YesNoDialog_BtnYes");
+                WaitFor(() => Events.ChildCount == 0, "the event deleted");
+                Assert.Empty(_farm.State.EventsOf(cow.Id));
+            }
+            finally
+            {
+                _farm.State.Events.Remove(dnb);
+                _farm.State.Events.Add(seeded);
+                cow.Dnb = true;
+            }
         }
     }
 }
