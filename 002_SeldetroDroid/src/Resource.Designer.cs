@@ -2483,6 +2483,8 @@ namespace Seldetro.Droid {
 			public const int newBorn_sex_combobox = 2131231480;
 			public const int new_born_layout = 2131231481;
 			public const int new_button = 2131231482;
+			public const int new_sire_name = 2131240448;
+			public const int new_sire_number = 2131240449;
 			public const int new_sorting_task_image = 2131231483;
 			public const int new_sorting_task_title = 2131231484;
 			public const int next_week_btn = 2131236864;

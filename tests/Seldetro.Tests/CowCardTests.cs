@@ -159,5 +159,59 @@ namespace Seldetro.Tests
                 cow.Dnb = true;
             }
         }
+
+        private ViewGroup Sires => Phone.Find("manageSires") as ViewGroup;
+
+        /// <summary>The sire list, reached from a group's AddBull row action (farm.json's farm): a bull row's menu, its second item.</summary>
+        private void OpenSireList()
+        {
+            StartAndLogIn();
+            Do("home");
+            Do("row list_view 5");
+            Do("swipe report_list_container 1 left");
+            Do("row report_list_container 1 reports_action_list 2");
+            Do("tap add_bull_btn");
+            Do("row bulls_list_view 1 open_sire_btn");
+            Do("row bulls_list_view 1 sire_menu 2");
+            WaitFor(() => Sires?.ChildCount == _farm.State.Sires.Count, "the sire list");
+        }
+
+        [Fact]
+        public void ASireIsAddedEditedAndDeletedOnTheFarmServer()
+        {
+            OpenSireList();
+
+            Do("tap union_fab");
+            Do("type new_sire_number AN-77");
+            Do("type new_sire_name Angus");
+            Do("tap right_icon_toolbar");
+            WaitFor(() => Sires?.ChildCount == 4 && Row("manageSires", 4) == "\"Angus\" \"AN-77\"", "the new sire");
+
+            Do("swipe manageSires 4 left");
+            Do("row manageSires 4 reports_action_list 2");
+            Do("type new_sire_name Angus II");
+            Do("tap right_icon_toolbar");
+            WaitFor(() => Sires != null && Row("manageSires", 4) == "\"Angus II\" \"AN-77\"", "the edited sire");
+            Assert.Contains(_farm.State.Sires, x => x.Name == "Angus II" && x.Number == "AN-77");
+
+            Do("swipe manageSires 4 left");
+            Do("row manageSires 4 reports_action_list 1");
+            WaitFor(() => Sires?.ChildCount == 3, "the sire deleted");
+            Assert.DoesNotContain(_farm.State.Sires, x => x.Number == "AN-77");
+        }
+
+        [Fact]
+        public void ASireAssignedToAGroupIsNotDeleted()
+        {
+            OpenSireList();
+            Assert.Contains(_farm.State.Groups, g => g.BullIds.Contains(2));
+
+            Do("swipe manageSires 2 left");
+            Do("row manageSires 2 reports_action_list 1");
+
+            WaitFor(() => Text("DialogError_tvTitle") == "BullError_DeleteBullFailed", "the refusal");
+            Assert.Contains(_farm.State.Sires, x => x.Id == 2);
+            Assert.StartsWith("\"Farm bull B-01\"", Row("manageSires", 2));
+        }
     }
 }
