@@ -141,7 +141,7 @@ namespace Seldetro.Host
                 case "hold" when id != null:
                     return Hold(id);
                 case "type" when id != null:
-                    if (!(_printer.Find(id) is TextView field))
+                    if (!((_printer.Find(id) ?? _printer.Find(id, null, true)) is TextView field))
                     {
                         return Fail($"No shown text field [{id}]");
                     }
@@ -173,7 +173,7 @@ namespace Seldetro.Host
 
         private bool Tap(string id)
         {
-            var view = _printer.Find(id);
+            var view = _printer.Find(id) ?? _printer.Find(id, null, true);
             if (view != null)
             {
                 return Click(view, id);

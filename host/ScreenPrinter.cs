@@ -87,7 +87,7 @@ namespace Seldetro.Host
         }
 
         /// <summary>The shown view with that id: in the top dialog first, then in the ones below, then in the activity.</summary>
-        public View Find(string idName, View within = null)
+        public View Find(string idName, View within = null, bool intoRows = false)
         {
             var roots = within != null ? new[] { within }
                 : ActivityHost.Current == null ? new View[0]
@@ -107,8 +107,8 @@ namespace Seldetro.Host
                 }
             }
 
-            // Last, a view inside a list's row (a field a row opens, such as a detail's editor).
-            foreach (var root in roots)
+            // When asked, last, a view inside a list's row (a field a row opens, such as a detail's editor).
+            foreach (var root in intoRows ? roots : new View[0])
             {
                 var found = new List<View>();
                 Walk(root, 0, new Dictionary<View, string>(), null, found, true);

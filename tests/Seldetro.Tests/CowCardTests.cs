@@ -50,6 +50,7 @@ namespace Seldetro.Tests
             Do("tap tabItemGraph");
             WaitFor(() => Phone.Screen().Contains("AboutView_SuspendedTitle"), "the suspended message");
             Assert.Contains("page 1 of 3", Phone.Screen());
+            Do("tap DialogError_ivClose");
         }
 
         [Fact]
@@ -89,6 +90,13 @@ namespace Seldetro.Tests
             Assert.Contains("EventType_Heat", Row("event_action_list", 10));
         }
     
+        /// <summary>A command on a field or button shown inside a list's row, which Do can't wait for.</summary>
+        private void InRow(string command)
+        {
+            Assert.True(Phone.Execute(command));
+            Phone.RunUntilIdle();
+        }
+
         /// <summary>Opens heifer 201's details (farm.json's farm) and swipes open the editor of detail m of the first section.</summary>
         private void EditDetail(int m)
         {
@@ -105,8 +113,8 @@ namespace Seldetro.Tests
             try
             {
                 EditDetail(5);
-                Do("type details_edit_txt GM-201X");
-                Do("tap btn_save_details");
+                InRow("type details_edit_txt GM-201X");
+                InRow("tap btn_save_details");
 
                 WaitFor(() => heifer.Orn == "GM-201X" && Row("swipeContainer", 1).EndsWith("\"DetailsView_Orn\" \"GM-201X\""), "the saved detail");
             }
@@ -120,15 +128,15 @@ namespace Seldetro.Tests
         public void AnEmptyAnimalNameIsRefusedAndCancelKeepsTheDetail()
         {
             EditDetail(1);
-            Do("type details_edit_txt ");
-            Do("tap btn_save_details");
+            InRow("type details_edit_txt ");
+            InRow("tap btn_save_details");
             WaitFor(() => Text("DialogError_tvTitle") == "DetailsView_AnimalName", "the refusal");
             Assert.NotNull(_farm.State.Animals.SingleOrDefault(a => a.AnimalName == "201"));
 
             Do("tap DialogError_ivClose");
             Do($"swipe swipeContainer 1 details_Value_container 5 left");
-            Do("type details_edit_txt GM-999");
-            Do("tap btn_action_close_layout");
+            InRow("type details_edit_txt GM-999");
+            InRow("tap btn_action_close_layout");
             Assert.EndsWith("\"DetailsView_Orn\" \"GM-201\"", Row("swipeContainer", 1));
             Assert.Equal("GM-201", _farm.State.Animals.Single(a => a.AnimalName == "201").Orn);
         }
@@ -212,6 +220,7 @@ namespace Seldetro.Tests
             WaitFor(() => Text("DialogError_tvTitle") == "BullError_DeleteBullFailed", "the refusal");
             Assert.Contains(_farm.State.Sires, x => x.Id == 2);
             Assert.StartsWith("\"Farm bull B-01\"", Row("manageSires", 2));
+            Do("tap DialogError_ivClose");
         }
     }
 }
