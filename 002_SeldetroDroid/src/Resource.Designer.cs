@@ -2483,6 +2483,8 @@ namespace Seldetro.Droid {
 			public const int newBorn_sex_combobox = 2131231480;
 			public const int new_born_layout = 2131231481;
 			public const int new_button = 2131231482;
+			public const int new_sire_name = 2131240448;
+			public const int new_sire_number = 2131240449;
 			public const int new_sorting_task_image = 2131231483;
 			public const int new_sorting_task_title = 2131231484;
 			public const int next_week_btn = 2131236864;
@@ -4252,6 +4254,8 @@ namespace Seldetro.Droid {
 			public const int textmarkuplayout = 2131427671;
 
 			public const int thicklines = 2131427672;
+
+			public const int timeline_event_item = 2131437056;
 
 			public const int toolbar = 2131427673;
 
