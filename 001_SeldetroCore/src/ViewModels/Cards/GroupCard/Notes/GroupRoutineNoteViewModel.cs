@@ -175,13 +175,17 @@ namespace Seldetro.Core.ViewModels.Cards.GroupCard.Notes
         #region Public Methods
 
         /// <summary>
-        /// Order matters. Metadata is loaded before InitNote so the suggestion list built
-        /// afterwards can read CommonRoutines. InitNote sets ViewMode-dependent values before the
-        /// suggestions call ValidateSave.
+        /// Order matters. Metadata is loaded before the suggestion list, which reads
+        /// CommonRoutines. The suggestions' reset comes before InitNote, so an edited note keeps
+        /// its title.
         /// </summary>
         public override async Task Initialize()
         {
             await base.Initialize();
+
+            // A note handed in from the list is edited; none opens a new one.
+            GroupRoutineNote = NavigationParameter?.Paramater;
+            ViewMode = GroupRoutineNote == null ? ViewMode.New : ViewMode.Edit;
 
             await InitMetadata();
 
@@ -193,18 +197,17 @@ namespace Seldetro.Core.ViewModels.Cards.GroupCard.Notes
             // With no init params the white list is empty, not null.
             var groupWhiteList = NavigationParameter == null ? new List<LightGroupModel>() : NavigationParameter.WhiteListGroups;
 
-            await InitNote(groupsMetadata.Where(i => i.EntityType == EntityTypes.Group).ToList(), groupWhiteList);
             // If metadata has no CommonRoutines this passes null to InitSuggestionsList.
             InitSuggestionsList(GroupRoutineNoteMetadata?.CommonRoutines?.Select(s => new SelectableItemModel() { Id = s.Id, Value = s.Name }).ToList());            
+            await InitNote(groupsMetadata.Where(i => i.EntityType == EntityTypes.Group).ToList(), groupWhiteList);
         }
 
         /// <summary>
-        /// Apply is shown only for a new note from a user who is not view-only, with date, time and
-        /// title all set. It stays hidden in Edit mode, whatever is entered.
+        /// Apply is shown only to a user who is not view-only, with date, time and title all set.
         /// </summary>
         public void ValidateSave()
         {
-            ShowApply = ViewMode == ViewMode.New && !IsViewOnlyUser && StartDate.HasValue && StartTime.HasValue && InfoSearch.Text.IsNotNullOrEmpty();
+            ShowApply = !IsViewOnlyUser && StartDate.HasValue && StartTime.HasValue && InfoSearch.Text.IsNotNullOrEmpty();
         }
 
         /// <summary>
