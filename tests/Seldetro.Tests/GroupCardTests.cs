@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
@@ -59,6 +60,51 @@ namespace Seldetro.Tests
             WaitFor(() => Phone.Screen().Contains("<GroupCardView>") && Text("title") == group, "the group card with the group's name");
         }
 
+        /// <summary>On Milking 2's Details, swipes its bull's row open and removes the bull, saying yes.</summary>
+        private void RemoveTheBullOfMilking2()
+        {
+            OpenGroupCard("Milking 2");
+            WaitFor(() => Regex.IsMatch(Phone.Screen(), "#3 \"Bull\" \"Farm bull B-01\""), "the group's name, number and bull");
+            Assert.Contains("#1 \"GroupDetailsView_GroupName\" \"Milking 2\"", Phone.Screen());
+            Do("swipe swipeContainer 3 left");
+            Do("row swipeContainer 3 action_image");
+            Do("tap YesNoDialog_BtnYes");
+        }
+
+        [Fact]
+        public void DetailsShowTheGroupAndRemovingABullSavesItOnTheFarmServer()
+        {
+            var group = _farm.State.Groups.Single(g => g.Name == "Milking 2");
+            try
+            {
+                RemoveTheBullOfMilking2();
+                WaitFor(() => !group.BullIds.Any() && (Phone.Find("swipeContainer") as ViewGroup)?.ChildCount == 2, "the group saved without its bull");
+            }
+            finally
+            {
+                group.BullIds = new List<int> { 2 };
+            }
+        }
+
+        [Fact]
+        public void ASaveTheFarmServerRefusesShowsItsErrorAndKeepsTheBull()
+        {
+            var dry = _farm.State.Groups.Single(g => g.Name == "Dry Cows");
+            var number = dry.Number;
+            dry.Number = 2;
+            try
+            {
+                RemoveTheBullOfMilking2();
+                // Texts show their keys, and with no translations the key's text is the general error's.
+                WaitFor(() => Phone.Screen().Contains("[DialogError_tvTitle] CustomTextView \"Bull\""), "the error dialog of the bull's row");
+                Assert.Equal(new[] { 2 }, _farm.State.Groups.Single(g => g.Name == "Milking 2").BullIds);
+            }
+            finally
+            {
+                dry.Number = number;
+            }
+        }
+
         [Fact]
         public void MembersListTheGroupsAnimalsSortThemAndARowOpensTheCowsCard()
         {
@@ -88,6 +134,8 @@ namespace Seldetro.Tests
             Do("tap btn_tabItem_details");
             WaitFor(() => Phone.Screen().Contains("AboutView_SuspendedTitle"), "the suspended message");
             Assert.Contains("[view_pager] NonSwipeableViewPager page 3 of 3", Phone.Screen());
+            // The error dialog is one for the whole process: closed, so the next app can show its own.
+            Do("tap DialogError_ivClose");
         }
 
         [Theory]
