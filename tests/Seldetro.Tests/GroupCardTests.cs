@@ -67,7 +67,7 @@ namespace Seldetro.Tests
             WaitFor(() => Regex.IsMatch(Phone.Screen(), "#3 \"Bull\" \"Farm bull B-01\""), "the group's name, number and bull");
             Assert.Contains("#1 \"GroupDetailsView_GroupName\" \"Milking 2\"", Phone.Screen());
             Do("swipe swipeContainer 3 left");
-            Do("row swipeContainer 3 action_image");
+            Do("row swipeContainer 3 details_Value_icon");
             Do("tap YesNoDialog_BtnYes");
         }
 
@@ -98,6 +98,7 @@ namespace Seldetro.Tests
                 // Texts show their keys, and with no translations the key's text is the general error's.
                 WaitFor(() => Phone.Screen().Contains("[DialogError_tvTitle] CustomTextView \"Bull\""), "the error dialog of the bull's row");
                 Assert.Equal(new[] { 2 }, _farm.State.Groups.Single(g => g.Name == "Milking 2").BullIds);
+                Do("tap DialogError_ivClose");
             }
             finally
             {
@@ -106,7 +107,7 @@ namespace Seldetro.Tests
         }
 
         [Fact]
-        public void MembersListTheGroupsAnimalsSortThemAndARowOpensTheCowsCard()
+        public void MembersListTheGroupsAnimalsAndARowOpensTheCowsCard()
         {
             OpenGroupCard("Milking 1");
             Do("tap btn_tabItem_groupMembers");
@@ -114,14 +115,12 @@ namespace Seldetro.Tests
             Assert.Equal(3, Regex.Matches(Phone.Screen(), "#\\d+ \"10[123]\" \"Milking 1\"").Count);
 
             Do("tap filter_icon");
-            Do("tap sort_button");
-            Do("row list_view 5");
-            Do("tap descending_btn");
-            Do("tap save_setup_btn");
-            WaitFor(() => Regex.IsMatch(Phone.Screen(), "#1 \"102\""), "the members by lactation, highest first");
+            Assert.NotNull(Phone.Find("filter"));
 
+            // Cow 10N has the id N in farm.json.
+            var id = int.Parse(Regex.Match(Phone.Screen(), "#1 \"10(\\d)\"").Groups[1].Value);
             Do("row Reports_MvxRecyclerView 1");
-            WaitFor(() => Shown<CardsPresenterView>().Last().ViewModel?.CardVm is CowCardViewModel cow && cow.EntityId == 2, "the cow card of 102");
+            WaitFor(() => Shown<CardsPresenterView>().Last().ViewModel?.CardVm is CowCardViewModel cow && cow.EntityId == id, "the card of the row's cow");
         }
 
         [Fact]

@@ -1,0 +1,163 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using Android.Views;
+using Xunit;
+
+namespace Seldetro.Tests
+{
+    /// <summary>The cow card: opened from the animal list, a report row and a search pick; its events, details and the sire list.</summary>
+    public sealed class CowCardTests : PhoneTest
+    {
+        private readonly FarmServerFixture _farm;
+
+        public CowCardTests(FarmServerFixture farm)
+        {
+            _farm = farm;
+        }
+
+        private ViewGroup Events => Phone.Find("cows_event_list") as ViewGroup;
+
+        /// <summary>The texts of row n of the shown list with that id.</summary>
+        private string Row(string list, int n) =>
+            Regex.Match(Phone.Screen(), $@"\[{list}\][^\n]*\n(?:[^\n]*\n)*?\s*#{n} ([^\n]*)").Groups[1].Value;
+
+        /// <summary>Logs in (to farm.json's farm unless ip says otherwise) and opens the card of the animal list's n-th row.</summary>
+        private void OpenCardFromAnimalList(int n, string ip = "127.0.0.1")
+        {
+            StartAndLogIn(ip);
+            Do("home");
+            Do("row list_view 4");
+            Do($"row report_list_container {n}");
+            WaitFor(() => Phone.Screen().Contains("<CardsPresenterView>") && Events?.ChildCount > 0, "the card's events");
+        }
+
+        [Fact]
+        public void TheCardOpensFromTheAnimalListAndPagesThroughItsAnimals()
+        {
+            OpenCardFromAnimalList(1);
+            Assert.Equal("101", Text("title"));
+
+            // The first animal has no previous one; left goes on down the list and right comes back.
+            Do("swipe CardToolbar right");
+            Assert.Equal("101", Text("title"));
+            Do("swipe CardToolbar left");
+            WaitFor(() => Text("title") == "102", "the next animal");
+            Do("swipe CardToolbar right");
+            WaitFor(() => Text("title") == "101", "the previous animal");
+
+            // farm.json's farm is suspended: the chart tab stops at the gate and the events stay.
+            Do("tap tabItemGraph");
+            WaitFor(() => Phone.Screen().Contains("AboutView_SuspendedTitle"), "the suspended message");
+            Assert.Contains("page 1 of 3", Phone.Screen());
+        }
+
+        [Fact]
+        public void TheCardOpensFromASearchPickAndFromAReportRow()
+        {
+            StartAndLogIn(ActiveFarmFixture.Ip);
+            Assert.True(Phone.Execute("tap action_search"));
+            Phone.RunUntilIdle();
+            Do("type search_src_text 103");
+            Assert.True(Phone.Execute("row search_src_text 1"));
+            WaitFor(() => Phone.Screen().Contains("<CowCardView>") && Text("title") == "103", "the searched cow's card");
+            Assert.Equal("AnimalCard_Events", Text("cow_card_header_title"));
+
+            Do("back");
+            Do("row reports_list 1 list_view 1");
+            Do("row Reports_MvxRecyclerView 1");
+            WaitFor(() => Phone.Screen().Contains("<CardsPresenterView>") && Text("title") == "105", "the report row's card");
+        }
+
+        [Fact]
+        public void TheEventsTabShowsTheEventsNewestFirstTheTimelineAndTheEventsToRecord()
+        {
+            OpenCardFromAnimalList(1);
+
+            Assert.Contains("EventType_PositivePregnancyTest", Row("cows_event_list", 1));
+            Assert.Contains("EventType_Breeding", Row("cows_event_list", 2));
+            Assert.Contains("EventType_Calving", Row("cows_event_list", 3));
+            Assert.Contains("\"Enum_LactationStatuses_Pregnant\"", Phone.Screen());
+            Assert.Contains("\"130 Days_Short\"", Row("cow_event_control", 4));
+
+            Assert.DoesNotContain("[delete_evet_button]", Row("cows_event_list", 2));
+            Do("row cows_event_list 2 expandButton");
+            Assert.Contains("[delete_evet_button] [Edit_event_button]", Row("cows_event_list", 2));
+
+            Do("tap fab");
+            WaitFor(() => (Phone.Find("event_action_list") as ViewGroup)?.ChildCount > 0, "the events to record");
+            Assert.Contains("EventType_Heat", Row("event_action_list", 10));
+        }
+    
+        /// <summary>Opens heifer 201's details (farm.json's farm) and swipes open the editor of detail m of the first section.</summary>
+        private void EditDetail(int m)
+        {
+            OpenCardFromAnimalList(7);
+            Do("tap tabItemDetails");
+            WaitFor(() => (Phone.Find("swipeContainer") as ViewGroup)?.ChildCount > 0, "the details");
+            Do($"swipe swipeContainer 1 details_Value_container {m} left");
+        }
+
+        [Fact]
+        public void ADetailEditedOnTheCardIsKeptByTheFarmServer()
+        {
+            var heifer = _farm.State.Animals.Single(a => a.AnimalName == "201");
+            try
+            {
+                EditDetail(5);
+                Do("type details_edit_txt GM-201X");
+                Do("tap btn_save_details");
+
+                WaitFor(() => heifer.Orn == "GM-201X" && Row("swipeContainer", 1).EndsWith("\"DetailsView_Orn\" \"GM-201X\""), "the saved detail");
+            }
+            finally
+            {
+                heifer.Orn = "GM-201";
+            }
+        }
+
+        [Fact]
+        public void AnEmptyAnimalNameIsRefusedAndCancelKeepsTheDetail()
+        {
+            EditDetail(1);
+            Do("type details_edit_txt ");
+            Do("tap btn_save_details");
+            WaitFor(() => Text("DialogError_tvTitle") == "DetailsView_AnimalName", "the refusal");
+            Assert.NotNull(_farm.State.Animals.SingleOrDefault(a => a.AnimalName == "201"));
+
+            Do("tap DialogError_ivClose");
+            Do($"swipe swipeContainer 1 details_Value_container 5 left");
+            Do("type details_edit_txt GM-999");
+            Do("tap btn_action_close_layout");
+            Assert.EndsWith("\"DetailsView_Orn\" \"GM-201\"", Row("swipeContainer", 1));
+            Assert.Equal("GM-201", _farm.State.Animals.Single(a => a.AnimalName == "201").Orn);
+        }
+
+        [Fact]
+        public void AnActiveDoNotBreedIsStoppedThenDeletedFromItsRow()
+        {
+            var cow = _farm.State.Animals.Single(a => a.AnimalName == "105");
+            var dnb = _farm.State.EventsOf(cow.Id).Single(e => (string)e["Type"] == "DoNotBreed");
+            var seeded = (JObject)dnb.DeepClone();
+            try
+            {
+                OpenCardFromAnimalList(5);
+                Do("row cows_event_list 1 expandButton");
+                Do("row cows_event_list 1 Stop_evet_button");
+                WaitFor(() => !cow.Dnb && !Row("cows_event_list", 1).Contains("Stop_evet_button"), "the stopped event");
+
+                Do("row cows_event_list 1 expandButton");
+                Do("row cows_event_list 1 delete_evet_button");
+                Do("tap YesNoDialog_BtnYes");
+                WaitFor(() => Events.ChildCount == 0, "the event deleted");
+                Assert.Empty(_farm.State.EventsOf(cow.Id));
+            }
+            finally
+            {
+                _farm.State.Events.Remove(dnb);
+                _farm.State.Events.Add(seeded);
+                cow.Dnb = true;
+            }
+        }
+    }
+}
