@@ -26,8 +26,7 @@ namespace Seldetro.Tests
         private void OpenCardFromAnimalList(int n, string ip = "127.0.0.1")
         {
             StartAndLogIn(ip);
-            Do("home");
-            Do("row list_view 4");
+            OpenMenu("Menu_AnimalList");
             Do($"row report_list_container {n}");
             WaitFor(() => Phone.Screen().Contains("<CardsPresenterView>") && Events?.ChildCount > 0, "the card's events");
         }
@@ -174,8 +173,7 @@ namespace Seldetro.Tests
         private void OpenSireList()
         {
             StartAndLogIn();
-            Do("home");
-            Do("row list_view 5");
+            OpenMenu("Menu_GroupList");
             Do("swipe report_list_container 1 left");
             Do("row report_list_container 1 reports_action_list 2");
             Do("tap add_bull_btn");

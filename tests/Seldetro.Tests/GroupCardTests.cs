@@ -38,8 +38,7 @@ namespace Seldetro.Tests
         private void OpenGroupList(string ip = ActiveFarmFixture.Ip)
         {
             StartAndLogIn(ip);
-            Do("home");
-            Do("row list_view 5");
+            OpenMenu("Menu_GroupList");
         }
 
         private void OpenNotes()
