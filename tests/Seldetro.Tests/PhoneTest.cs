@@ -103,6 +103,9 @@ namespace Seldetro.Tests
             }
 
             ActivityHost.Reset();
+            // The app's error dialog is one for the process and shows nothing while it holds one: the next test's app starts without.
+            typeof(Seldetro.Droid.CustomControls.Dialogs.DialogError).GetField("_loadDialog", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(Seldetro.Droid.CustomControls.Dialogs.DialogError.Instance, null);
             try
             {
                 Directory.Delete(_data, true);
