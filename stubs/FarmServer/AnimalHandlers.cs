@@ -172,7 +172,7 @@ public static class AnimalHandlers
                     Sires = s.Sires.Select(s.SireJson),
                     CullingReasons = s.CullingReasons.Select((r, i) => new { Id = i + 1, Value = new { Value = r, IsLocalization = false } }),
                     Types = s.GeneralEventTypes.Select((r, i) => new { Id = i + 1, Name = new { Value = r, IsLocalization = false } }),
-                    Inseminations = s.EventsOf(a.Id).Where(e => (string)e["Type"] == "Breeding" && (Epoch(e["StartDateTime"]) ?? 0) >= (a.LastCalvingDate ?? 0)),
+                    Inseminations = s.EventsOf(a.Id).Where(e => (string)e["Type"] is "Breeding" or "Insemination" && (Epoch(e["StartDateTime"]) ?? 0) >= (a.LastCalvingDate ?? 0)),
                     AllowedNegative = true, AllowedPositive = true, AllowedUncertain = false,
                     AnimalRenrevelTag = Tag(a.Id * 10 + 2, "Renrevel", a.RenrevelTag),
                     AnimalRfidTag = Tag(a.Id * 10 + 1, "RfId", a.RfidTag),

@@ -30,6 +30,7 @@ public static class ReportHandlers
         new("HealthIndexCalculation", "Integer", a => a.HealthIndex, Filter: "Numeric"),
         new("RfIdTagCalculation", "String", a => a.RfidTag, "Long", Filter: "Search"),
         new("SexCalculation", "String", a => a.Sex, "Long", Filter: "CheckList"),
+        new("TimeToInseminationCalculation", "BreedingWindow", a => s.EventsOf(a.Id).Where(e => (string)e["Type"] == "Heat").Min(e => (int?)((FarmState.Now - (long)e["StartDateTime"]) / 3600)), "Long", Filter: "Numeric"),
         new("CullingDateCalculation", "Date", a => (long?)s.EventsOf(a.Id).LastOrDefault(e => (string)e["Type"] == "Culling")?["StartDateTime"], Filter: "Date"),
     }.ToDictionary(c => c.Key);
 

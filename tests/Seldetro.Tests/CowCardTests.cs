@@ -167,6 +167,30 @@ namespace Seldetro.Tests
             }
         }
 
+        [Fact]
+        public void AnInseminationEditedFromItsRowKeepsThePickedSireOnTheFarmServer()
+        {
+            var insemination = _farm.State.Events.Single(e => (int)e["EventId"] == 5);
+            var seeded = (JObject)insemination.DeepClone();
+            try
+            {
+                OpenCardFromAnimalList(2);
+                Do("row cows_event_list 1 expandButton");
+                Do("row cows_event_list 1 Edit_event_button");
+                WaitFor(() => Phone.Screen().Contains("<BreedingActionView>"), "the breeding screen");
+
+                Do("type breeding_event_search Copper");
+                Assert.True(Phone.Execute("row breeding_event_search 1"));
+                Do("tap btn_save");
+                WaitFor(() => (string)insemination["Sire"]?["Id"] == "3", "the edited sire on the farm server");
+                Assert.Equal("Insemination", (string)insemination["Type"]);
+            }
+            finally
+            {
+                _farm.State.Events[_farm.State.Events.IndexOf(insemination)] = seeded;
+            }
+        }
+
         private ViewGroup Sires => Phone.Find("manageSires") as ViewGroup;
 
         /// <summary>The sire list, reached from a group's AddBull row action (farm.json's farm): a bull row's menu, its second item.</summary>

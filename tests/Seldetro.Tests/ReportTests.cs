@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Android.Views;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Filters;
@@ -39,6 +41,21 @@ namespace Seldetro.Tests
             Assert.Equal("Report_CowsForBreeding", Text("title"));
             Assert.Equal("4", Text("row_count_text"));
             Assert.StartsWith("105\" \"Milking 2\"", Row(1));
+        }
+
+        [Fact]
+        public void ARowsBreedingWindowOpensInItsDialog()
+        {
+            OpenFavouriteReport();
+            var row = Enumerable.Range(1, Rows.ChildCount).Single(n => Row(n).StartsWith("104\""));
+
+            Do($"row Reports_MvxRecyclerView {row} canvas");
+            WaitFor(() => Phone.Screen().Contains("<BreedingWindowDialogView>"), "the breeding window");
+            var texts = Regex.Matches(Phone.Screen().Split("<BreedingWindowDialogView>")[1], "\"([^\"]*)\"").Select(m => m.Groups[1].Value);
+            Assert.Equal(new[] { "104", "Milking 2", "Enum_LactationStatuses_Fresh", "0 Hours" }, texts.Take(4));
+
+            Do("tap header_cancel_image");
+            Assert.DoesNotContain("<BreedingWindowDialogView>", Phone.Screen());
         }
 
         [Fact]
