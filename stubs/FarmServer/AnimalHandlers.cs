@@ -216,14 +216,19 @@ public static class AnimalHandlers
         return new { Result = new { EventId = (int)e["EventId"], Succeeded = true, Failures = new object[0] } };
     }
 
-    /// <summary>Edit and stop share this route: the reply is the stored event with the edit result beside it.</summary>
+    /// <summary>
+    /// Edit and stop share this route: the fields sent with a value replace the stored ones (an edit sends a new
+    /// model, whose unset numbers and flags keep the stored event's); the reply is the stored event with the edit
+    /// result beside it.
+    /// </summary>
     public static object EditEvent(Call c)
     {
         var s = c.S;
         var stored = FarmState.ById(s.EventsOf(c.Arg(0)), c.Arg(1), "EventId");
         if (stored == null)
             return new Reply(400, new { Result = new { EventId = c.Arg(1), Succeeded = false, Failures = new[] { new { Key = "EventNotFound" } } } });
-        foreach (var p in c.BodyObject.Properties().Where(p => p.Name is not ("EventId" or "AnimalId" or "Type")))
+        foreach (var p in c.BodyObject.Properties().Where(p => p.Name is not ("EventId" or "AnimalId" or "Type")
+                     && p.Value.Type != JTokenType.Null && p.Value.ToString() is not ("0" or "False")))
             stored[p.Name] = p.Value;
         NormalizeDates(stored);
         var a = s.AnimalById(c.Arg(0));
