@@ -1,10 +1,7 @@
 using Android.OS;
 using Android.Views;
-using Seldetro.Core.Interfaces;
 using Seldetro.Core.ViewModels.Cards.CowCard;
-using Seldetro.Droid.Helpers;
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.Droid.Support.V4;
 
 namespace Seldetro.Droid.Views.Frags.Cards.CowCards
 {
@@ -12,30 +9,9 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
     /// Events page of the cow card: the animal's event list and its action list, with the dialogs
     /// the view model asks for.
     /// </summary>
-    public class CowEventView : BaseFragmentView<CowEventViewModel>
+    public class CowEventView : DialogHostFragmentView<CowEventViewModel>
     {
         private View _rootView;
-        private MvxDialogFragment _currentDialog;
-        private IDialogViewModel _currentDialogViewModel;
-
-        /// <summary>
-        /// A non-null value replaces the open dialog with a new one for that view model.
-        /// </summary>
-        public IDialogViewModel CurrentDialogViewModel
-        {
-            get => _currentDialogViewModel;
-            set
-            {
-                _currentDialogViewModel = value;
-                if (_currentDialogViewModel == null)
-                    return;
-
-                _currentDialog?.Dismiss();
-                _currentDialog = ViewFactory.CreateaDialogView(_currentDialogViewModel);
-                _currentDialog?.Show(FragmentManager.BeginTransaction(), _currentDialog.ToString());
-            }
-        }
-
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);

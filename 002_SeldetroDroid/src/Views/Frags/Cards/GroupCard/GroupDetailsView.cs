@@ -1,11 +1,8 @@
 using Android.OS;
 using Android.Views;
-using Seldetro.Core.Interfaces;
 using Seldetro.Core.ViewModels.Cards.GroupCard;
 using Seldetro.Droid.CustomControls.Swipe;
-using Seldetro.Droid.Helpers;
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.Droid.Support.V4;
 
 namespace Seldetro.Droid.Views.Frags.Cards.GroupCard
 {
@@ -13,31 +10,10 @@ namespace Seldetro.Droid.Views.Frags.Cards.GroupCard
     /// Details page of the group card: the group's properties in a swipe list, closed when search
     /// opens, with the dialogs the view model asks for.
     /// </summary>
-    public class GroupDetailsView : BaseFragmentView<GroupDetailsViewModel>
+    public class GroupDetailsView : DialogHostFragmentView<GroupDetailsViewModel>
     {
         private View _rootView;
         private SwipeLinearLayout _swipeList;
-        private MvxDialogFragment _currentDialog;
-        private IDialogViewModel _currentDialogViewModel;
-
-        /// <summary>
-        /// A non-null value replaces the open dialog with a new one for that view model.
-        /// </summary>
-        public IDialogViewModel CurrentDialogViewModel
-        {
-            get => _currentDialogViewModel;
-            set
-            {
-                _currentDialogViewModel = value;
-                if (_currentDialogViewModel == null)
-                    return;
-
-                _currentDialog?.Dismiss();
-                _currentDialog = ViewFactory.CreateaDialogView(_currentDialogViewModel);
-                _currentDialog?.Show(FragmentManager.BeginTransaction(), _currentDialog.ToString());
-            }
-        }
-
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);

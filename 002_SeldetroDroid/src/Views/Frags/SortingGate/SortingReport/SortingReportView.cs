@@ -71,11 +71,8 @@ namespace Seldetro.Droid.Views.Frags.SortingGate.SortingReport
             get => null;
             set
             {
-                if (value == null) return;
-
-                _animalDialog?.Dismiss();
-                _animalDialog = ViewFactory.CreateaDialogView(value);
-                _animalDialog?.Show(FragmentManager.BeginTransaction(), _animalDialog.ToString());
+                if (value != null)
+                    _animalDialog = ViewFactory.ReplaceDialogView(_animalDialog, value, FragmentManager);
             }
         }
 

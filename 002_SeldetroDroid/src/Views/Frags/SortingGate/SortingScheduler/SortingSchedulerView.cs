@@ -2,12 +2,9 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Seldetro.Core.Interfaces;
 using Seldetro.Core.ViewModels;
 using Seldetro.Core.ViewModels.SortingGate.SortingScheduler;
-using Seldetro.Droid.Helpers;
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.Droid.Support.V4;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 
@@ -20,28 +17,9 @@ namespace Seldetro.Droid.Views.Frags.SortingGate.SortingScheduler
     /// </summary>
     [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, false)]
     [Register("SortingSchedulerView")]
-    public class SortingSchedulerView : BaseFragmentView<SortingSchedulerViewModel>
+    public class SortingSchedulerView : DialogHostFragmentView<SortingSchedulerViewModel>
     {
         private ScheduleCustomHeader _header;
-        private IDialogViewModel _currentDialogViewModel;
-        private MvxDialogFragment _currentDialog;
-
-        /// <summary>
-        /// A new dialog view model replaces the shown dialog.
-        /// </summary>
-        public IDialogViewModel CurrentDialogViewModel
-        {
-            get => _currentDialogViewModel;
-            set
-            {
-                _currentDialogViewModel = value;
-                if (_currentDialogViewModel is null) return;
-
-                _currentDialog?.Dismiss();
-                _currentDialog = ViewFactory.CreateaDialogView(_currentDialogViewModel);
-                _currentDialog?.Show(FragmentManager.BeginTransaction(), _currentDialog.ToString());
-            }
-        }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
