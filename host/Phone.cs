@@ -8,6 +8,8 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Akavache;
 using Android.App;
+using Android.Content;
+using Android.Nfc;
 using Android.Runtime;
 using Android.Support.V4.View;
 using Android.Views;
@@ -16,6 +18,7 @@ using Android.Widget;
 using Seldetro.Core.Enums;
 using Seldetro.Droid;
 using Seldetro.Droid.CustomControls.DateTime;
+using Seldetro.Droid.Views;
 
 namespace Seldetro.Host
 {
@@ -38,6 +41,8 @@ namespace Seldetro.Host
             "  home                the action bar's home / drawer button\n" +
             "  back                the back key\n" +
             "  screen              print the screen again\n" +
+            "  nfc TAG             hold an NFC tag holding the text TAG to the phone\n" +
+            "  push JSON           tap a push notification whose payload is JSON (a PushNotificationModel)\n" +
             "  quit";
 
         private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300);
@@ -165,6 +170,14 @@ namespace Seldetro.Host
                     return Move(_printer.Find(id), id, words[2] == "left" ? (400, 0) : (100, 0), words[2] == "left" ? (100, 0) : (400, 0));
                 case "pull" when id != null:
                     return Move(_printer.Find(id), id, (0, 0), (0, 300));
+                case "nfc" when id != null:
+                    return NfcAdapter.Touch(Regex.Match(line, @"^nfc\s+(.*)$").Groups[1].Value) || Fail("No app in front reads NFC tags now");
+                case "push" when id != null:
+                    // The tapped notification's intent carries the payload as its extra: the running Main screen takes it
+                    // (its OnNewIntent), else the splash starts with it, as both read it.
+                    var target = ActivityHost.Activities.Any(a => a is MainView) ? typeof(MainView) : typeof(SplashView);
+                    ActivityHost.StartActivity(new Intent(Application.Context, target).PutExtra("PushNotificationModel", Regex.Match(line, @"^push\s+(.*)$").Groups[1].Value));
+                    return true;
                 default:
                     Out.WriteLine(Help);
                     return false;

@@ -190,7 +190,7 @@ namespace Android.App
                 previous = null;
             }
 
-            var existing = attribute?.LaunchMode == LaunchMode.SingleTop && previous?.GetType() == type ? previous
+            var existing = (attribute?.LaunchMode == LaunchMode.SingleTop || (intent.Flags & ActivityFlags.SingleTop) != 0) && previous?.GetType() == type ? previous
                 : attribute?.LaunchMode == LaunchMode.SingleInstance || attribute?.LaunchMode == LaunchMode.SingleTask
                     || (intent.Flags & ActivityFlags.ClearTop) != 0
                     ? _activities.LastOrDefault(a => a.GetType() == type)

@@ -261,6 +261,25 @@ namespace Android.App
         }
     }
 
+    [Flags]
+    public enum PendingIntentFlags
+    {
+        UpdateCurrent = 134217728
+    }
+
+    /// <summary>An intent the system sends later for the app (here: the NFC adapter's foreground dispatch).</summary>
+    public sealed class PendingIntent : Java.Lang.Object
+    {
+        private PendingIntent(Intent intent)
+        {
+            Intent = intent;
+        }
+
+        internal Intent Intent { get; }
+
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(intent);
+    }
+
     public class Dialog : Java.Lang.Object
     {
         public Dialog(Context context) : this(context, 0)

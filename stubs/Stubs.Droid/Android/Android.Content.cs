@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using Android.App;
 using Android.Content.Res;
+using Android.OS;
 using Android.Runtime;
 using Android.Util;
 using Android.Views.InputMethods;
@@ -18,7 +19,8 @@ namespace Android.Content
         NoAnimation = 65536,
         ClearTop = 67108864,
         NewTask = 268435456,
-        ClearTask = 32768
+        ClearTask = 32768,
+        SingleTop = 536870912
     }
 
     public abstract class Context : Java.Lang.Object
@@ -79,7 +81,7 @@ namespace Android.Content
 
     public class Intent : Java.Lang.Object
     {
-        private readonly Dictionary<string, string> _extras = new Dictionary<string, string>();
+        private readonly Dictionary<string, object> _extras = new Dictionary<string, object>();
 
         public Intent()
         {
@@ -91,6 +93,8 @@ namespace Android.Content
         }
 
         public ComponentName Component { get; set; }
+
+        public string Action { get; set; }
 
         public ActivityFlags Flags { get; set; }
 
@@ -106,7 +110,20 @@ namespace Android.Content
             return this;
         }
 
-        public string GetStringExtra(string name) => _extras.TryGetValue(name, out var value) ? value : null;
+        public Intent PutExtra(string name, IParcelable value)
+        {
+            _extras[name] = value;
+            return this;
+        }
+
+        public string GetStringExtra(string name) => _extras.TryGetValue(name, out var value) ? value as string : null;
+
+        public IParcelable GetParcelableExtra(string name) => _extras.TryGetValue(name, out var value) ? value as IParcelable : null;
+    }
+
+    /// <summary>Which intents an activity takes; a foreground dispatch given none takes every tag.</summary>
+    public class IntentFilter : Java.Lang.Object
+    {
     }
 }
 

@@ -61,6 +61,10 @@ namespace Android.OS
         }
     }
 
+    public interface IParcelable : IJavaObject
+    {
+    }
+
     public interface IBinder : IJavaObject
     {
     }
