@@ -264,7 +264,6 @@ namespace Android.App
     [Flags]
     public enum PendingIntentFlags
     {
-        UpdateCurrent = 134217728
     }
 
     /// <summary>An intent the system sends later for the app (here: the NFC adapter's foreground dispatch).</summary>

@@ -94,8 +94,6 @@ namespace Android.Content
 
         public ComponentName Component { get; set; }
 
-        public string Action { get; set; }
-
         public ActivityFlags Flags { get; set; }
 
         public Intent AddFlags(ActivityFlags flags)

@@ -1,7 +1,6 @@
 // Plain stand-in of the Android host (Mono.Android) for running Seldetro off the phone: the phone's NFC reader.
 // The user holds a tag to the phone (Touch, the host's `nfc TAG`); the adapter hands it, as an NDEF text record, to
 // the activity that enabled the foreground dispatch, through the intent that activity gave (Android's way).
-using System;
 using System.Linq;
 using System.Text;
 using Android.App;
@@ -12,7 +11,6 @@ namespace Android.Nfc
 {
     public sealed class NfcAdapter : Java.Lang.Object
     {
-        public const string ActionNdefDiscovered = "android.nfc.action.NDEF_DISCOVERED";
         public const string ExtraTag = "android.nfc.extra.TAG";
 
         private static readonly NfcAdapter Default = new NfcAdapter();
@@ -53,7 +51,7 @@ namespace Android.Nfc
                 return false;
             }
 
-            var intent = new Intent { Component = Default._dispatchIntent.Intent.Component, Flags = Default._dispatchIntent.Intent.Flags, Action = ActionNdefDiscovered };
+            var intent = new Intent { Component = Default._dispatchIntent.Intent.Component, Flags = Default._dispatchIntent.Intent.Flags };
             intent.PutExtra(ExtraTag, new Tag(new NdefMessage(NdefRecord.CreateTextRecord("en", text))));
             ActivityHost.StartActivity(intent);
             return true;
