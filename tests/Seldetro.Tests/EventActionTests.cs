@@ -21,13 +21,14 @@ namespace Seldetro.Tests
 
         private ViewGroup Events => Phone.Find("cows_event_list") as ViewGroup;
 
-        /// <summary>Opens the card of the animal list's first row and the action of that name from its events tab.</summary>
-        private void OpenAction(string eventName)
+        /// <summary>Opens the card of the animal list's row that shows the animal and the action of that name from its events tab.</summary>
+        private void OpenAction(string animal, string eventName)
         {
             StartAndLogIn();
             OpenMenu("Menu_AnimalList");
-            Do("row report_list_container 1");
-            WaitFor(() => Phone.Screen().Contains("<CardsPresenterView>") && Events?.ChildCount > 0, "the card's events");
+            WaitFor(() => Row("report_list_container", animal) != null, animal);
+            Do($"row report_list_container {Row("report_list_container", animal)}");
+            WaitFor(() => Phone.Screen().Contains("<CardsPresenterView>"), "the card");
             Do("tap fab");
             WaitFor(() => Row("event_action_list", eventName) != null, eventName);
             Do($"row event_action_list {Row("event_action_list", eventName)}");
@@ -39,12 +40,34 @@ namespace Seldetro.Tests
             var before = _farm.State.Events.ToList();
             try
             {
-                OpenAction("EventType_Heat");
+                OpenAction("101", "EventType_Heat");
                 WaitFor(() => ContentFragment is HeatActionView, "the heat screen");
 
                 Do("tap btn_save");
                 WaitFor(() => Row("cows_event_list", "EventType_Heat") != null, "the heat in the events tab");
                 Assert.Equal("Heat", (string)_farm.State.Events.Except(before).Single()["Type"]);
+            }
+            finally
+            {
+                _farm.State.Events.RemoveAll(e => !before.Contains(e));
+            }
+        }
+    
+        [Fact]
+        public void ABreedingIsSavedWithThePickedSire()
+        {
+            var before = _farm.State.Events.ToList();
+            try
+            {
+                OpenAction("103", "EventType_Breeding");
+                WaitFor(() => ContentFragment is BreedingActionView, "the breeding screen");
+
+                Do("type breeding_event_search Copper");
+                Assert.True(Phone.Execute("row breeding_event_search 1"));
+                Do("tap btn_save");
+                WaitFor(() => _farm.State.Events.Count > before.Count, "the breeding on the farm server");
+                var breeding = _farm.State.Events.Except(before).Single();
+                Assert.Equal(new[] { "Breeding", "3" }, new[] { (string)breeding["Type"], (string)breeding["Sire"]?["Id"] });
             }
             finally
             {

@@ -1,0 +1,29 @@
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Seldetro.Core.ViewModels;
+using Seldetro.Core.ViewModels.EventActions;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+using MvvmCross.Platforms.Android.Presenters.Attributes;
+using Seldetro.Droid.CustomControls.DateTime;
+
+namespace Seldetro.Droid.Views.Frags.EventActions
+{
+    /// <summary>
+    /// Breeding screen, new or edited from the cow card, with the sire picked from the farm's sire
+    /// list. The date picker is handed to the base class.
+    /// </summary>
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, true)]
+    [Register("BreedingActionView")]
+    public class BreedingActionView : BaseActionView<BreedingActionViewModel>
+    {
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+
+            var rootView = this.BindingInflate(Resource.Layout.BreedingActionView, null);
+            StartDateTimeControl = rootView.FindViewById<CustomDateTimePickerControl>(Resource.Id.breeding_date_picker);
+            return rootView;
+        }
+    }
+}
