@@ -1,7 +1,10 @@
+using System;
 using System.Linq;
 using Android.App;
 using Android.Views;
 using Seldetro.Droid.Views;
+using FarmServer;
+using Newtonsoft.Json;
 using Seldetro.Droid.Views.Frags.EventActions;
 using Xunit;
 
@@ -32,6 +35,37 @@ namespace Seldetro.Tests
             Do("tap fab");
             WaitFor(() => Row("event_action_list", eventName) != null, eventName);
             Do($"row event_action_list {Row("event_action_list", eventName)}");
+        }
+
+        /// <summary>Runs the test, then puts the shared farm's events and animals back as they were.</summary>
+        private void OnSharedFarm(Action test)
+        {
+            var before = _farm.State.Events.ToList();
+            var animals = JsonConvert.SerializeObject(_farm.State.Animals);
+            try
+            {
+                test();
+            }
+            finally
+            {
+                _farm.State.Events.RemoveAll(e => !before.Contains(e));
+                _farm.State.Animals = JsonConvert.DeserializeObject<System.Collections.Generic.List<Animal>>(animals);
+            }
+        }
+
+        /// <summary>Picks item n (from 1) of the spinner once it holds it.</summary>
+        private void Pick(string spinner, int n)
+        {
+            WaitFor(() => (Phone.Find(spinner) as Android.Widget.Spinner)?.Adapter?.Count >= n, $"item {n} of [{spinner}]");
+            Assert.True(Phone.Execute($"row {spinner} {n}"));
+            Phone.RunUntilIdle();
+        }
+
+        /// <summary>What the app sent for the one event the test added.</summary>
+        private Newtonsoft.Json.Linq.JObject Added(int before)
+        {
+            WaitFor(() => _farm.State.Events.Count > before, "the event on the farm server");
+            return _farm.State.Events.Last();
         }
 
         [Fact]
@@ -73,6 +107,94 @@ namespace Seldetro.Tests
             {
                 _farm.State.Events.RemoveAll(e => !before.Contains(e));
             }
+        }
+
+        [Fact]
+        public void ACalvingIsSavedWithItsNewborn()
+        {
+            OnSharedFarm(() =>
+            {
+                var before = _farm.State.Events.Count;
+                OpenAction("101", "EventType_Calving");
+                WaitFor(() => ContentFragment is CalvingActionView, "the calving screen");
+                Do("tap add_new_born_btn");
+                WaitFor(() => ContentFragment is NewBornActionView, "the newborn screen");
+
+                // A live female needs her number before she can be kept.
+                Assert.False(Phone.Find("newborn_save").Enabled);
+                Do("type animal_id 301");
+                Do("tap newborn_save");
+                WaitFor(() => ContentFragment is CalvingActionView && Row("calving_newBorn_layout", "301") != null, "the newborn on the calving screen");
+                Do("tap btn_save");
+
+                var newborn = Added(before)["Newborns"].Single();
+                Assert.Equal(new[] { "Calving", "301", "Female", "Alive", "9" },
+                    new[] { (string)_farm.State.Events.Last()["Type"], (string)newborn["AnimalName"], (string)newborn["Sex"], (string)newborn["Condition"], (string)newborn["DestinationGroup"] });
+            });
+        }
+
+        [Fact]
+        public void ADoNotBreedEndsOnThePickedDateAMinuteAfterItsStartTime()
+        {
+            OnSharedFarm(() =>
+            {
+                var before = _farm.State.Events.Count;
+                OpenAction("103", "EventType_DoNotBreed");
+                WaitFor(() => ContentFragment is DoNotBreedActionView, "the do-not-breed screen");
+                var end = DateTime.Today.AddDays(30);
+                Do($"type donNotBreed_end_date_picker {end:yyyy-MM-dd}");
+                var start = DateTime.Today.Add(((Seldetro.Droid.CustomControls.DateTime.CustomDateTimePickerControl)Phone.Find("donNotBreed_start_date_picker")).SelectedTime.Value);
+                Do("tap btn_save");
+
+                // The app writes its wall-clock time as seconds since the epoch, without seconds.
+                var expected = (long)(end.Add(start.TimeOfDay).AddMinutes(1) - DateTime.UnixEpoch).TotalSeconds / 60 * 60;
+                Assert.Equal(expected, (long)Added(before)["ExpirationDate"]);
+            });
+        }
+
+        [Fact]
+        public void ACullIsSavedWithThePickedReason()
+        {
+            OnSharedFarm(() =>
+            {
+                var before = _farm.State.Events.Count;
+                OpenAction("104", "EventType_Culling");
+                WaitFor(() => ContentFragment is CullingActionView, "the cull screen");
+
+                Pick("culling_reason_combo", 3);
+                Do("tap btn_save");
+                var reason = Added(before)["ReasonId"];
+                Assert.Equal(new[] { "2", "Infertility" }, new[] { (string)reason["Id"], (string)reason["Value"]?["Value"] });
+            });
+        }
+
+        [Fact]
+        public void AChangeOfGroupNeedsAGroupPickedAndMovesTheAnimal()
+        {
+            OnSharedFarm(() =>
+            {
+                OpenAction("103", "EventType_ChangeGroup");
+                WaitFor(() => ContentFragment is ChangeGroupActionView, "the change-group screen");
+
+                Assert.False(Phone.Find("btn_save").Enabled);
+                Pick("change_group_comobox", 3);
+                Do("tap btn_save");
+                WaitFor(() => _farm.State.AnimalById(3).GroupId == 2, "103 in Milking 2 on the farm server");
+            });
+        }
+
+        [Fact]
+        public void ADryOffMovesTheCowToThePickedGroupAndDriesHer()
+        {
+            OnSharedFarm(() =>
+            {
+                OpenAction("104", "EventType_DryOff");
+                WaitFor(() => ContentFragment is DryOffActionView, "the dry-off screen");
+
+                Pick("dryOff_comobox", 3);
+                Do("tap btn_save");
+                WaitFor(() => _farm.State.AnimalById(4) is { Status: "Dry", GroupId: 3 }, "104 dry in Dry Cows on the farm server");
+            });
         }
     }
 }

@@ -7,6 +7,7 @@ using Seldetro.Core.ViewModels.EventActions;
 using Seldetro.Droid.CustomControls.DateTime;
 using Seldetro.Droid.Utiles;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
 
 namespace Seldetro.Droid.Views.Frags.EventActions
 {
@@ -62,6 +63,16 @@ namespace Seldetro.Droid.Views.Frags.EventActions
             // Runs after the subclass has inflated its layout and found its inputs.
             AddErrorsAction();
             BindViewModel();
+        }
+
+        /// <summary>
+        /// Inflates the screen's layout with its bindings and hands its date picker to this class.
+        /// </summary>
+        protected View InflateWithDatePicker(int layoutId, int datePickerId)
+        {
+            var rootView = this.BindingInflate(layoutId, null);
+            StartDateTimeControl = rootView.FindViewById<CustomDateTimePickerControl>(datePickerId);
+            return rootView;
         }
 
         protected virtual void AddErrorsAction()

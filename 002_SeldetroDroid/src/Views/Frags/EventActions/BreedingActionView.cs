@@ -3,9 +3,7 @@ using Android.Runtime;
 using Android.Views;
 using Seldetro.Core.ViewModels;
 using Seldetro.Core.ViewModels.EventActions;
-using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
-using Seldetro.Droid.CustomControls.DateTime;
 
 namespace Seldetro.Droid.Views.Frags.EventActions
 {
@@ -21,9 +19,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions
         {
             base.OnCreateView(inflater, container, savedInstanceState);
 
-            var rootView = this.BindingInflate(Resource.Layout.BreedingActionView, null);
-            StartDateTimeControl = rootView.FindViewById<CustomDateTimePickerControl>(Resource.Id.breeding_date_picker);
-            return rootView;
+            return InflateWithDatePicker(Resource.Layout.BreedingActionView, Resource.Id.breeding_date_picker);
         }
     }
 }
