@@ -321,7 +321,8 @@ public static class AnimalHandlers
         }
         e["AnimalName"] = a.AnimalName;
         e["LactationNumber"] = a.LactationNumber;
-        e["DaysInLactation"] = s.Dim(a);
+        // The app reads a culling's days in lactation as a number, also for a dry cow or a heifer.
+        e["DaysInLactation"] = (string)e["Type"] == "Culling" ? s.Dim(a) ?? 0 : s.Dim(a);
         e["ReportingDateTime"] = FarmState.Now;
         e["Deletable"] = true;
         e["Editable"] = true;

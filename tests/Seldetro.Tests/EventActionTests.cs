@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Views;
 using Seldetro.Droid.Views;
 using FarmServer;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Seldetro.Droid.Views.Frags.EventActions;
 using Xunit;
 
@@ -14,6 +16,7 @@ namespace Seldetro.Tests
     public sealed class EventActionTests : PhoneTest
     {
         private readonly FarmServerFixture _farm;
+        private int _eventsBefore;
 
         public EventActionTests(FarmServerFixture farm)
         {
@@ -42,6 +45,7 @@ namespace Seldetro.Tests
         {
             var before = _farm.State.Events.ToList();
             var animals = JsonConvert.SerializeObject(_farm.State.Animals);
+            _eventsBefore = before.Count;
             try
             {
                 test();
@@ -49,7 +53,7 @@ namespace Seldetro.Tests
             finally
             {
                 _farm.State.Events.RemoveAll(e => !before.Contains(e));
-                _farm.State.Animals = JsonConvert.DeserializeObject<System.Collections.Generic.List<Animal>>(animals);
+                _farm.State.Animals = JsonConvert.DeserializeObject<List<Animal>>(animals);
             }
         }
 
@@ -62,36 +66,30 @@ namespace Seldetro.Tests
         }
 
         /// <summary>What the app sent for the one event the test added.</summary>
-        private Newtonsoft.Json.Linq.JObject Added(int before)
+        private JObject Added()
         {
-            WaitFor(() => _farm.State.Events.Count > before, "the event on the farm server");
+            WaitFor(() => _farm.State.Events.Count > _eventsBefore, "the event on the farm server");
             return _farm.State.Events.Last();
         }
 
         [Fact]
         public void AHeatPickedFromTheEventsTabIsSavedAndShownInTheTab()
         {
-            var before = _farm.State.Events.ToList();
-            try
+            OnSharedFarm(() =>
             {
                 OpenAction("101", "EventType_Heat");
                 WaitFor(() => ContentFragment is HeatActionView, "the heat screen");
 
                 Do("tap btn_save");
                 WaitFor(() => Row("cows_event_list", "EventType_Heat") != null, "the heat in the events tab");
-                Assert.Equal("Heat", (string)_farm.State.Events.Except(before).Single()["Type"]);
-            }
-            finally
-            {
-                _farm.State.Events.RemoveAll(e => !before.Contains(e));
-            }
+                Assert.Equal("Heat", (string)Added()["Type"]);
+            });
         }
     
         [Fact]
         public void ABreedingIsSavedWithThePickedSire()
         {
-            var before = _farm.State.Events.ToList();
-            try
+            OnSharedFarm(() =>
             {
                 OpenAction("103", "EventType_Breeding");
                 WaitFor(() => ContentFragment is BreedingActionView, "the breeding screen");
@@ -99,14 +97,9 @@ namespace Seldetro.Tests
                 Do("type breeding_event_search Copper");
                 Assert.True(Phone.Execute("row breeding_event_search 1"));
                 Do("tap btn_save");
-                WaitFor(() => _farm.State.Events.Count > before.Count, "the breeding on the farm server");
-                var breeding = _farm.State.Events.Except(before).Single();
+                var breeding = Added();
                 Assert.Equal(new[] { "Breeding", "3" }, new[] { (string)breeding["Type"], (string)breeding["Sire"]?["Id"] });
-            }
-            finally
-            {
-                _farm.State.Events.RemoveAll(e => !before.Contains(e));
-            }
+            });
         }
 
         [Fact]
@@ -114,7 +107,6 @@ namespace Seldetro.Tests
         {
             OnSharedFarm(() =>
             {
-                var before = _farm.State.Events.Count;
                 OpenAction("101", "EventType_Calving");
                 WaitFor(() => ContentFragment is CalvingActionView, "the calving screen");
                 Do("tap add_new_born_btn");
@@ -127,7 +119,7 @@ namespace Seldetro.Tests
                 WaitFor(() => ContentFragment is CalvingActionView && Row("calving_newBorn_layout", "301") != null, "the newborn on the calving screen");
                 Do("tap btn_save");
 
-                var newborn = Added(before)["Newborns"].Single();
+                var newborn = Added()["Newborns"].Single();
                 Assert.Equal(new[] { "Calving", "301", "Female", "Alive", "9" },
                     new[] { (string)_farm.State.Events.Last()["Type"], (string)newborn["AnimalName"], (string)newborn["Sex"], (string)newborn["Condition"], (string)newborn["DestinationGroup"] });
             });
@@ -138,7 +130,6 @@ namespace Seldetro.Tests
         {
             OnSharedFarm(() =>
             {
-                var before = _farm.State.Events.Count;
                 OpenAction("103", "EventType_DoNotBreed");
                 WaitFor(() => ContentFragment is DoNotBreedActionView, "the do-not-breed screen");
                 var end = DateTime.Today.AddDays(30);
@@ -148,23 +139,23 @@ namespace Seldetro.Tests
 
                 // The app writes its wall-clock time as seconds since the epoch, without seconds.
                 var expected = (long)(end.Add(start.TimeOfDay).AddMinutes(1) - DateTime.UnixEpoch).TotalSeconds / 60 * 60;
-                Assert.Equal(expected, (long)Added(before)["ExpirationDate"]);
+                Assert.Equal(expected, (long)Added()["ExpirationDate"]);
             });
         }
 
         [Fact]
-        public void ACullIsSavedWithThePickedReason()
+        public void ACullIsSavedWithThePickedReasonAndShownInTheTab()
         {
             OnSharedFarm(() =>
             {
-                var before = _farm.State.Events.Count;
-                OpenAction("104", "EventType_Culling");
+                OpenAction("106", "EventType_Culling");
                 WaitFor(() => ContentFragment is CullingActionView, "the cull screen");
 
                 Pick("culling_reason_combo", 3);
                 Do("tap btn_save");
-                var reason = Added(before)["ReasonId"];
+                var reason = Added()["ReasonId"];
                 Assert.Equal(new[] { "2", "Infertility" }, new[] { (string)reason["Id"], (string)reason["Value"]?["Value"] });
+                WaitFor(() => Row("cows_event_list", "EventType_Culling") != null, "the dry cow's culling in the events tab");
             });
         }
 

@@ -32,7 +32,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions
                 _newbornsLayout.RemoveAllViews();
                 foreach (var newborn in _newborns)
                 {
-                    var button = new Button(Context) { Text = newborn.AnimalName ?? newborn.Sex.ToString() };
+                    var button = new Button(Context) { Text = newborn.AnimalName ?? ViewModel.TextSource[$"Enum_Sex_{newborn.Sex}"] };
                     button.Click += (s, e) => ViewModel.AddNewbornsCommand.Execute(newborn);
                     _newbornsLayout.AddView(button);
                 }
