@@ -155,7 +155,7 @@ namespace Seldetro.Tests
                 Do("tap btn_save");
                 var reason = Added()["ReasonId"];
                 Assert.Equal(new[] { "2", "Infertility" }, new[] { (string)reason["Id"], (string)reason["Value"]?["Value"] });
-                WaitFor(() => Row("cows_event_list", "EventType_Culling") != null, "the dry cow's culling in the events tab");
+                WaitFor(() => Row("cows_event_list", "Infertility") != null, "the dry cow's culling with its reason in the events tab");
             });
         }
 
