@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Akavache;
 using Android.App;
+using Android.Bluetooth;
 using Android.Runtime;
 using Android.Support.V4.View;
 using Android.Views;
@@ -24,7 +25,7 @@ namespace Seldetro.Host
         public const string Help =
             "Commands:\n" +
             "  tap ID              click the shown view (or options-menu item) with that id\n" +
-            "  hold ID             long-press the shown view with that id\n" +
+            "  hold ID [N]         long-press the shown view with that id (or row N of the list)\n" +
             "  type ID TEXT        set the text of a field (the rest of the line; empty clears it), or\n" +
             "                      pick a date picker's date (yyyy-MM-dd), or a time picker's time (HH:mm)\n" +
             "  enter ID            the keyboard's Done key on a field\n" +
@@ -37,6 +38,7 @@ namespace Seldetro.Host
             "  menu N              tap the n-th options-menu item\n" +
             "  home                the action bar's home / drawer button\n" +
             "  back                the back key\n" +
+            "  wand TAG            scan the tag TAG with the paired wand\n" +
             "  screen              print the screen again\n" +
             "  quit";
 
@@ -82,7 +84,8 @@ namespace Seldetro.Host
             }
         }
 
-        public string Screen() => OnUi(_printer.Render);
+        /// <summary>The screen, and the wand's display and beeps while the app is connected to it.</summary>
+        public string Screen() => OnUi(_printer.Render) + (PairedWand.IsConnected ? PairedWand.Status + "\n" : string.Empty);
 
         /// <summary>The shown view with that id name (top dialog first), or null.</summary>
         public View Find(string idName) => _printer.Find(idName);
@@ -138,8 +141,10 @@ namespace Seldetro.Host
 
                     picker.SelectedDate = date;
                     return true;
+                case "hold" when words.Length == 3 && int.TryParse(words[2], out var held):
+                    return Hold(id, (_printer.Find(id) as ViewGroup)?.GetChildAt(held - 1));
                 case "hold" when id != null:
-                    return Hold(id);
+                    return Hold(id, _printer.Find(id));
                 case "type" when id != null:
                     if (!((_printer.Find(id) ?? _printer.Find(id, null, true)) is TextView field))
                     {
@@ -163,6 +168,8 @@ namespace Seldetro.Host
                     return Swipe(id, swiped, words.Length == 6 ? words[3] : null, words.Length == 6 ? int.Parse(words[4]) : 0, words.Last() == "left");
                 case "swipe" when words.Length == 3 && (words[2] == "left" || words[2] == "right"):
                     return Move(_printer.Find(id), id, words[2] == "left" ? (400, 0) : (100, 0), words[2] == "left" ? (100, 0) : (400, 0));
+                case "wand" when id != null:
+                    return PairedWand.Scan(id) || Fail("The wand is not connected");
                 case "pull" when id != null:
                     return Move(_printer.Find(id), id, (0, 0), (0, 300));
                 default:
@@ -190,9 +197,8 @@ namespace Seldetro.Host
         }
 
         /// <summary>A finger held on the view: a disabled view takes none.</summary>
-        private bool Hold(string id)
+        private bool Hold(string id, View view)
         {
-            var view = _printer.Find(id);
             if (view == null || !view.Enabled)
             {
                 return Fail(view == null ? $"No shown view [{id}]" : $"[{id}] is disabled");

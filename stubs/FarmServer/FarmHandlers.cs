@@ -285,24 +285,26 @@ public static class FarmHandlers
             return Failure("WorkingListNameAlreadyTaken", "Name");
         list["Name"] = name;
         list["NumberOfBeeps"] = (int?)body["NumberOfBeeps"] ?? 1;
+        list["Animals"] = body["Animals"] as JArray ?? new JArray();
+        list["Reports"] = body["Reports"] as JArray ?? new JArray();
         if (id == null)
             s.WorkingLists.Add(list);
         return list;
     }
 
-    /// <summary>The animals a working list beeps for: the cows of the favourite reports.</summary>
+    /// <summary>The animals a working list beeps for: those put in it, and those of its reports.</summary>
     public static object WorkingListResults(Call c)
     {
         var s = c.S;
         var list = FarmState.ById(s.WorkingLists, c.Arg(0));
         if (list == null)
             return Reply.NotFound();
-        var favourites = s.Reports.Where(r => r.IsFavorite).ToList();
-        var animals = s.Animals.Where(a => favourites.Any(r => ReportHandlers.ReportAnimals(s, r).Contains(a))).Select(a => new
+        var reports = s.Reports.Where(r => list["Reports"]?.Any(l => (int?)l["Id"] == r.Key) == true).ToList();
+        var animals = s.Animals.Where(a => list["Animals"]?.Any(l => (int?)l["Id"] == a.Id) == true || reports.Any(r => ReportHandlers.ReportAnimals(s, r).Contains(a))).Select(a => new
         {
             AnimalId = a.Id, a.AnimalName, RfIdTagNumber = a.RfidTag, RenrevelTagNumber = int.TryParse(a.RenrevelTag, out var t) ? t : 0,
             GroupName = s.GroupOf(a)?.Name, Status = a.Status, NumberOfBeeps = (int)list["NumberOfBeeps"],
-            AppearInReports = favourites.Where(r => ReportHandlers.ReportAnimals(s, r).Contains(a)).Select(_ => new JObject()), ManualData = false, Unassigned = false
+            AppearInReports = reports.Where(r => ReportHandlers.ReportAnimals(s, r).Contains(a)).Select(_ => new JObject()), ManualData = false, Unassigned = false
         });
         return new { Animals = animals };
     }

@@ -920,6 +920,9 @@ namespace Android.Views
             return true;
         }
 
+        /// <summary>As on the phone, the item's title.</summary>
+        public override string ToString() => TitleFormatted?.ToString();
+
         public bool CollapseActionView()
         {
             if (!IsActionViewExpanded || _expandListener?.OnMenuItemActionCollapse(this) == false)

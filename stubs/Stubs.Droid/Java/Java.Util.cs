@@ -1,5 +1,5 @@
 // Plain stand-in of the Android host (Mono.Android / support libraries) for running Seldetro off the phone:
-// java.util dates and zones, answered by System.DateTimeOffset and TimeZoneInfo.
+// java.util dates and zones, answered by System.DateTimeOffset and TimeZoneInfo; UUID.
 using System;
 using System.Globalization;
 
@@ -105,5 +105,16 @@ namespace Java.Util
         {
             TimeZone = zone ?? TimeZone.Default;
         }
+    }
+
+    /// <summary>A service id, as a Bluetooth socket names the service it connects to.</summary>
+    public sealed class UUID : Java.Lang.Object
+    {
+        private UUID()
+        {
+        }
+
+        /// <summary>Throws, as Java does, on a name that is not a UUID.</summary>
+        public static UUID FromString(string name) => Guid.TryParse(name, out _) ? new UUID() : throw new ArgumentException("Invalid UUID: " + name);
     }
 }

@@ -9,6 +9,8 @@ using Seldetro.Core.Models.Wand.WandReaders;
 using Seldetro.Core.Models.WorkingList;
 using Seldetro.Core.Models.WorkingList.ApiModels;
 using Seldetro.Core.ViewModels.Wand.Dialogs;
+using MvvmCross;
+using MvvmCross.Base;
 using MvvmCross.Commands;
 using System;
 using System.Collections.Generic;
@@ -156,7 +158,23 @@ namespace Seldetro.Core.ViewModels.Wand
             if (error != BluetoothError.None)
             {
                 await OnWandError(error);
+                return;
             }
+
+            CurrentDialogVm = new WandScanningViewModel(OnScanningTimeout);
+        }
+
+        /// <summary>
+        /// No tag was read in time (the scanning dialog's timer, off the UI thread): the wand is let
+        /// go, and the user begins a new action or resumes this one.
+        /// </summary>
+        private Task OnScanningTimeout()
+        {
+            return Mvx.IoCProvider.Resolve<IMvxMainThreadAsyncDispatcher>().ExecuteOnMainThreadAsync(() =>
+            {
+                StopReader().SafeFireAndForget();
+                CurrentDialogVm = new WandResumeActionViewModel(ShowActionSelect, () => StartAction(_selectedAction, _selectedWorkingList));
+            });
         }
 
         private async Task StopReader()
@@ -176,6 +194,7 @@ namespace Seldetro.Core.ViewModels.Wand
 
         private async Task OnNewReadItem(object item)
         {
+            (CurrentDialogVm as WandScanningViewModel)?.CloseDialog();
             switch (item)
             {
                 case WorkingListAnimalData animalData:

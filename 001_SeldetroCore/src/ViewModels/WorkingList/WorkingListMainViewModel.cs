@@ -80,6 +80,18 @@ namespace Seldetro.Core.ViewModels.WorkingList
 
         #region Lifecycle
 
+        /// <summary>
+        /// Back from creating or editing a list, the lists are fetched again.
+        /// </summary>
+        public override async void ViewAppeared()
+        {
+            base.ViewAppeared();
+            if (WorkingLists != null)
+            {
+                await FetchWorkingLists();
+            }
+        }
+
         public override async Task Initialize()
         {
             await base.Initialize();

@@ -29,7 +29,7 @@ using SubMenuExtensions = Seldetro.Droid.Helpers.SubMenuExtensions;
 
 namespace Seldetro.Droid.Views.Frags.Wand
 {
-    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.main_content, addToBackStack: false)]
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, false)]
     [Android.Runtime.Register(nameof(WandResultReportView))]
     public class WandResultReportView : BaseFragmentView<WandResultReportViewModel>
     {
@@ -243,6 +243,10 @@ namespace Seldetro.Droid.Views.Frags.Wand
 
         private void SetMenuItemTextColor(IMenuItem setupItem, int color)
         {
+            // The bound list can come before the menu exists; OnCreateOptionsMenu colours it then.
+            if (setupItem == null)
+                return;
+
             // The current title is recoloured by wrapping its text in a span that covers the whole
             // string, from 0 to its length.
             var s = new SpannableString(setupItem.ToString());

@@ -1,6 +1,8 @@
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
+using System.Linq;
+using Seldetro.Core.Enums;
 using Seldetro.Core.ViewModels;
 using Seldetro.Core.ViewModels.WorkingList;
 using Seldetro.Droid.CustomControls.Pager;
@@ -31,6 +33,15 @@ namespace Seldetro.Droid.Views.Frags.WorkingList
             }
         }
 
+        /// <summary>
+        /// The tab buttons pick the page: the pages follow the order of the view model's tabs.
+        /// </summary>
+        public WorkingListType SelectedTab
+        {
+            get => ViewModel.SelectedTab;
+            set => _pager.SetCurrentItem(ViewModel.Tabs?.Keys.ToList().IndexOf(value) ?? 0, false);
+        }
+
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
@@ -42,6 +53,7 @@ namespace Seldetro.Droid.Views.Frags.WorkingList
             var set = this.CreateBindingSet<MainWorkingListView, MainWorkingListViewModel>();
             set.Bind(this).For(v => v.Title).To(vm => vm.Title);
             set.Bind(this).For(v => v.InitializationCompleted).To(vm => vm.InitializationCompleted);
+            set.Bind(this).For(v => v.SelectedTab).To(vm => vm.SelectedTab);
             set.Apply();
 
             return view;
