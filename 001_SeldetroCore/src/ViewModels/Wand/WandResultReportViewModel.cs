@@ -99,6 +99,7 @@ namespace Seldetro.Core.ViewModels.Wand
         public override void OnDestroy()
         {
             base.OnDestroy();
+            (CurrentDialogVm as WandScanningViewModel)?.CloseDialog();
             StopReader().SafeFireAndForget();
         }
 
