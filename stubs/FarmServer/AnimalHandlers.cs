@@ -10,7 +10,8 @@ namespace FarmServer;
 public static class AnimalHandlers
 {
     private static readonly string[] FemaleEvents =
-        { "Breeding", "PositivePregnancyTest", "NegativePregnancyTest", "Calving", "DryOff", "Abortion", "Heat", "DoNotBreed", "ChangeGroup", "BodyScoring", "General", "Culling", "ReplaceTag" };
+        { "Breeding", "PositivePregnancyTest", "NegativePregnancyTest", "Calving", "DryOff", "Abortion", "Heat", "DoNotBreed", "ChangeGroup", "BodyScoring", "General", "Culling", "ReplaceTag",
+          "AbortionSameLactation", "Weaning", "AlertToParlor", "Unsort", "AssignRfIdTag", "ChangeRfIdTag", "RemoveRfIdTag", "AssignRenrevelTag", "ChangeRenrevelTag", "RemoveRenrevelTag" };
     private static readonly string[] MaleEvents = { "ChangeGroup", "BodyScoring", "General", "Culling", "ReplaceTag" };
 
     public static long? Epoch(JToken t) =>
@@ -155,7 +156,7 @@ public static class AnimalHandlers
                 var available = (a.Sex == "Male" ? MaleEvents : FemaleEvents).Select(type => new
                 {
                     Type = type,
-                    Category = type == "ReplaceTag" ? "TagManagement" : "ReproductionAndGeneral",
+                    Category = type.EndsWith("Tag") ? "TagManagement" : "ReproductionAndGeneral",
                     MinDate = type == "Culling" ? last : a.BirthDate ?? last,
                     MaxDate = FarmState.Now,
                     IsEnabled = !a.IsCulled && Allowed(s, a, type),
@@ -187,7 +188,12 @@ public static class AnimalHandlers
     {
         "Breeding" => !a.Dnb && a.Status is not ("Pregnant" or "PregnantHeifer" or "Dry"),
         "PositivePregnancyTest" or "NegativePregnancyTest" => a.Status is "Inseminated" or "InseminatedHeifer",
-        "Calving" or "Abortion" => s.DaysPregnant(a) != null,
+        "Calving" or "Abortion" or "AbortionSameLactation" => s.DaysPregnant(a) != null,
+        "Weaning" => a.Status == "Heifer",
+        "AlertToParlor" => a.LactationNumber > 0,
+        "Unsort" => a.SortPenId != null,
+        "AssignRfIdTag" or "ChangeRfIdTag" or "RemoveRfIdTag" => type.StartsWith("Assign") == (a.RfidTag == null),
+        "AssignRenrevelTag" or "ChangeRenrevelTag" or "RemoveRenrevelTag" => type.StartsWith("Assign") == (a.RenrevelTag == null),
         "DryOff" => a.LactationNumber > 0 && a.Status != "Dry",
         _ => true
     };
@@ -307,11 +313,17 @@ public static class AnimalHandlers
                 a.Dnb = true;
                 e["Active"] = true;
                 break;
-            case "ReplaceTag":
+            case "ReplaceTag" or "ChangeRenrevelTag":
+                // A tag event carrying the animal's own tag (as the remove screens send it) takes the tag off.
                 var tag = e["Tag"] as JObject;
-                if ((string)tag?["TagType"] == "RfId") a.RfidTag = (string)tag["TagNumber"];
-                else if (tag != null) a.RenrevelTag = (string)tag["TagNumber"];
+                var rfid = (string)tag?["TagType"] == "RfId";
+                var number = (int?)tag?["Id"] == a.Id * 10 + (rfid ? 1 : 2) ? null : (string)tag?["TagNumber"];
+                if (rfid) a.RfidTag = number;
+                else if (tag != null) a.RenrevelTag = number;
                 s.Touch("RfIdTags");
+                break;
+            case "Unsort":
+                a.SortPenId = null;
                 break;
         }
         if (s.GroupById(destination) is Group group)

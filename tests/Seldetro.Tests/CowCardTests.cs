@@ -86,7 +86,7 @@ namespace Seldetro.Tests
 
             Do("tap fab");
             WaitFor(() => (Phone.Find("event_action_list") as ViewGroup)?.ChildCount > 0, "the events to record");
-            Assert.Contains("EventType_Heat", Row("event_action_list", 10));
+            Assert.Contains("EventType_Heat", Row("event_action_list", 16));
         }
     
         /// <summary>A command on a field or button shown inside a list's row, which Do can't wait for.</summary>

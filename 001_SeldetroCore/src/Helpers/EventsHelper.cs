@@ -145,7 +145,7 @@ namespace Seldetro.Core.Helpers
                         EventType.AbortionSameLactation, (eventAction, _) =>
                         {
                             eventAction.EventName = GetTranslation($"EventType_Abortion_SameLactation");
-                            eventAction.ViewModelType = ViewModelType.AbortionActionViewModel;
+                            eventAction.ViewModelType = ViewModelType.AbortionSameLactationActionViewModel;
                             return eventAction;
                         }
                     },
@@ -245,6 +245,12 @@ namespace Seldetro.Core.Helpers
                             return eventAction;
                         }
                     },
+                    {EventType.AssignRfIdTag, (eventAction, nameTranslate) => OpenWith(eventAction, nameTranslate, ViewModelType.AssignRfIdTagActionViewModel)},
+                    {EventType.AssignRenrevelTag, (eventAction, nameTranslate) => OpenWith(eventAction, nameTranslate, ViewModelType.AssignRenrevelTagActionViewModel)},
+                    {EventType.ChangeRfIdTag, (eventAction, nameTranslate) => OpenWith(eventAction, nameTranslate, ViewModelType.ChangeRfIdTagActionViewModel)},
+                    {EventType.ChangeRenrevelTag, (eventAction, nameTranslate) => OpenWith(eventAction, nameTranslate, ViewModelType.ChangeRenrevelTagActionViewModel)},
+                    {EventType.RemoveRfIdTag, (eventAction, nameTranslate) => OpenWith(eventAction, nameTranslate, ViewModelType.RemoveRfIdTagActionViewModel)},
+                    {EventType.RemoveRenrevelTag, (eventAction, nameTranslate) => OpenWith(eventAction, nameTranslate, ViewModelType.RemoveRenrevelTagActionViewModel)},
                     {
                         EventType.CowEndRestPeriod, (eventAction, nameTranslate) =>
                         {
@@ -326,6 +332,16 @@ namespace Seldetro.Core.Helpers
                         }
                      },
                 };
+
+        /// <summary>
+        /// Names the action from its translation key and opens it with the given view model.
+        /// </summary>
+        private static EventActionModel OpenWith(EventActionModel eventAction, string nameTranslate, ViewModelType viewModelType)
+        {
+            eventAction.EventName = GetTranslation(nameTranslate);
+            eventAction.ViewModelType = viewModelType;
+            return eventAction;
+        }
 
         /// <summary>
         /// All display names go through the shared TextSourceValueConverter instance, so they

@@ -36,6 +36,19 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
             }
         }
 
+        /// <summary>
+        /// Once the action list has opened or closed, the view model may toggle it again.
+        /// </summary>
+        public bool IsActionListOpen
+        {
+            get => ViewModel?.IsActionListOpen ?? false;
+            set
+            {
+                if (ViewModel != null)
+                    ViewModel.IgnoreOpenActionList = false;
+            }
+        }
+
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
@@ -50,6 +63,7 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
         {
             var set = this.CreateBindingSet<CowEventView, CowEventViewModel>();
             set.Bind(this).For(v => v.CurrentDialogViewModel).To(vm => vm.CurrentDialogViewModel);
+            set.Bind(this).For(v => v.IsActionListOpen).To(vm => vm.IsActionListOpen);
             set.Apply();
         }
 
