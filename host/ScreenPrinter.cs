@@ -234,10 +234,15 @@ namespace Seldetro.Host
         {
             var id = IdName(view.Id);
             var textView = view as TextView;
-            // A chart: each series with its number of points (nothing is drawn).
+            // A chart: each series (a band has no label: its class) with its number of points, its first and last, and the event icons (nothing is drawn).
             if (view is Com.Syncfusion.Charts.SfChart chart)
             {
-                return "SfChart " + string.Join(", ", chart.Series.Select(s => $"{Quote(s.Label)} {(s.ItemsSource as System.Collections.IEnumerable)?.Cast<object>().Count() ?? 0} points"));
+                return "SfChart " + string.Join(", ", chart.Series.Select(s =>
+                {
+                    var points = (s.ItemsSource as System.Collections.IEnumerable)?.Cast<object>().ToList() ?? new List<object>();
+                    var ends = points.Count == 0 ? "" : $" {ChartPoint(points[0])} .. {ChartPoint(points[points.Count - 1])}";
+                    return $"{(s.Label == null ? ClassName(s.GetType()) : Quote(s.Label))} {points.Count} points{ends}";
+                })) + (chart.Annotations.Count > 0 ? $"; {chart.Annotations.Count} event icons" : "");
             }
 
             if (id == null && string.IsNullOrEmpty(textView?.Text))
@@ -326,6 +331,10 @@ namespace Seldetro.Host
         private string Id(int id) => IdName(id) is string name ? $"[{name}] " : "";
 
         private static string ClassName(Type type) => type.Name.Split('`')[0];
+
+        private static string ChartPoint(object point) => point is Seldetro.Core.Models.Chart.SFDataPoint p
+            ? FormattableString.Invariant($"({p.Date:yyyy-MM-dd HH:mm} {(p.High != 0 || p.Low != 0 ? $"{p.Low}..{p.High}" : $"{p.Data}")})")
+            : point.ToString();
 
         private static string Quote(string text) => "\"" + text.Replace("\r", "").Replace("\n", "\\n") + "\"";
 

@@ -1962,6 +1962,7 @@ namespace Seldetro.Droid {
 			public const int chart_panel_wrapper_layout = 2131230982;
 			public const int chart_setup_imag = 2131230983;
 			public const int chart_setup_menu = 2131230984;
+			public const int chart_types_list = 2131243520;
 			public const int checkbox = 2131230985;
 			public const int @checked = 2131230986;
 			public const int chk_baseProxyUrl = 2131230987;
@@ -2265,6 +2266,7 @@ namespace Seldetro.Droid {
 			public const int header_separator = 2131231279;
 			public const int header_titel_txt = 2131231280;
 			public const int header_title_image = 2131231281;
+			public const int health_dim_checkbox = 2131243521;
 			public const int highlight = 2131231282;
 			public const int highlightbtnselected = 2131231283;
 			public const int highlightbutton = 2131231284;

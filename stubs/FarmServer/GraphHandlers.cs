@@ -9,10 +9,13 @@ public static class GraphHandlers
 {
     private static object Info(bool selected = true) => new { IsRemovable = true, IsSelected = selected, IsInLegend = true, IsVisible = true, VisibleForDays = (bool?)null };
 
+    /// <summary>The series of the heat and health charts.</summary>
+    private static readonly string[] CowSeries = { "ActivityChange", "RuminationChange", "Rumination24Hours", "ConductivityChange", "MilkChangePercentage" };
+
     private static readonly Dictionary<int, string[]> SetupSeries = new()
     {
-        [1] = new[] { "ActivityTrend", "DailyRumination" },
-        [2] = new[] { "ActivityChange", "RuminationChange", "MilkChangePercentage", "HealthIndexThreshold" },
+        [1] = CowSeries,
+        [2] = CowSeries,
         [8] = new[] { "AverageDailyRumination", "AverageDailyEating", "AverageDailyPanting" },
         [9] = new[] { "AverageDailyRumination", "VariabilityOfDailyRumination", "AverageDailyRuminationByDailySummaryCalculation", "GroupRuminationVariabilityByDailySummaryCalculation" },
         [13] = new[] { "CurrentRumination", "CurrentEating", "CurrentPanting" },
@@ -157,8 +160,10 @@ public static class GraphHandlers
         }
 
         var heat = new Func<long, double?>(x => a.LastBreedingDate is long b && Math.Abs(x - b) < 2 * 86400 ? 80 - Math.Abs(x - b) / 3600.0 : 10 + 5 * Swing(x, a.Id));
-        var series = graphId == 1
-            ? new[] { ("HeatTrend", heat), ("DailyRumination", x => 500 + 40 * Swing(x, a.Id)) }
+        var change = new Func<long, double?>(x => (a.HealthIndex - 100) / 2.0 + 5 * Swing(x, a.Id + 1));
+        var series = graphId is 1 or 2
+            ? new[] { (CowSeries[0], graphId == 1 ? heat : change), (CowSeries[1], change), (CowSeries[2], x => 500 + 40 * Swing(x, a.Id)),
+                      (CowSeries[3], x => 3 * Swing(x, a.Id + 3)), (CowSeries[4], x => a.DailyMilk <= 0 ? null : 5 * Swing(x, a.Id + 2)) }
             : new[]
             {
                 ("HealthIndexThreshold", new Func<long, double?>(_ => s.Farm.HealthIndexDefaultThreshold)),
@@ -181,13 +186,15 @@ public static class GraphHandlers
         if (group == null)
             return Reply.NotFound();
         var graphId = c.Arg(1);
-        var animals = s.InGroup(group.Id).ToList();
+        // The health-and-DIM filter leaves out the sick animals and the fresh ones (under 21 days in milk).
+        var animals = s.InGroup(group.Id).Where(a => c.Q("filter") != "healthAndDim" || a.HealthIndex >= s.Farm.HealthIndexDefaultThreshold && !(s.Dim(a) < 21)).ToList();
         var health = animals.Count == 0 ? 0 : animals.Average(a => a.HealthIndex);
         var (from, step, count) = Range(c, c.Q("resolution") ?? "Hour");
         string[] names = graphId switch
         {
-            11 => new[] { "GroupRoutineActivityCalculation", "GroupRoutineAverageActivityCalculation" },
-            12 => new[] { "GroupRoutineRuminationCalculation", "GroupRoutineAverageRuminationCalculation" },
+            11 => new[] { "CurrentActivity", "AverageActivity", "STDActivityLower", "STDActivityUpper" },
+            12 => new[] { "CurrentRumination", "AverageRumination", "STDRuminationLower", "STDRuminationUpper" },
+            14 => new[] { "GroupRuminationVariabilityByDailySummaryCalculation", "AverageDailyRuminationByDailySummaryCalculation" },
             _ => SetupSeries.GetValueOrDefault(graphId, new[] { "AverageDailyRumination" })
         };
         var routine = s.GroupEvents.Where(e => e["Groups"] is JArray gs && gs.Any(g => (int?)g["Id"] == group.Id)).ToList();

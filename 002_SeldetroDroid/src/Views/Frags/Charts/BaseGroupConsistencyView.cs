@@ -105,8 +105,11 @@ namespace Seldetro.Droid.Views.Frags.Charts
         protected override async Task AddGraphData()
         {
             var taskList = new List<Task>();
+            // The series are those of the graph type's legend: the rumination variability, then the
+            // average daily rumination.
+            var legend = BaseChartVm.LegendItems;
 
-            var task = SetChartDataTask(SeriesNames.RuminationConsistency,
+            var task = SetChartDataTask(legend[0].Setting.SeriesName,
                 obj =>
                 {
                     // Only area series lose their outline; other series types keep their stroke.
@@ -117,7 +120,7 @@ namespace Seldetro.Droid.Views.Frags.Charts
                 });
             taskList.Add(task);
 
-            task = SetChartDataTask(SeriesNames.TotalConsistency);
+            task = SetChartDataTask(legend[1].Setting.SeriesName);
             taskList.Add(task);
 
             // Two fixed reference lines at 100 and 120, the second wider and semi-transparent.

@@ -111,9 +111,12 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
 
         protected virtual bool CloseCore(IMvxViewModel viewModel)
         {
+            // A view model presented as a fragment or activity closes there, not in a dialog its view opened on it.
+            var viewType = FindViewType(viewModel.GetType());
+            var inDialog = viewType == null || typeof(DialogFragment).IsAssignableFrom(viewType);
             foreach (var activity in ActivityHost.Activities.Reverse().ToList())
             {
-                if (activity is FragmentActivity fragmentActivity && CloseFragment(fragmentActivity.SupportFragmentManager, viewModel))
+                if (activity is FragmentActivity fragmentActivity && CloseFragment(fragmentActivity.SupportFragmentManager, viewModel, inDialog))
                     return true;
 
                 if ((activity as IMvxView)?.ViewModel == viewModel)
@@ -255,11 +258,11 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
             }
         }
 
-        private bool CloseFragment(FragmentManager fragmentManager, IMvxViewModel viewModel)
+        private bool CloseFragment(FragmentManager fragmentManager, IMvxViewModel viewModel, bool inDialog)
         {
             foreach (var fragment in fragmentManager.Fragments.Reverse())
             {
-                if ((fragment as IMvxView)?.ViewModel == viewModel)
+                if ((fragment as IMvxView)?.ViewModel == viewModel && (inDialog || !(fragment is DialogFragment)))
                 {
                     if (fragment is DialogFragment dialog)
                         dialog.Dismiss();
@@ -270,7 +273,7 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
                     return true;
                 }
 
-                if (CloseFragment(fragment.ChildFragmentManager, viewModel))
+                if (CloseFragment(fragment.ChildFragmentManager, viewModel, inDialog))
                     return true;
             }
 
