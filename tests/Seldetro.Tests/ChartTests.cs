@@ -29,8 +29,9 @@ namespace Seldetro.Tests
         {
             StartAndLogIn(ActiveFarmFixture.Ip);
             OpenMenu("Menu_AnimalList");
-            Do("row report_list_container 1");
-            WaitFor(() => Phone.Screen().Contains("<CowCardView>"), "the cow card");
+            WaitFor(() => Row("report_list_container", "101") != null, "cow 101 in the list");
+            Do($"row report_list_container {Row("report_list_container", "101")}");
+            WaitFor(() => Phone.Screen().Contains("<CowCardView>") && Text("title") == "101", "cow 101's card");
             Do("tap tabItemGraph");
             WaitForChart("HealthChartView", "\"MilkChangePercentage\" 960 points");
         }
