@@ -3,24 +3,19 @@ using Android.Views;
 using Seldetro.Core.Enums;
 using Seldetro.Core.Interfaces;
 using Seldetro.Core.ViewModels.Reports;
-using Seldetro.Core.ViewModels.Reports.Dialogs;
-using Seldetro.Droid.Helpers;
 using Seldetro.Droid.CustomViews;
 using MvvmCross.Droid.Support.V7.RecyclerView;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross;
-using MvvmCross.Droid.Support.V4;
 using Seldetro.Droid.Views.Frags.Reports.Controls;
 
 namespace Seldetro.Droid.Views.Frags
 {
-    public abstract class BaseReportSingleFragment<T> : BaseFragmentView<T> where T : BaseReportsViewModel
+    public abstract class BaseReportSingleFragment<T> : DialogHostFragmentView<T> where T : BaseReportsViewModel
     {
         private MvxRecyclerViewWithSwipe _reportMvxRecyclerView;
         private bool _closeSwipe;
-        private MvxDialogFragment _breedingWindowDialog;
-        private BreedingWindowDialogViewModel _breedingWindowDialogViewModel;
 
         protected abstract int ResId { get; }
 
@@ -53,7 +48,7 @@ namespace Seldetro.Droid.Views.Frags
             // tolerates a null view.
             set.Bind(this).For(v => v.CloseSwipe).To(vm => vm.CloseSwipe);
             set.Bind(this).For(v => v.ViewModelInitialize).To(vm => vm.ViewModelInitialize);
-            set.Bind(this).For(v => v.BreedingWindowDialogViewModel).To(vm => vm.BreedingWindowDialogViewModel);
+            set.Bind(this).For(v => v.CurrentDialogViewModel).To(vm => vm.BreedingWindowDialogViewModel);
             set.Apply();
         }
 
@@ -107,20 +102,6 @@ namespace Seldetro.Droid.Views.Frags
             // Resets the view model to portrait so the next screen does not inherit the landscape
             // layout.
             ChangeOrientation(Android.Content.Res.Orientation.Portrait);
-        }
-
-        /// <summary>
-        /// A row's breeding window, opened in its dialog; null (leaving the report) opens nothing.
-        /// </summary>
-        public BreedingWindowDialogViewModel BreedingWindowDialogViewModel
-        {
-            get => _breedingWindowDialogViewModel;
-            set
-            {
-                _breedingWindowDialogViewModel = value;
-                if (value != null)
-                    _breedingWindowDialog = ViewFactory.ReplaceDialogView(_breedingWindowDialog, value, FragmentManager);
-            }
         }
 
         public bool CloseSwipe
