@@ -69,6 +69,68 @@ namespace Seldetro.Tests
         }
 
         [Fact]
+        public void LedTasksAreListedDisabledAndDeleted()
+        {
+            _farm.State.LedTasks = Seed.LedTasks;
+            OpenOnTheActiveFarm("Menu_WorkingList");
+            WaitFor(() => Row("led_entities_grid", "Vet visit") != null, "the LED tasks");
+
+            Do($"row led_entities_grid {Row("led_entities_grid", "Report_HealthAlerts")} ToggleButtonIsActive");
+            WaitFor(() => !(bool)_farm.State.LedTasks.Single(t => (int)t["Id"] == 1)["IsEnabled"], "the task disabled on the farm server");
+            Do($"row led_entities_grid {Row("led_entities_grid", "Vet visit")} deletebtn");
+            Do("tap delete_list_dialog_yes_button");
+
+            WaitFor(() => Row("led_entities_grid", "Vet visit") == null, "the deleted task gone from the list");
+            Assert.Single(_farm.State.LedTasks);
+        }
+
+        [Fact]
+        public void LedTaskIsCreatedByReportAndEdited()
+        {
+            _farm.State.LedTasks = Seed.LedTasks;
+            OpenOnTheActiveFarm("Menu_WorkingList");
+            Do("tap add");
+            Do("type led_task_start_time 05:30");
+            Do("type led_task_end_time 07:00");
+            Do("row led_task_reports 2");
+            Do("row led_task_days 2");
+            Do("tap btn_save");
+            WaitFor(() => Row("led_entities_grid", "Report_PregnancyCheck") != null, "the new task in the list");
+            var task = _farm.State.LedTasks.Last();
+            Assert.Equal(2, (int)task["ReportId"]);
+            Assert.Equal(new[] { 2 }, task["WeekDays"].ToObject<int[]>());
+
+            Do($"row led_entities_grid {Row("led_entities_grid", "Report_PregnancyCheck")} ledTaskName");
+            Do("type led_task_end_time 09:00");
+            Do("tap btn_save");
+
+            WaitFor(() => Row("led_entities_grid", "05:30-09:00") != null, "the edited hours in the list");
+            Assert.Equal(9 * 3600, (int)task["EndTime"]);
+        }
+
+        [Fact]
+        public void LedTaskIsSavedOnlyWithTimesAndAReportAndDayOrAnAnimal()
+        {
+            _farm.State.LedTasks.Clear();
+            OpenOnTheActiveFarm("Menu_WorkingList");
+            Do("tap led_task_new");
+            Do("type led_task_start_time 05:30");
+            Do("type led_task_end_time 07:00");
+            Do("row led_task_reports 1");
+            Assert.False(Phone.Find("btn_save").Enabled);
+            Do("row led_task_days 1");
+            Assert.True(Phone.Find("btn_save").Enabled);
+            Do("type led_task_end_time 7");
+            Assert.False(Phone.Find("btn_save").Enabled);
+            Do("type led_task_end_time 07:00");
+
+            Do("tap toggle");
+            Assert.False(Phone.Find("btn_save").Enabled);
+            Do("row add_animals_grid 1");
+            Assert.True(Phone.Find("btn_save").Enabled);
+        }
+
+        [Fact]
         public void LedsAreTurnedOnForTheAnimalsOfAReport()
         {
             _farm.State.LitAnimals = new List<string>();
