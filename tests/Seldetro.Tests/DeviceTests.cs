@@ -1,11 +1,4 @@
-using System;
-using Newtonsoft.Json;
-using Seldetro.Core.Enums;
-using Seldetro.Core.Models.Cows;
-using Seldetro.Core.Models.Enums;
-using Seldetro.Core.Models.Events;
-using Seldetro.Core.Models.Infra;
-using Seldetro.Core.ViewModels.EventActions.Tags;
+using System.Linq;
 using Xunit;
 
 namespace Seldetro.Tests
@@ -33,34 +26,30 @@ namespace Seldetro.Tests
         public void ATagTouchedDuringTheReplaceTagScanIsSavedAsTheAnimalsNewTag()
         {
             var heifer = _farm.State.AnimalById(8);
+            var events = _farm.State.Events.ToList();
             try
             {
                 StartAndLogIn(ActiveFarmFixture.Ip);
-
-                // The replace-tag screen has no layout yet: its view model is opened, scanned and saved as the screen would.
-                var replaceTag = new ReplaceTagActionViewModel();
-                var action = new EventActionModel { EntityId = heifer.Id, AvailableEvents = new AvailableEventsModel { Type = EventType.ReplaceTag } };
-                Phone.RunWork((Action)(() =>
-                {
-                    replaceTag.Prepare(new InitParamsWithType<ClientNavigation> { JsonParams = JsonConvert.SerializeObject(action) });
-                    replaceTag.Initialize();
-                }));
-                WaitFor(() => replaceTag.TagTypeSelectedItem?.Model == TagType.Renrevel && replaceTag.NfcVisible, "the Renrevel tag type with NFC");
-                Phone.RunWork((Action)(() => replaceTag.NfcViewModel.StartNfcScanCommand.Execute(null)));
-                WaitFor(() => replaceTag.NfcViewModel.IsNfcScanning, "the scan");
+                Touch("tap action_search");
+                Do("type search_src_text 202");
+                Touch("row search_src_text 1");
+                Do("tap fab");
+                WaitFor(() => Row("event_action_list", "EventType_ReplaceTag") != null, "the replace-tag action");
+                Do($"row event_action_list {Row("event_action_list", "EventType_ReplaceTag")}");
+                Do("tap NfcGifImage");
 
                 Touch("nfc GM-7208");
-                Assert.Equal("7208", replaceTag.RenrevelTagCompleteSearchModel.Text);
-                Assert.False(replaceTag.NfcViewModel.IsNfcScanning);
+                Assert.Equal("7208", Text("custAutoCompleteTagSerialNumber"));
                 // The scan has ended: the next tag goes to no app.
                 Assert.False(Phone.Execute("nfc GM-7209"));
 
-                Phone.RunWork((Action)(() => replaceTag.SaveCommand.Execute(null)));
+                Do("tap btn_save");
                 WaitFor(() => heifer.RenrevelTag == "7208", "the new tag on the farm server");
             }
             finally
             {
                 heifer.RenrevelTag = null;
+                _farm.State.Events.RemoveAll(e => !events.Contains(e));
             }
         }
 
