@@ -148,6 +148,8 @@ namespace Seldetro.Tests
                 Scan("5101");
                 Assert.Contains("<WandScanningDialog>", Phone.Screen());
                 Assert.Equal(0, PairedWand.Beeps);
+                // Closed, the scanning dialog stops its 30 s timeout, which would come in the next test's app.
+                Do("tap header_cancel_image");
             }
             finally
             {

@@ -43,10 +43,13 @@ namespace Android.App
 
         public static void StartActivity(Intent intent) => RunOnUiThread(() => Launch(intent));
 
-        /// <summary>The back key: cancels the top dialog when one shows, else goes to the current activity.</summary>
+        /// <summary>
+        /// The back key: as an input event it comes after the work already posted to the UI thread (a dialog dismissed
+        /// from another thread), then cancels the top dialog when one shows, else goes to the current activity.
+        /// </summary>
         public static void Back()
         {
-            RunOnUiThread(() =>
+            Post(() =>
             {
                 var dialog = ShownDialogs.LastOrDefault();
                 if (dialog != null)

@@ -2,6 +2,7 @@
 // activities go through their lifecycle calls when started or finished, dialogs keep whether they show.
 using System;
 using System.Linq;
+using System.Threading;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -326,8 +327,15 @@ namespace Android.App
             Window.DecorView.DispatchAttachedToWindow();
         }
 
+        /// <summary>Safe from any thread, as on Android: from another thread the dismissal is posted to the UI thread.</summary>
         public virtual void Dismiss()
         {
+            if (ActivityHost.UiContext != null && SynchronizationContext.Current != ActivityHost.UiContext)
+            {
+                ActivityHost.Post(Dismiss);
+                return;
+            }
+
             if (IsShowing)
             {
                 Hide();
