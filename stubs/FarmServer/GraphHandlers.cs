@@ -39,10 +39,11 @@ public static class GraphHandlers
 
     private static JObject DefaultSetup(FarmState s, int graphId)
     {
-        var setup = new JObject { ["Events"] = JObject.FromObject(Info()) };
+        // The shift-yield chart draws no events (its setup has no events row): its setup holds the shifts only.
         if (graphId == 3)
-            setup["Series"] = JArray.FromObject(s.Shifts.Select(sh => new { Name = sh.Name, IsSelected = true }));
-        else if (graphId == 20)
+            return new JObject { ["Series"] = JArray.FromObject(s.Shifts.Select(sh => new { Name = sh.Name, IsSelected = true })) };
+        var setup = new JObject { ["Events"] = JObject.FromObject(Info()) };
+        if (graphId == 20)
             foreach (var key in new[] { "ExpectedCalvingsCowsCalculation", "ExpectedCalvingsHeifersCalculation", "ExpectedDryOffsCalculation", "DifferenceExpectedCalvingsAndDryOffsCalculation" })
                 setup[key] = JObject.FromObject(Info());
         else
@@ -192,8 +193,8 @@ public static class GraphHandlers
         var (from, step, count) = Range(c, c.Q("resolution") ?? "Hour");
         string[] names = graphId switch
         {
-            11 => new[] { "CurrentActivity", "AverageActivity", "STDActivityLower", "STDActivityUpper" },
-            12 => new[] { "CurrentRumination", "AverageRumination", "STDRuminationLower", "STDRuminationUpper" },
+            11 => new[] { "GroupRoutineActivityCalculation", "GroupRoutineAverageActivityCalculation", "GroupRoutineSTDLowerActivityCalculation", "GroupRoutineSTDUpperActivityCalculation" },
+            12 => new[] { "GroupRoutineRuminationCalculation", "GroupRoutineAverageRuminationCalculation", "GroupRoutineSTDLowerRuminationCalculation", "GroupRoutineSTDUpperRuminationCalculation" },
             14 => new[] { "GroupRuminationVariabilityByDailySummaryCalculation", "AverageDailyRuminationByDailySummaryCalculation" },
             _ => SetupSeries.GetValueOrDefault(graphId, new[] { "AverageDailyRumination" })
         };

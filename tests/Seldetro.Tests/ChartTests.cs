@@ -24,14 +24,14 @@ namespace Seldetro.Tests
         private void WaitForChart(string view, string series) =>
             WaitFor(() => Phone.Screen().Contains($"<{view}>") && Chart.Contains(series), $"{series} on {view}");
 
-        /// <summary>Cow 101's card from the animal list, on its chart tab (the health chart, 40 days by the hour).</summary>
+        /// <summary>Cow 102's card from the animal list, on its chart tab (the health chart, 40 days by the hour; an insemination among its events).</summary>
         private void OpenCowChart()
         {
             StartAndLogIn(ActiveFarmFixture.Ip);
             OpenMenu("Menu_AnimalList");
-            WaitFor(() => Row("report_list_container", "101") != null, "cow 101 in the list");
-            Do($"row report_list_container {Row("report_list_container", "101")}");
-            WaitFor(() => Phone.Screen().Contains("<CowCardView>") && Text("title") == "101", "cow 101's card");
+            WaitFor(() => Row("report_list_container", "102") != null, "cow 102 in the list");
+            Do($"row report_list_container {Row("report_list_container", "102")}");
+            WaitFor(() => Phone.Screen().Contains("<CowCardView>") && Text("title") == "102", "cow 102's card");
             Do("tap tabItemGraph");
             WaitForChart("HealthChartView", "\"MilkChangePercentage\" 960 points");
         }
@@ -54,6 +54,16 @@ namespace Seldetro.Tests
             WaitForChart("ShiftMilkChartView", "\"Shift1\" 30 points");
             Assert.Contains("\"Shift2\" 30 points", Chart);
             Assert.Equal("CowChartView_ShiftYield", Text("leftText"));
+
+            // A shift hidden, then the farm server's default: every shift again.
+            Do("tap chart_setup_imag");
+            Do("row series_setup_list 2");
+            Do("tap apply_action_btn");
+            WaitFor(() => !Chart.Contains("Shift2"), "the second shift hidden");
+            Do("tap chart_setup_imag");
+            Do("tap open_setup_btn");
+            Do("row chart_setup_menu 2");
+            WaitForChart("ShiftMilkChartView", "\"Shift2\" 30 points");
         }
 
         [Fact]
@@ -98,7 +108,8 @@ namespace Seldetro.Tests
             Do("row report_list_container 1");
             WaitFor(() => Phone.Screen().Contains("<GroupCardView>"), "the group card");
             Do("tap btn_tabItem_graph");
-            WaitForChart("RoutineRuminationView", "\"CurrentRumination\" 168 points");
+            WaitForChart("RoutineRuminationView", "\"GroupRoutineRuminationCalculation\" 168 points");
+            WaitForChart("RoutineRuminationView", "\"GroupRoutineAverageRuminationCalculation\" 168 points");
 
             // Consistency, filtered: Milking 1's cows less 103 (health 80, under the farm's 86).
             PickChart("leftImage", 5);

@@ -158,6 +158,8 @@ namespace Seldetro.Core.ViewModels.Chart
                 {
                     // The parse result is ignored; a failed parse leaves the setting's model null.
                     _ = _currentChartSetting.SetData( result.Data.ToString() );
+                    // The rows follow the defaults, so the shift milk rows copied back on save keep them.
+                    MainRowsInfo = new ObservableCollection<SetupInfoWrapper>( _currentChartSetting.GetSeriesInfoWrapper() );
                 }
 
                 await OnSave();

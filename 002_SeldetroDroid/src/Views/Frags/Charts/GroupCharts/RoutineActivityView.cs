@@ -30,7 +30,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
         {
             var taskList = new List<Task>();
 
-            var task = SetChartDataTask(SeriesNames.AverageActivity);
+            var task = SetChartDataTask(SeriesNames.GroupRoutineAverageActivityCalculation);
             taskList.Add(task);
             // Eating is awaited before anything else so the loading indicator can be cleared as
             // soon as the first series shows.
@@ -38,33 +38,33 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
 
             BaseChartVm.IsLoading = false;
 
-            var chartLegendItem = ChartHelper.GetChartLegendItem(SeriesNames.CurrentActivity);
+            var chartLegendItem = ChartHelper.GetChartLegendItem(SeriesNames.GroupRoutineActivityCalculation);
             // Without a legend entry or data for rumination, the chart stops after eating and no
             // threshold band is drawn.
             if (chartLegendItem == null)
                 return;
 
-            var serie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.CurrentActivity);
+            var serie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.GroupRoutineActivityCalculation);
             if (serie == null)
                 return;
 
             var series = AddSeries(chartLegendItem);
-            var sfDataPoints = await ChartHelper.GetSFDataPointAsync(serie.Values, SeriesNames.CurrentActivity);
-            task = SetChartDataTask(SeriesNames.CurrentActivity, series, sfDataPoints);
+            var sfDataPoints = await ChartHelper.GetSFDataPointAsync(serie.Values, SeriesNames.GroupRoutineActivityCalculation);
+            task = SetChartDataTask(SeriesNames.GroupRoutineActivityCalculation, series, sfDataPoints);
             taskList.Add(task);
 
             await task;
 
             BaseChartVm.IsLoading = false;
 
-            var maxThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.STDActivityUpper);
-            var minThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.STDActivityLower);
+            var maxThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.GroupRoutineSTDUpperActivityCalculation);
+            var minThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.GroupRoutineSTDLowerActivityCalculation);
 
             // The band needs both bounds; if either series is missing, none is drawn.
             if (maxThresholdSerie == null || minThresholdSerie == null)
                 return;
 
-            await CreateRangeAreaSeries(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.STDActivityLower);
+            await CreateRangeAreaSeries(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.GroupRoutineSTDLowerActivityCalculation);
 
             // All added tasks have already been awaited here, so this returns at once.
             if (taskList.Count > 0)

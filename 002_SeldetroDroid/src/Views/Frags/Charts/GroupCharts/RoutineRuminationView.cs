@@ -28,7 +28,7 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
         protected override async Task AddGraphData()
         {
             var taskList = new List<Task>();
-            var chartLegendItem = ChartHelper.GetChartLegendItem(SeriesNames.CurrentRumination);
+            var chartLegendItem = ChartHelper.GetChartLegendItem(SeriesNames.GroupRoutineRuminationCalculation);
             if (chartLegendItem == null)
                 return;
 
@@ -36,27 +36,27 @@ namespace Seldetro.Droid.Views.Frags.Charts.GroupCharts
             // data is found.
             var series = AddSeries(chartLegendItem);
 
-            var serie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.CurrentRumination);
+            var serie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.GroupRoutineRuminationCalculation);
             if (serie == null)
                 return;
 
-            var sfDataPoints = await ChartHelper.GetSFDataPointAsync(serie.Values, SeriesNames.CurrentRumination);
-            var task = SetChartDataTask(SeriesNames.CurrentRumination, series, sfDataPoints);
+            var sfDataPoints = await ChartHelper.GetSFDataPointAsync(serie.Values, SeriesNames.GroupRoutineRuminationCalculation);
+            var task = SetChartDataTask(SeriesNames.GroupRoutineRuminationCalculation, series, sfDataPoints);
             taskList.Add(task);
 
             // Loading is cleared only after the baseline finishes; the rumination task may still
             // be running.
-            await SetChartDataTask(SeriesNames.AverageRumination);
+            await SetChartDataTask(SeriesNames.GroupRoutineAverageRuminationCalculation);
             BaseChartVm.IsLoading = false;
 
-            var maxThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.STDRuminationUpper);
-            var minThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.STDRuminationLower);
+            var maxThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.GroupRoutineSTDUpperRuminationCalculation);
+            var minThresholdSerie = BaseChartVm.GraphResult.Series.FirstOrDefault(s => s.SeriesName == SeriesNames.GroupRoutineSTDLowerRuminationCalculation);
 
             // The band needs both bounds; if either series is missing, none is drawn.
             if (maxThresholdSerie == null || minThresholdSerie == null)
                 return;
 
-            await CreateRangeAreaSeries(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.STDRuminationLower);
+            await CreateRangeAreaSeries(minThresholdSerie.Values, maxThresholdSerie.Values, SeriesNames.GroupRoutineSTDLowerRuminationCalculation);
 
             // Waits for the rumination task if it has not finished yet.
             if (taskList.Count > 0)
