@@ -297,6 +297,8 @@ public static class AnimalHandlers
                 e["OldLactationNumber"] = a.LactationNumber;
                 a.LactationNumber = (int?)e["NewLactationNumber"] is > 0 and var n ? n : a.LactationNumber + 1;
                 e["NewLactationNumber"] = a.LactationNumber;
+                // The newborns are kept under Newborns alone (the app's model also writes them as Newborns1).
+                e.Remove("Newborns1");
                 a.LastCalvingDate = start;
                 a.LastBreedingDate = null;
                 a.BreedingNumber = 0;
@@ -326,6 +328,8 @@ public static class AnimalHandlers
                 if (rfid) a.RfidTag = number;
                 else if (tag != null) a.RenrevelTag = number;
                 s.Touch("RfIdTags");
+                // The events list shows every tag change as a tag replacement.
+                e["Type"] = "ReplaceTag";
                 break;
             case "Unsort":
                 a.SortPenId = null;

@@ -122,6 +122,11 @@ namespace Seldetro.Tests
                 var newborn = Added()["Newborns"].Single();
                 Assert.Equal(new[] { "Calving", "301", "Female", "Alive", "9" },
                     new[] { (string)_farm.State.Events.Last()["Type"], (string)newborn["AnimalName"], (string)newborn["Sex"], (string)newborn["Condition"], (string)newborn["DestinationGroup"] });
+
+                // The events tab's calving row shows its one newborn.
+                WaitFor(() => Row("cows_event_list", "301") != null, "the newborn in the calving's row");
+                Do($"row cows_event_list {Row("cows_event_list", "301")} expandButton");
+                Assert.Single(Phone.Screen().Split('\n'), line => line.Contains("checked \"F\" \"301\" \"Alive\""));
             });
         }
 

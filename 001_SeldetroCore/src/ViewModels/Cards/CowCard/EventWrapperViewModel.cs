@@ -6,6 +6,7 @@ using Seldetro.Core.Messages;
 using Seldetro.Core.Models.Cows;
 using Seldetro.Core.Models.Enums;
 using Seldetro.Core.Models.Events;
+using Seldetro.Core.Models.Events.Lactation;
 using Seldetro.Core.Models.Events.NonLactation;
 using Seldetro.Core.Helpers;
 using Seldetro.Core.Models.Infra;
@@ -76,6 +77,10 @@ namespace Seldetro.Core.ViewModels.Cards.CowCard {
                 RaisePropertyChanged("VisibleButtonsCount");
             }
         }
+        /// <summary>
+        /// The calving event whose newborns the row shows; null for other events.
+        /// </summary>
+        public CalvingEventModel CalvingEvent => EventModel as CalvingEventModel;
         public List<EventDetailsItem> EventDetails {
             get {
                 return _eventDetails;
