@@ -56,10 +56,7 @@ namespace Seldetro.Tests
         public void TheCardOpensFromASearchPickAndFromAReportRow()
         {
             StartAndLogIn(ActiveFarmFixture.Ip);
-            Assert.True(Phone.Execute("tap action_search"));
-            Phone.RunUntilIdle();
-            Do("type search_src_text 103");
-            Assert.True(Phone.Execute("row search_src_text 1"));
+            OpenFromSearch("103");
             WaitFor(() => Phone.Screen().Contains("<CowCardView>") && Text("title") == "103", "the searched cow's card");
             Assert.Equal("AnimalCard_Events", Text("cow_card_header_title"));
 

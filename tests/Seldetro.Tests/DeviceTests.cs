@@ -25,17 +25,12 @@ namespace Seldetro.Tests
         [Fact]
         public void ATagTouchedDuringTheReplaceTagScanIsSavedAsTheAnimalsNewTag()
         {
-            var heifer = _farm.State.AnimalById(8);
-            var events = _farm.State.Events.ToList();
-            try
+            _farm.Restoring(() =>
             {
+                var heifer = _farm.State.AnimalById(8);
                 StartAndLogIn(ActiveFarmFixture.Ip);
-                Touch("tap action_search");
-                Do("type search_src_text 202");
-                Touch("row search_src_text 1");
-                Do("tap fab");
-                WaitFor(() => Row("event_action_list", "EventType_ReplaceTag") != null, "the replace-tag action");
-                Do($"row event_action_list {Row("event_action_list", "EventType_ReplaceTag")}");
+                OpenFromSearch("202");
+                PickAction("EventType_ReplaceTag");
                 Do("tap NfcGifImage");
 
                 Touch("nfc GM-7208");
@@ -45,12 +40,7 @@ namespace Seldetro.Tests
 
                 Do("tap btn_save");
                 WaitFor(() => heifer.RenrevelTag == "7208", "the new tag on the farm server");
-            }
-            finally
-            {
-                heifer.RenrevelTag = null;
-                _farm.State.Events.RemoveAll(e => !events.Contains(e));
-            }
+            });
         }
 
         [Fact]

@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Views;
 using Seldetro.Droid.Views;
-using FarmServer;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Seldetro.Droid.Views.Frags.EventActions;
 using Xunit;
@@ -35,34 +32,14 @@ namespace Seldetro.Tests
             WaitFor(() => Row("report_list_container", animal) != null, animal);
             Do($"row report_list_container {Row("report_list_container", animal)}");
             WaitFor(() => Phone.Screen().Contains("<CardsPresenterView>"), "the card");
-            Do("tap fab");
-            WaitFor(() => Row("event_action_list", eventName) != null, eventName);
-            Do($"row event_action_list {Row("event_action_list", eventName)}");
+            PickAction(eventName);
         }
 
         /// <summary>Runs the test, then puts the shared farm's events and animals back as they were.</summary>
         private void OnSharedFarm(Action test)
         {
-            var before = _farm.State.Events.ToList();
-            var animals = JsonConvert.SerializeObject(_farm.State.Animals);
-            _eventsBefore = before.Count;
-            try
-            {
-                test();
-            }
-            finally
-            {
-                _farm.State.Events.RemoveAll(e => !before.Contains(e));
-                _farm.State.Animals = JsonConvert.DeserializeObject<List<Animal>>(animals);
-            }
-        }
-
-        /// <summary>Picks item n (from 1) of the spinner once it holds it.</summary>
-        private void Pick(string spinner, int n)
-        {
-            WaitFor(() => (Phone.Find(spinner) as Android.Widget.Spinner)?.Adapter?.Count >= n, $"item {n} of [{spinner}]");
-            Assert.True(Phone.Execute($"row {spinner} {n}"));
-            Phone.RunUntilIdle();
+            _eventsBefore = _farm.State.Events.Count;
+            _farm.Restoring(test);
         }
 
         /// <summary>What the app sent for the one event the test added.</summary>

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using Android.Widget;
-using Newtonsoft.Json;
 using Xunit;
 
 namespace Seldetro.Tests
@@ -22,37 +20,14 @@ namespace Seldetro.Tests
         /// </summary>
         private void Record(string animal, string eventName, string view, Action record)
         {
-            var events = _farm.State.Events.ToList();
-            var animals = _farm.State.Animals.Select(a => JsonConvert.SerializeObject(a)).ToList();
-            try
+            _farm.Restoring(() =>
             {
                 StartAndLogIn();
-                Assert.True(Phone.Execute("tap action_search"));
-                Phone.RunUntilIdle();
-                Do("type search_src_text " + animal);
-                Assert.True(Phone.Execute("row search_src_text 1"));
-                Do("tap fab");
-                WaitFor(() => Row("event_action_list", eventName) != null, eventName);
-                Do($"row event_action_list {Row("event_action_list", eventName)}");
+                OpenFromSearch(animal);
+                PickAction(eventName);
                 WaitFor(() => Phone.Screen().Contains($"<{view}>"), view);
                 record();
-            }
-            finally
-            {
-                _farm.State.Events.RemoveAll(e => !events.Contains(e));
-                for (var i = 0; i < animals.Count; i++)
-                {
-                    JsonConvert.PopulateObject(animals[i], _farm.State.Animals[i]);
-                }
-            }
-        }
-
-        /// <summary>Picks item n of the spinner once it has it.</summary>
-        private void Pick(string spinner, int n)
-        {
-            WaitFor(() => (Phone.Find(spinner) as Spinner)?.Adapter?.Count >= n, $"item {n} of [{spinner}]");
-            Assert.True(Phone.Execute($"row {spinner} {n}"));
-            Phone.RunUntilIdle();
+            });
         }
 
         private Newtonsoft.Json.Linq.JObject Saved(int before)

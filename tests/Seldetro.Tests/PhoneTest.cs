@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Android.App;
@@ -9,6 +10,7 @@ using Microsoft.AspNetCore.Builder;
 using MvvmCross;
 using MvvmCross.IoC;
 using MvvmCross.Platforms.Android.Core;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Seldetro.Core.Interfaces;
 using Seldetro.Droid.Views;
@@ -41,6 +43,22 @@ namespace Seldetro.Tests
 
         /// <summary>The farm the server keeps, for a test that needs it in a given state first.</summary>
         public FarmState State => (FarmState)_server.Services.GetService(typeof(FarmState));
+
+        /// <summary>Runs the test, then puts the farm's events and animals back as they were (other tests share the farm).</summary>
+        public void Restoring(Action test)
+        {
+            var events = State.Events.ToList();
+            var animals = JsonConvert.SerializeObject(State.Animals);
+            try
+            {
+                test();
+            }
+            finally
+            {
+                State.Events.RemoveAll(e => !events.Contains(e));
+                State.Animals = JsonConvert.DeserializeObject<List<Animal>>(animals);
+            }
+        }
 
         public void Dispose()
         {
@@ -157,6 +175,32 @@ namespace Seldetro.Tests
                 && (Phone.Find("reports_list") as ViewGroup)?.ChildCount > 0, "the Dashboard with its reports");
 
         protected string Text(string id) => (Phone.Find(id) as TextView)?.Text;
+
+        /// <summary>Picks the animal in the toolbar's search (a menu item, not a view): its card opens.</summary>
+        protected void OpenFromSearch(string animal)
+        {
+            Assert.True(Phone.Execute("tap action_search"));
+            Phone.RunUntilIdle();
+            Do("type search_src_text " + animal);
+            Assert.True(Phone.Execute("row search_src_text 1"));
+            Phone.RunUntilIdle();
+        }
+
+        /// <summary>On a cow card's events tab: opens the list of events to record and picks the one of that name.</summary>
+        protected void PickAction(string eventName)
+        {
+            Do("tap fab");
+            WaitFor(() => Row("event_action_list", eventName) != null, eventName);
+            Do($"row event_action_list {Row("event_action_list", eventName)}");
+        }
+
+        /// <summary>Picks item n (from 1) of the spinner once it holds it.</summary>
+        protected void Pick(string spinner, int n)
+        {
+            WaitFor(() => (Phone.Find(spinner) as Spinner)?.Adapter?.Count >= n, $"item {n} of [{spinner}]");
+            Assert.True(Phone.Execute($"row {spinner} {n}"));
+            Phone.RunUntilIdle();
+        }
 
         /// <summary>A host command, once its view is shown and enabled (and the list has the row), then until idle.</summary>
         protected void Do(string command)
