@@ -13,12 +13,6 @@ namespace Seldetro.Tests
             _farm = farm;
         }
 
-        private void Touch(string command)
-        {
-            Assert.True(Phone.Execute(command), command);
-            Phone.RunUntilIdle();
-        }
-
         private void WaitForCard(string view, string title) =>
             WaitFor(() => Phone.Screen().Contains($"<{view}>") && Text("title") == title, $"the {view} of {title}");
 
@@ -33,7 +27,7 @@ namespace Seldetro.Tests
                 PickAction("EventType_ReplaceTag");
                 Do("tap NfcGifImage");
 
-                Touch("nfc GM-7208");
+                Run("nfc GM-7208");
                 Assert.Equal("7208", Text("custAutoCompleteTagSerialNumber"));
                 // The scan has ended: the next tag goes to no app.
                 Assert.False(Phone.Execute("nfc GM-7209"));
@@ -47,7 +41,7 @@ namespace Seldetro.Tests
         public void APushForACowOpensItsCardOverTheDashboard()
         {
             StartAndLogIn(ActiveFarmFixture.Ip);
-            Touch("push {\"CowId\": 3, \"PushAlertType\": \"NewCowInHeat\"}");
+            Run("push {\"CowId\": 3, \"PushAlertType\": \"NewCowInHeat\"}");
             WaitForCard("CowCardView", "103");
             Assert.Contains("<DashboardView>", Phone.Screen());
         }
@@ -56,7 +50,7 @@ namespace Seldetro.Tests
         public void AGroupRoutinePushOpensTheGroupCardEvenWithACow()
         {
             StartAndLogIn(ActiveFarmFixture.Ip);
-            Touch("push {\"CowId\": 3, \"GroupId\": 2, \"PushAlertType\": \"GroupRoutine\"}");
+            Run("push {\"CowId\": 3, \"GroupId\": 2, \"PushAlertType\": \"GroupRoutine\"}");
             WaitForCard("GroupCardView", "Milking 2");
         }
 
@@ -64,7 +58,7 @@ namespace Seldetro.Tests
         public void APushWhileLoggedOutOpensItsCardAfterTheSplashAndLogIn()
         {
             SetDirectIp(ActiveFarmFixture.Ip);
-            Touch("push {\"CowId\": 2, \"PushAlertType\": \"Distress\"}");
+            Run("push {\"CowId\": 2, \"PushAlertType\": \"Distress\"}");
             WaitForLogin();
             LogIn();
             WaitForCard("CowCardView", "102");

@@ -25,13 +25,6 @@ namespace Seldetro.Tests
 
         private int Suggestions => (Phone.Find("search_src_text") as AutoCompleteTextView)?.Adapter?.Count ?? 0;
 
-        /// <summary>A toolbar item or a suggestion: not a shown view or row, so Do can't wait for it.</summary>
-        private void Run(string command)
-        {
-            Assert.True(Phone.Execute(command));
-            Phone.RunUntilIdle();
-        }
-
         private ViewGroup Rows => Phone.Find("report_list_container") as ViewGroup;
 
         /// <summary>The texts of row n of the shown list.</summary>

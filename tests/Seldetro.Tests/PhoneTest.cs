@@ -176,14 +176,19 @@ namespace Seldetro.Tests
 
         protected string Text(string id) => (Phone.Find(id) as TextView)?.Text;
 
+        /// <summary>A host command on no shown view of its own (a menu item, a scan, a suggestion or a spinner's item), then until idle.</summary>
+        protected void Run(string command)
+        {
+            Assert.True(Phone.Execute(command), command);
+            Phone.RunUntilIdle();
+        }
+
         /// <summary>Picks the animal in the toolbar's search (a menu item, not a view): its card opens.</summary>
         protected void OpenFromSearch(string animal)
         {
-            Assert.True(Phone.Execute("tap action_search"));
-            Phone.RunUntilIdle();
+            Run("tap action_search");
             Do("type search_src_text " + animal);
-            Assert.True(Phone.Execute("row search_src_text 1"));
-            Phone.RunUntilIdle();
+            Run("row search_src_text 1");
         }
 
         /// <summary>On a cow card's events tab: opens the list of events to record and picks the one of that name.</summary>
@@ -198,8 +203,7 @@ namespace Seldetro.Tests
         protected void Pick(string spinner, int n)
         {
             WaitFor(() => (Phone.Find(spinner) as Spinner)?.Adapter?.Count >= n, $"item {n} of [{spinner}]");
-            Assert.True(Phone.Execute($"row {spinner} {n}"));
-            Phone.RunUntilIdle();
+            Run($"row {spinner} {n}");
         }
 
         /// <summary>A host command, once its view is shown and enabled (and the list has the row), then until idle.</summary>

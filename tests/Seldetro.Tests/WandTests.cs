@@ -19,13 +19,6 @@ namespace Seldetro.Tests
             PairedWand.Reset();
         }
 
-        /// <summary>A host command on no shown view of its own (a scan, a suggestion or a spinner's item), then until idle.</summary>
-        private void Run(string command)
-        {
-            Assert.True(Phone.Execute(command), command);
-            Phone.RunUntilIdle();
-        }
-
         /// <summary>The user scans the tag with the wand.</summary>
         private void Scan(string tag) => Run("wand " + tag);
 
