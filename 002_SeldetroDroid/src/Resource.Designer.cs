@@ -3160,6 +3160,8 @@ namespace Seldetro.Droid {
 			// aapt resource value: 0x7F080519
 			public const int DialogError_tvTitle = 2131232025;
 
+			public const int dialog_tester_list = 2131244544;
+
 			// aapt resource value: 0x7F08051A
 			public const int directIpSettingsIcon = 2131232026;
 

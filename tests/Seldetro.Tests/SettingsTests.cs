@@ -188,13 +188,21 @@ namespace Seldetro.Tests
         }
 
         [Fact]
-        public void TheDevEnvironmentShowsTheTrackedAnalyticsAndSwitchesToPseudoLocalizedTexts()
+        public void TheDevEnvironmentTriesTheAlertDialogsShowsTheTrackedAnalyticsAndSwitchesToPseudoLocalizedTexts()
         {
             WaitForLogin();
             Do("hold imgLogo");
             Do("row spinner_environment 3");
             Do("tap right_icon_toolbar");
             StartAndLogIn();
+
+            OpenSettings();
+            TapRow("Dialog Tester Runner");
+            Do("row dialog_tester_list 2");
+            WaitFor(() => Phone.Screen().Contains("\"Enum_AlertDialogTypes_UpdateVersionRequired_Title\""), "the tapped row's dialog");
+            Do("tap fragment_confirmation_close_btn");
+            Do("back");
+            Do("back");
 
             OpenMenu("Analytics Presenter");
             WaitFor(() => Text("text")?.Contains("ViewName = 'dashboard'") == true, "the tracked dashboard view");
