@@ -128,11 +128,19 @@ namespace Seldetro.Host
                     return Tap(id);
                 case "type" when id != null && _printer.Find(id) is CustomDateTimePickerControl picker:
                     var picked = Regex.Match(line, @"^type\s+\S+\s?(.*)$").Groups[1].Value;
-                    if (picker.Mode == DatePickerDisplayMode.TimeOnly)
+                    var isTime = TimeSpan.TryParse(picked, out var time);
+                    // A date-and-time picker takes a time (hh:mm) in its time dialog, anything else in its date dialog;
+                    // neither dialog offers a pick before the picker's minimum.
+                    if (picker.Mode == DatePickerDisplayMode.TimeOnly || picker.Mode == DatePickerDisplayMode.Default && isTime && picked.Contains(':'))
                     {
-                        if (!TimeSpan.TryParse(picked, out var time))
+                        if (!isTime)
                         {
                             return Fail($"Not a time for [{id}]");
+                        }
+
+                        if (picker.MinDate.HasValue && picker.SelectedDate?.Date == picker.MinDate.Value.Date && time < picker.MinTime)
+                        {
+                            return Fail($"[{id}] offers no time before {picker.MinTime:hh\\:mm} on {picker.MinDate:yyyy-MM-dd}");
                         }
 
                         picker.SelectedTime = time;
@@ -142,6 +150,11 @@ namespace Seldetro.Host
                     if (!DateTime.TryParse(picked, out var date))
                     {
                         return Fail($"Not a date for [{id}]");
+                    }
+
+                    if (date.Date < picker.MinDate?.Date)
+                    {
+                        return Fail($"[{id}] offers no date before {picker.MinDate:yyyy-MM-dd}");
                     }
 
                     picker.SelectedDate = date;

@@ -2175,6 +2175,7 @@ namespace Seldetro.Droid {
 			public const int filled = 2131231191;
 			public const int fill_horizontal = 2131231189;
 			public const int fill_vertical = 2131231190;
+			public const int filter_condition_combo = 2131244032;
 			public const int filter_dailog_apply = 2131231192;
 			public const int filter_dailog_cancel = 2131231193;
 			public const int filter_icon = 2131231194;

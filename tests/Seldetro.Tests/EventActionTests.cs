@@ -115,6 +115,7 @@ namespace Seldetro.Tests
                 OpenAction("103", "EventType_DoNotBreed");
                 WaitFor(() => ContentFragment is DoNotBreedActionView, "the do-not-breed screen");
                 var end = DateTime.Today.AddDays(30);
+                Assert.False(Phone.Execute($"type donNotBreed_end_date_picker {DateTime.Today.AddDays(-1):yyyy-MM-dd}"));
                 Do($"type donNotBreed_end_date_picker {end:yyyy-MM-dd}");
                 var start = DateTime.Today.Add(((Seldetro.Droid.CustomControls.DateTime.CustomDateTimePickerControl)Phone.Find("donNotBreed_start_date_picker")).SelectedTime.Value);
                 Do("tap btn_save");

@@ -45,7 +45,7 @@ namespace Seldetro.Tests
         }
 
         [Fact]
-        public void AnimalListShowsTheFarmsAnimalsAndKeepsASavedSort()
+        public void AnimalListShowsTheFarmsAnimalsKeepsASavedSortAndFiltersByTheChosenCondition()
         {
             OpenList("Menu_AnimalList");
             Assert.StartsWith("101\"", Row(1));
@@ -60,6 +60,15 @@ namespace Seldetro.Tests
             OpenMenu("Menu_Dashboard");
             OpenMenu("Menu_AnimalList");
             WaitFor(() => Rows?.ChildCount > 0 && Row(1).StartsWith("104\""), "the saved sort on a new list");
+
+            Do("tap filter_icon");
+            Do("tap filter");
+            Do("row list_view 6");
+            Pick("filter_condition_combo", 3);
+            Do("type filter_from_value 100");
+            Do("tap FilterDailog_btnApply");
+            Do("tap apply_action_btn");
+            WaitFor(() => Rows?.ChildCount == 2 && HasRow("\"101\"") && HasRow("\"105\""), "the cows over 100 days in milk");
         }
 
         [Fact]

@@ -112,6 +112,7 @@ namespace Seldetro.Tests
             Do("row Reports_MvxRecyclerView 1 reports_action_list 3");
             WaitForSave(false);
 
+            Assert.False(Phone.Execute("type sortingtask_date_picker " + DateTime.UtcNow.AddDays(-1).ToString("yyyy-MM-dd")));
             Do("type sortingtask_date_picker " + DateTime.UtcNow.ToString("yyyy-MM-dd"));
             Pick("sortingtask_shift_combo", 2);
             WaitForSave(true);

@@ -70,6 +70,16 @@ namespace Seldetro.Droid.CustomControls.DateTime
         }
 
         /// <summary>
+        /// The earliest date the picker offers (its time of day is ignored); none when null.
+        /// </summary>
+        public System.DateTime? MinDate { get; set; }
+
+        /// <summary>
+        /// On MinDate's day, the earliest time the picker offers.
+        /// </summary>
+        public TimeSpan? MinTime { get; set; }
+
+        /// <summary>
         /// DateOnly hides the time field, TimeOnly hides the date field, Default shows both.
         /// </summary>
         public DatePickerDisplayMode Mode
