@@ -160,7 +160,7 @@ public static class AnimalHandlers
                     MinDate = type == "Culling" ? last : a.BirthDate ?? last,
                     MaxDate = FarmState.Now,
                     IsEnabled = !a.IsCulled && Allowed(s, a, type),
-                    IsVisible = true
+                    IsVisible = !a.IsCulled && Allowed(s, a, type)
                 }).ToList();
                 return Collection(available);
             case "metaData":
@@ -333,6 +333,9 @@ public static class AnimalHandlers
                 break;
             case "Unsort":
                 a.SortPenId = null;
+                break;
+            case "General":
+                e["EventName"] = s.GeneralEventTypes.ElementAtOrDefault(((int?)e["TypeId"] ?? 0) - 1);
                 break;
         }
         if (s.GroupById(destination) is Group group)

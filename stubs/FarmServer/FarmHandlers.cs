@@ -347,12 +347,15 @@ public static class FarmHandlers
         return new { Shifts = c.S.Shifts.OrderBy(sh => sh.StartHour).Select(sh => new { sh.Id, sh.Name, IsCurrent = sh.Id == current, StartDateTime = ShiftStart(sh) }) };
     }
 
-    private static IEnumerable<(Animal animal, string pen, string task)> Sorted(FarmState s)
+    /// <summary>The animals sorted on the shift (none given: the current one): its tasks, and on the current shift the quick sorts.</summary>
+    private static IEnumerable<(Animal animal, string pen, string task)> Sorted(FarmState s, int? shiftId)
     {
         string PenName(int? id) => s.Pens.FirstOrDefault(p => p.PenId == id)?.Name;
-        foreach (var a in s.Animals.Where(a => a.SortPenId != null && !a.IsCulled))
+        var shift = s.Shifts.FirstOrDefault(sh => sh.Id == (shiftId ?? CurrentShiftId(s)));
+        var start = shift == null ? FarmState.Now : ShiftStart(shift);
+        foreach (var a in s.Animals.Where(a => a.SortPenId != null && !a.IsCulled && shift?.Id == CurrentShiftId(s)))
             yield return (a, PenName(a.SortPenId), "QuickSort");
-        foreach (var t in s.SortingTasks)
+        foreach (var t in s.SortingTasks.Where(t => Occurs(t, start - start % 86400, shift?.Id ?? 0)))
         {
             var names = (t["Animals"] as JArray)?.Select(x => (string)x).ToList() ?? new List<string>();
             var groups = (t["Groups"] as JArray)?.Select(x => (int)x).ToList() ?? new List<int>();
@@ -366,7 +369,7 @@ public static class FarmHandlers
     public static object SortingReport(Call c)
     {
         var s = c.S;
-        var rows = Sorted(s).Select(x => new
+        var rows = Sorted(s, int.TryParse(c.Q("shiftId"), out var shiftId) ? shiftId : null).Select(x => new
         {
             AnimalIdCalculation = x.animal.AnimalName, SortingPenCalculation = x.pen, SortedStatusCalculation = "NotSorted",
             SortingReasonCalculation = new { MainReason = x.task }, SortingTaskNameCalculation = new { Value = x.task, IsLocalization = x.task == "QuickSort" },

@@ -33,6 +33,7 @@ public class FarmInfo
     public bool GroupGraphSupported { get; set; }
     public string ScaleUnitType { get; set; } = "Kg";
     public string ContactUsUrl { get; set; } = "";
+    public string ProvisioningLink { get; set; }
     public string ThirdPartyName { get; set; }
     public JObject TimeZone { get; set; }
     public JObject ThirdPartyParameters { get; set; }

@@ -114,7 +114,7 @@ public static class ReportHandlers
             new("PercentagePregnantCalculation", "Double", g => PercentPregnant(s, s.InGroup(g.Id)), "Long", "Percent", "Numeric"),
         };
         return Table(c, GroupsListId, "GroupsList", "Group", cols, s.Groups, "GroupDatabaseIDCalculation", g => g.Id, "groups",
-                     g => new List<object> { new { Type = "Edit" }, new { Type = "AddBull" } });
+                     g => new[] { "Edit", "AddBull", "Remove" }.Where(t => t != "Remove" || g.IsRemovable && !s.InGroup(g.Id).Any()).Select(t => (object)new { Type = t }).ToList());
     }
 
     public static object SetFavorite(Call c)
@@ -149,6 +149,9 @@ public static class ReportHandlers
             switch (w)
             {
                 case "Breed" when !a.Dnb && a.Sex == "Female":
+                case "Abortion" when s.DaysPregnant(a) != null:
+                case "AssignRenrevelTag" when a.RenrevelTag == null:
+                case "ChangeGroup":
                 case "Cull":
                 case "RemoveCulling":
                     actions.Add(new { Type = w });

@@ -117,7 +117,7 @@ public static class SetupHandlers
         {
             Result = new
             {
-                ProvisioningLink = (string)null,
+                ProvisioningLink = status == "Success" ? c.S.Farm.ProvisioningLink : null,
                 Succeeded = status == "Success",
                 Error = status == "Success" ? "Null" : "WrongCredentials",
                 PollingStatus = status

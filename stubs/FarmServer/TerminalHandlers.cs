@@ -190,7 +190,7 @@ public static class TerminalHandlers
         if (parlor == null)
             return Reply.NotFound();
         var start = parlor.MilkingStartTime > 0 ? parlor.MilkingStartTime : FarmHandlers.CurrentShiftStart(s);
-        var minutes = (int)Math.Max(0, (FarmState.Now - start) / 60);
+        var seconds = (int)Math.Max(0, FarmState.Now - start);
         var milking = s.Cows.Where(a => a.DailyMilk > 0).ToList();
         var atPoints = parlor.MilkingPoints.Select(m => s.AnimalById(m.CowId ?? 0)).Where(a => a != null).ToList();
         var identified = atPoints.Where(a => a.RfidTag != null).ToList();
@@ -201,7 +201,7 @@ public static class TerminalHandlers
                 var yield = identified.Sum(a => a.DailyMilk / shifts);
                 return new
                 {
-                    ParlorId = parlor.Id, MilkingTime = minutes, MilkingStartTime = start, AverageMilkingTime = 8,
+                    ParlorId = parlor.Id, MilkingTime = seconds, MilkingStartTime = start, AverageMilkingTime = 8 * 60,
                     AverageYieldPerMilkingPoint = Math.Round(atPoints.Sum(a => a.DailyMilk / shifts) / Math.Max(1, parlor.MilkingPoints.Count), 1),
                     TotalIdentifiedMilkYield = (int)Math.Round(yield),
                     TotalUnidentifiedMilkYield = (int)Math.Round(atPoints.Except(identified).Sum(a => a.DailyMilk / shifts))
@@ -220,7 +220,7 @@ public static class TerminalHandlers
         }
         return new
         {
-            ParlorId = parlor.Id, MilkingTime = minutes, MilkingStartTime = start, TotalNumberOfCows = milking.Count,
+            ParlorId = parlor.Id, MilkingTime = seconds, MilkingStartTime = start, TotalNumberOfCows = milking.Count,
             MilkedCows = atPoints.Count, IdentifiedCows = identified.Count, UnidentifiedCows = atPoints.Count - identified.Count
         };
     }

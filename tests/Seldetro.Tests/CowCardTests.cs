@@ -83,7 +83,12 @@ namespace Seldetro.Tests
 
             Do("tap fab");
             WaitFor(() => (Phone.Find("event_action_list") as ViewGroup)?.ChildCount > 0, "the events to record");
-            Assert.Contains("EventType_Heat", Row("event_action_list", 16));
+            // Pregnant, tagged and in no sorting pen, 101 is offered no breeding, no tag assignment and no unsort.
+            var offered = Regex.Match(Phone.Screen(), @"\[event_action_list\][^\[]*").Value;
+            Assert.Contains("\"EventType_Heat\"", offered);
+            Assert.DoesNotContain("\"EventType_Breeding\"", offered);
+            Assert.DoesNotContain("\"EventType_AssignRfIdTag\"", offered);
+            Assert.DoesNotContain("\"EventType_Unsort\"", offered);
         }
     
         /// <summary>A command on a field or button shown inside a list's row, which Do can't wait for.</summary>

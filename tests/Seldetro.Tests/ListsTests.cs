@@ -116,7 +116,7 @@ namespace Seldetro.Tests
         }
 
         [Fact]
-        public void GroupListCreatesAGroupAfterTheServersNameValidation()
+        public void GroupListCreatesAGroupAfterTheServersNameValidationAndRemovesItWhileEmpty()
         {
             OpenList("Menu_GroupList");
 
@@ -130,6 +130,13 @@ namespace Seldetro.Tests
             Do("type add_group_input_et_group_name Fresh cows");
             Do("tap btn_save");
             WaitFor(() => HasRow("\"Fresh cows\" \"9\""), "the new group in the list");
+
+            Do("swipe report_list_container 1 left");
+            Assert.DoesNotContain("\"remove\"", Row(1));
+            var row = Enumerable.Range(1, Rows.ChildCount).Single(n => Row(n).StartsWith("Fresh cows\""));
+            Do($"swipe report_list_container {row} left");
+            Do($"row report_list_container {row} reports_action_list 3");
+            WaitFor(() => !HasRow("\"Fresh cows\""), "the empty group removed");
         }
 
         [Fact]

@@ -126,6 +126,19 @@ namespace Seldetro.Tests
             WaitForDashboard();
             Do("row reports_list 1 list_view 1");
             WaitFor(() => Rows?.ChildCount == 4 && Row(1).StartsWith("105\" \"Milking 2\" \"DIMCalculation\""), "105 without its do-not-breed badge");
+
+            // The herd overview offers an abortion to the pregnant cow, a Renrevel tag to the heifer without one, a group change to both.
+            Do("back");
+            WaitForDashboard();
+            OpenMenu("Menu_Reports");
+            Do("row reports_browser_group_list 4 reports_browser_rows_list 1");
+            WaitFor(() => Text("title") == "Report_HerdOverview" && Rows?.ChildCount > 0, "the herd overview");
+            foreach (var (animal, actions) in new[] { ("101", "\"culling\" \"abortion\" \"group\""), ("202", "\"culling\" \"tag_assign\" \"group\"") })
+            {
+                var row = Enumerable.Range(1, Rows.ChildCount).Single(n => Row(n).StartsWith(animal + "\""));
+                Do($"swipe Reports_MvxRecyclerView {row} left");
+                Assert.EndsWith(actions, Row(row).Trim());
+            }
         }
 
         [Fact]

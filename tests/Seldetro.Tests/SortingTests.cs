@@ -99,7 +99,11 @@ namespace Seldetro.Tests
             WaitFor(() => Rows("sorting_report_list").Contains("Pen B (treatment)|Milking 1 (1)|101"), "the cow by group");
             Do("tap scc_refreshview");
             Do("row sorting_shifts_list 2");
-            WaitFor(() => Text("selected_shift_text")?.StartsWith("SortingShift") == true && Rows("sorting_report_list").Contains("Pen B (treatment)|Milking 1 (1)|101"), "a past shift's report");
+            Do("tap sort_button");
+            Do("row sorting_view_by_list 1");
+            // A past shift shows the tasks scheduled on it (farm.json's claw trim on the morning shift), not the current quick sort.
+            WaitFor(() => Text("selected_shift_text")?.StartsWith("SortingShift") == true && !Rows("sorting_report_list").Any(r => r.Contains("QuickSort"))
+                && Rows("sorting_report_list").Contains("Pen A|Claw trim (1)|103") == Text("selected_shift_text").Contains("Morning"), "a past shift's report");
         }
 
         [Fact]
