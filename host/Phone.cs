@@ -57,6 +57,8 @@ namespace Seldetro.Host
         {
             Directory.CreateDirectory(dataFolder);
             BlobCache.DataFolder = dataFolder;
+            // On the phone the app's local application data is its own data folder (the shared report PDF goes there).
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.GetFullPath(dataFolder));
             ResourceIdManager.ResourceType = typeof(Resource);
             ResourceIdManager.ResourcesDirectory = Path.Combine(AppContext.BaseDirectory, "Resources");
         }

@@ -64,18 +64,32 @@ namespace Seldetro.Tests
         }
     
         [Fact]
-        public void ABreedingIsSavedWithThePickedSire()
+        public void ABreedingIsSavedWithASireAddedFromItsSireMenu()
         {
             OnSharedFarm(() =>
             {
-                OpenAction("103", "EventType_Breeding");
-                WaitFor(() => ContentFragment is BreedingActionView, "the breeding screen");
+                try
+                {
+                    OpenAction("103", "EventType_Breeding");
+                    WaitFor(() => ContentFragment is BreedingActionView, "the breeding screen");
 
-                Do("type breeding_event_search Copper");
-                Assert.True(Phone.Execute("row breeding_event_search 1"));
-                Do("tap btn_save");
-                var breeding = Added();
-                Assert.Equal(new[] { "Breeding", "3" }, new[] { (string)breeding["Type"], (string)breeding["Sire"]?["Id"] });
+                    // The menu's first item adds a bull, which the screen offers at once.
+                    Do("tap open_sire_btn");
+                    Do("row sire_menu 1");
+                    Do("type new_sire_number AN-78");
+                    Do("type new_sire_name Angus");
+                    Do("tap right_icon_toolbar");
+                    WaitFor(() => ContentFragment is BreedingActionView && Phone.Screen().Contains("\"Angus - AN-78\""), "the new sire offered");
+                    Do("type breeding_event_search Angus");
+                    Assert.True(Phone.Execute("row breeding_event_search 1"));
+                    Do("tap btn_save");
+                    var breeding = Added();
+                    Assert.Equal(new[] { "Breeding", "AN-78" }, new[] { (string)breeding["Type"], (string)breeding["Sire"]?["Number"] });
+                }
+                finally
+                {
+                    _farm.State.Sires.RemoveAll(s => s.Number == "AN-78");
+                }
             });
         }
 

@@ -157,7 +157,7 @@ namespace Seldetro.Tests
         [Fact]
         public void ASavedSortIsKeptByTheFarmServerAndTheReportIsSharedAsAPdf()
         {
-            var pdf = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Report_PregnancyCheck.pdf");
+            var pdf = Path.Combine(Akavache.BlobCache.DataFolder, "Report_PregnancyCheck.pdf");
             File.Delete(pdf);
             OpenFavouriteReport(2);
             WaitForFirstRow("102");
@@ -174,7 +174,7 @@ namespace Seldetro.Tests
             WaitForFirstRow("201");
 
             WaitFor(() => Phone.Execute("tap share_report"), "the share menu item");
-            WaitFor(() => File.Exists(pdf), "the PDF");
+            WaitFor(() => File.Exists(pdf) && new FileInfo(pdf).Length > 4, "the PDF");
             Assert.Equal("%PDF", File.ReadAllText(pdf).Substring(0, 4));
         }
     }

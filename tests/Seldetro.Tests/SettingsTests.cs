@@ -84,8 +84,11 @@ namespace Seldetro.Tests
             Assert.True(Phone.Execute("row event_name 3"));
             Do("type start_time 06:30");
             Assert.Null(Phone.Find("apply_button"));
+            Do("type group_id_autocomplete Milking 1");
+            WaitFor(() => Phone.Execute("row group_id_autocomplete 1"), "the group's suggestion");
             Do("type group_id_autocomplete Milking 2");
             WaitFor(() => Phone.Execute("row group_id_autocomplete 1"), "the group's suggestion");
+            Do("row groups 1 deletebtn");
             Do("tap apply_button");
             WaitFor(() => Phone.Screen().Contains("#3 \"Enums_GroupRoutineEventType_HeadLocking 06:30\" \"Milking 2\""), "the added event");
 
@@ -158,6 +161,7 @@ namespace Seldetro.Tests
 
             Phone.RunWork((Action)(() => Mvx.IoCProvider.Resolve<ICompatibilityService>().ShowClientUpdateVersionDialog(() => Task.FromResult(cancelled = true))));
             WaitFor(() => Phone.Screen().Contains("\"ClientUpdateVersion_Body\""), "the app-update prompt");
+            Assert.Contains("[YesNoDialog_BtnNo] Button \"ClientUpdateVersion_Cancel\"", Phone.Screen());
             Do("tap YesNoDialog_BtnNo");
 
             WaitFor(() => cancelled, "the cancel action");

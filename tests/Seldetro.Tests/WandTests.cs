@@ -83,7 +83,10 @@ namespace Seldetro.Tests
             Do("tap add_animals_icon");
             Do("type dropdown_animal_search_box 201");
             Run("row dropdown_animal_search_box 1");
+            Do("type dropdown_animal_search_box 202");
+            Run("row dropdown_animal_search_box 1");
             Do("tap add_animals_dialog_apply_button");
+            Do("row animal_list 2");
             Do("tap add_report_icon");
             Run("row spinnerReportItems 4");
             Do("tap add_report_dialog_apply_button");

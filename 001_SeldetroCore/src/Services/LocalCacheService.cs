@@ -370,6 +370,8 @@ namespace Seldetro.Core.Services
                     allSireLists.Data.Result.FirstOrDefault(s => s.Id == res.Data.Id) == null)
                     allSireLists.Data.Result.Add(res.Data);
                 await SetCacheItem("AllSireLists", allSireLists);
+                // A screen that offers the sires (breeding) lists the new one at once.
+                _sireListChanged?.Invoke();
             }
         }
 

@@ -87,7 +87,9 @@ namespace Seldetro.Droid.Provaiders
             ShowAlertDialog(new YesNoDialogViewModel(ToTask(action), ToTask(action1))
             {
                 DialogTitle = getTranslation,
-                DialogText = s
+                DialogText = s,
+                YesButtonTitle = getTranslation1,
+                NoButtonTitle = s1
             });
         }
 
@@ -130,7 +132,9 @@ namespace Seldetro.Droid.Provaiders
                 return new YesNoDialogViewModel(ToTask(actions[0].Action), ToTask(actions[1].Action))
                 {
                     DialogTitle = alertDialogModel.TitleText,
-                    DialogText = alertDialogModel.BodyTextParagraph
+                    DialogText = alertDialogModel.BodyTextParagraph,
+                    YesButtonTitle = actions[0].Title,
+                    NoButtonTitle = actions[1].Title
                 };
             }
 

@@ -26,6 +26,8 @@ namespace Seldetro.Core.ViewModels.General
         private string _dialogTitle;
         private string _dialogText;
         private string _dialogSecondText;
+        private string _yesButtonTitle;
+        private string _noButtonTitle;
         private ICommand _yesCommand;
         private ICommand _noCommand;
         #endregion
@@ -61,6 +63,20 @@ namespace Seldetro.Core.ViewModels.General
         {
             get => _dialogSecondText;
             set => SetProperty(ref _dialogSecondText, value);
+        }
+
+        /// <summary>
+        /// The buttons' titles; a caller that gives none gets a plain yes and no.
+        /// </summary>
+        public string YesButtonTitle
+        {
+            get => _yesButtonTitle ?? TextSource["Dailog_Bool_Yes"];
+            set => SetProperty(ref _yesButtonTitle, value);
+        }
+        public string NoButtonTitle
+        {
+            get => _noButtonTitle ?? TextSource["Dailog_Bool_No"];
+            set => SetProperty(ref _noButtonTitle, value);
         }
 
         /// <summary>

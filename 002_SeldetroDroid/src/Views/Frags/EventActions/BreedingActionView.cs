@@ -19,7 +19,12 @@ namespace Seldetro.Droid.Views.Frags.EventActions
         {
             base.OnCreateView(inflater, container, savedInstanceState);
 
-            return InflateWithDatePicker(Resource.Layout.BreedingActionView, Resource.Id.breeding_date_picker);
+            var view = InflateWithDatePicker(Resource.Layout.BreedingActionView, Resource.Id.breeding_date_picker);
+            // The sire button opens or closes the menu (add a new bull, manage the sire list).
+            var sireMenu = view.FindViewById(Resource.Id.sire_menu);
+            view.FindViewById(Resource.Id.open_sire_btn).Click += (sender, args) =>
+                sireMenu.Visibility = sireMenu.Visibility == ViewStates.Visible ? ViewStates.Gone : ViewStates.Visible;
+            return view;
         }
     }
 }

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 using MvvmCross.Converters;
 
 namespace MvvmCross.Binding.Bindings
@@ -16,6 +17,9 @@ namespace MvvmCross.Binding.Bindings
         public IMvxValueConverter Converter { get; set; }
 
         public object ConverterParameter { get; set; }
+
+        /// <summary>Path of the command's parameter (Tibet's CommandParameter(Command, Path)), read from the data context.</summary>
+        public string CommandParameterPath { get; set; }
 
         public bool HasFallbackValue { get; set; }
 
@@ -33,6 +37,7 @@ namespace MvvmCross.Binding.Bindings
     /// "Target Source[, Converter=Name][, ConverterParameter=Value][, FallbackValue=Value][, Mode=TwoWay]
     /// [, CommandParameter=Value][; Target2 Source2...]". Values may be quoted ('x' or "x"), true/false,
     /// null or numbers; anything else is taken as text. A missing source means the data context itself.
+    /// The source "CommandParameter(Command, Path)" (Tibet's combiner) runs Command with the value at Path.
     /// </summary>
     internal static class MvxBindingParser
     {
@@ -57,7 +62,14 @@ namespace MvvmCross.Binding.Bindings
                     var equals = TopLevelIndexOf(clause, '=');
                     if (equals < 0)
                     {
-                        if (i == 0)
+                        var combiner = Regex.Match(clause, @"^CommandParameter\((.+),(.+)\)$");
+                        if (i == 0 && combiner.Success)
+                        {
+                            description.SourcePath = combiner.Groups[1].Value.Trim();
+                            description.CommandParameterPath = combiner.Groups[2].Value.Trim();
+                            description.Converter = new MvxCommandParameterValueConverter();
+                        }
+                        else if (i == 0)
                             description.SourcePath = clause == "." ? string.Empty : clause;
                         else
                             throw new FormatException("Cannot read '" + clause + "' in binding '" + trimmed + "'");

@@ -19,6 +19,7 @@ namespace MvvmCross.Binding.Bindings
         private readonly object _target;
         private readonly IMvxTargetBinding _targetBinding;
         private readonly MvxSourcePath _sourcePath;
+        private readonly MvxSourcePath _parameterPath;
         private readonly MvxBindingDescription _description;
         private readonly MvxBindingMode _mode;
         private bool _updatingTarget;
@@ -36,6 +37,12 @@ namespace MvvmCross.Binding.Bindings
                 : MvxBindingMode.OneWay;
 
             _sourcePath.Changed += OnSourceChanged;
+            if (description.CommandParameterPath != null)
+            {
+                _parameterPath = new MvxSourcePath(description.CommandParameterPath);
+                _parameterPath.Changed += OnSourceChanged;
+            }
+
             if (_mode == MvxBindingMode.TwoWay || _mode == MvxBindingMode.OneWayToSource)
             {
                 _targetBinding.ValueChanged += OnTargetChanged;
@@ -63,6 +70,7 @@ namespace MvvmCross.Binding.Bindings
                 return;
 
             _sourcePath.SetSource(dataContext, _mode == MvxBindingMode.OneWay || _mode == MvxBindingMode.TwoWay);
+            _parameterPath?.SetSource(dataContext, true);
             if (_mode != MvxBindingMode.OneWayToSource)
                 MvxUiThread.Run(UpdateTarget);
         }
@@ -75,6 +83,7 @@ namespace MvvmCross.Binding.Bindings
             _disposed = true;
             _sourcePath.Changed -= OnSourceChanged;
             _sourcePath.Dispose();
+            _parameterPath?.Dispose();
             _targetBinding.ValueChanged -= OnTargetChanged;
             _targetBinding.Dispose();
         }
@@ -102,8 +111,9 @@ namespace MvvmCross.Binding.Bindings
             {
                 if (_sourcePath.TryGetValue(out value))
                 {
+                    var parameter = _parameterPath != null && _parameterPath.TryGetValue(out var read) ? read : _description.ConverterParameter;
                     if (_description.Converter != null)
-                        value = _description.Converter.Convert(value, _targetBinding.TargetType, _description.ConverterParameter, CultureInfo.CurrentUICulture);
+                        value = _description.Converter.Convert(value, _targetBinding.TargetType, parameter, CultureInfo.CurrentUICulture);
                 }
                 else
                 {
