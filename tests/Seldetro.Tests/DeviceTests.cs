@@ -44,6 +44,7 @@ namespace Seldetro.Tests
             Run("push {\"CowId\": 3, \"PushAlertType\": \"NewCowInHeat\"}");
             WaitForCard("CowCardView", "103");
             Assert.Contains("<DashboardView>", Phone.Screen());
+            WaitFor(() => Phone.Screen().Contains("<HeatChartView>") && Phone.Screen().Contains("\"ActivityChange\" 768 points"), "the heat chart's series");
         }
 
         [Fact]
@@ -52,6 +53,7 @@ namespace Seldetro.Tests
             StartAndLogIn(ActiveFarmFixture.Ip);
             Run("push {\"CowId\": 3, \"GroupId\": 2, \"PushAlertType\": \"GroupRoutine\"}");
             WaitForCard("GroupCardView", "Milking 2");
+            WaitFor(() => Phone.Screen().Contains("\"GroupRoutineRuminationCalculation\" 168 points"), "the routine rumination chart's series");
         }
 
         [Fact]

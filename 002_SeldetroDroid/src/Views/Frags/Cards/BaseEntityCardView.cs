@@ -5,6 +5,8 @@ using Android.Support.V4.Widget;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Seldetro.Core.Enums;
+using Seldetro.Core.Infra.ExtensionMethods;
+using Seldetro.Core.Interfaces;
 using Seldetro.Core.ViewModels.Cards;
 using Seldetro.Droid.Adapters;
 using Seldetro.Droid.CustomControls.Pager;
@@ -50,6 +52,12 @@ namespace Seldetro.Droid.Views.Frags.Cards
             // Without this the fragment's OnCreateOptionsMenu and OnPrepareOptionsMenu are never
             // called.
             HasOptionsMenu = true;
+            // A card opened on its chart after its view model loaded it (the stand-in's navigation
+            // initializes before showing; MvvmCross shows the card while it loads): making the chart
+            // pages clears the chart's view model (ViewCreated), so once they exist it loads again.
+            var tabs = ViewModel as ITabsContainer<CardTabs>;
+            var loadedChart = RootView == null && ViewModel.EntityName != null && tabs?.SelectedTab == CardTabs.Chart
+                ? tabs.Tabs[CardTabs.Chart] as BaseChartViewModel : null;
             
             // RootView must be set before the lookups below and before SetAdapter and
             // SetBackgroundImage, which all read these views.
@@ -61,6 +69,8 @@ namespace Seldetro.Droid.Views.Frags.Cards
             
             SetAdapter();
             SetBackgroundImage();
+            if (loadedChart != null)
+                RootView.Post(() => loadedChart.RefreshChartData().SafeFireAndForget());
             
             return RootView;
         }
