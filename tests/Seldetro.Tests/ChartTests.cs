@@ -78,6 +78,10 @@ namespace Seldetro.Tests
                 Do("tap apply_action_btn");
                 WaitForChart("HealthChartView", "\"ActivityChange\" 960 points");
                 Assert.DoesNotContain("MilkChangePercentage", Chart);
+                // Cow 102's one event: its icon is drawn again, not once more for each load.
+                WaitFor(() => Chart.Contains("event icons"), "the event icons");
+                Phone.RunUntilIdle();
+                Assert.EndsWith("; 1 event icons", Chart);
                 Assert.False(_farm.State.GraphSetups.ContainsKey("2"));
 
                 Do("tap chart_setup_imag");

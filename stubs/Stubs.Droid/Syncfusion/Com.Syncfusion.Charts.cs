@@ -274,6 +274,7 @@ namespace Com.Syncfusion.Charts
             axis.ZoomFactor = factor;
         }
 
+        /// <summary>Shows the whole range again. ResetZoom is the user's reset (a double tap), not raised by this call.</summary>
         public void Reset()
         {
             if (Chart == null)
@@ -286,8 +287,6 @@ namespace Com.Syncfusion.Charts
                 axis.ZoomFactor = 1;
                 axis.ZoomPosition = 0;
             }
-
-            Chart.RaiseResetZoom();
         }
 
         protected virtual void OnScaleDelta(float manipulationX, float manipulationY, float scaleFactor)
@@ -374,8 +373,6 @@ namespace Com.Syncfusion.Charts
 
         /// <summary>Nothing is laid out, so every value sits at the start of the (empty) plot area.</summary>
         public float ValueToPoint(ChartAxis axis, double value) => axis.IsVertical ? SeriesClipRect.Bottom : SeriesClipRect.Left;
-
-        internal void RaiseResetZoom() => ResetZoom?.Invoke(this, new ZoomEventArgs());
 
         private void Init()
         {

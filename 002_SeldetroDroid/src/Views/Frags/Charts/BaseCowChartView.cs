@@ -219,8 +219,8 @@ namespace Seldetro.Droid.Views.Frags.Charts
                     });
                 }
                 await InitAnnotations(0.8f, default);
-                // Resets the zoom, which also raises ResetZoom and rebuilds the icons at 0.8 a
-                // second time.
+                // Resets the zoom; ResetZoom comes only from the user's reset, so the icons are not
+                // rebuilt a second time.
                 Zoom.Reset();
             }
             else
