@@ -351,9 +351,10 @@ public static class FarmHandlers
     private static IEnumerable<(Animal animal, string pen, string task)> Sorted(FarmState s, int? shiftId)
     {
         string PenName(int? id) => s.Pens.FirstOrDefault(p => p.PenId == id)?.Name;
-        var shift = s.Shifts.FirstOrDefault(sh => sh.Id == (shiftId ?? CurrentShiftId(s)));
+        var current = CurrentShiftId(s);
+        var shift = s.Shifts.FirstOrDefault(sh => sh.Id == (shiftId ?? current));
         var start = shift == null ? FarmState.Now : ShiftStart(shift);
-        foreach (var a in s.Animals.Where(a => a.SortPenId != null && !a.IsCulled && shift?.Id == CurrentShiftId(s)))
+        foreach (var a in s.Animals.Where(a => a.SortPenId != null && !a.IsCulled && shift?.Id == current))
             yield return (a, PenName(a.SortPenId), "QuickSort");
         foreach (var t in s.SortingTasks.Where(t => Occurs(t, start - start % 86400, shift?.Id ?? 0)))
         {

@@ -142,7 +142,7 @@ namespace Seldetro.Tests
 
             Do("swipe report_list_container 1 left");
             Assert.DoesNotContain("\"remove\"", Row(1));
-            var row = Enumerable.Range(1, Rows.ChildCount).Single(n => Row(n).StartsWith("Fresh cows\""));
+            var row = Row("report_list_container", "Fresh cows").Value;
             Do($"swipe report_list_container {row} left");
             Do($"row report_list_container {row} reports_action_list 3");
             WaitFor(() => !HasRow("\"Fresh cows\""), "the empty group removed");

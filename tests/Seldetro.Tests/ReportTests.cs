@@ -135,7 +135,7 @@ namespace Seldetro.Tests
             WaitFor(() => Text("title") == "Report_HerdOverview" && Rows?.ChildCount > 0, "the herd overview");
             foreach (var (animal, actions) in new[] { ("101", "\"culling\" \"abortion\" \"group\""), ("202", "\"culling\" \"tag_assign\" \"group\"") })
             {
-                var row = Enumerable.Range(1, Rows.ChildCount).Single(n => Row(n).StartsWith(animal + "\""));
+                var row = Row("Reports_MvxRecyclerView", animal).Value;
                 Do($"swipe Reports_MvxRecyclerView {row} left");
                 Assert.EndsWith(actions, Row(row).Trim());
             }
