@@ -428,8 +428,9 @@ namespace Seldetro.Core.ViewModels.Terminal.AllMilkingPoints
             base.OnNavigateTo();
             FixBugWithIncorrectPairedPointsListHeightCalculation();
             // Runs off the calling thread; the first load after each navigation shows the
-            // indicator.
-            Task.Run(() => InitializeMilkingPoints(true));
+            // indicator. A load still running (the reload after a pairing) is not overlapped.
+            if (!_isRefreshingMilkingPoints)
+                Task.Run(() => InitializeMilkingPoints(true));
         }
         
         private void FixBugWithIncorrectPairedPointsListHeightCalculation()
