@@ -153,14 +153,14 @@ public static class AnimalHandlers
         {
             case "availableEvents":
                 var last = s.EventsOf(a.Id).Select(e => Epoch(e["StartDateTime"]) ?? 0).DefaultIfEmpty(a.BirthDate ?? 0).Max();
-                var available = (a.Sex == "Male" ? MaleEvents : FemaleEvents).Select(type => new
+                var available = (a.Sex == "Male" ? MaleEvents : FemaleEvents).Select(type => (type, allowed: !a.IsCulled && Allowed(s, a, type))).Select(x => new
                 {
-                    Type = type,
-                    Category = type.EndsWith("Tag") ? "TagManagement" : "ReproductionAndGeneral",
-                    MinDate = type == "Culling" ? last : a.BirthDate ?? last,
+                    Type = x.type,
+                    Category = x.type.EndsWith("Tag") ? "TagManagement" : "ReproductionAndGeneral",
+                    MinDate = x.type == "Culling" ? last : a.BirthDate ?? last,
                     MaxDate = FarmState.Now,
-                    IsEnabled = !a.IsCulled && Allowed(s, a, type),
-                    IsVisible = !a.IsCulled && Allowed(s, a, type)
+                    IsEnabled = x.allowed,
+                    IsVisible = x.allowed
                 }).ToList();
                 return Collection(available);
             case "metaData":
