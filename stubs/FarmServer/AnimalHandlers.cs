@@ -213,6 +213,7 @@ public static class AnimalHandlers
         if (error != null)
             return new Reply(400, new { Result = new { EventId = 0, Succeeded = false, Failures = new[] { new { Key = error } } } });
 
+        AddNewborns(s, a, e, start.Value);
         e["EventId"] = FarmState.NextId(s.Events, "EventId");
         e["AnimalId"] = a.Id;
         NormalizeDates(e);
@@ -352,6 +353,36 @@ public static class AnimalHandlers
         e["Editable"] = true;
     }
 
+    /// <summary>A calving's live newborns with a number and a destination group join the herd in that group, born on its date.</summary>
+    private static void AddNewborns(FarmState s, Animal dam, JObject calving, long born)
+    {
+        foreach (var calf in calving["Newborns"]?.OfType<JObject>() ?? Enumerable.Empty<JObject>())
+        {
+            var name = ((string)calf["AnimalName"])?.Trim();
+            var group = s.GroupById((int?)calf["DestinationGroup"]);
+            if ((string)calf["Condition"] != "Alive" || string.IsNullOrEmpty(name) || group == null || s.Animals.Any(a => a.AnimalName == name))
+                continue;
+            var sex = (string)calf["Sex"] ?? "Female";
+            Join(s, new Animal
+            {
+                Id = FarmState.NextId(s.Animals.Select(a => a.Id)), AnimalName = name, Sex = sex, GroupId = group.Id,
+                Status = sex == "Male" ? "None" : "Heifer", BirthDate = born, EntryDate = born, Orn = (string)calf["Orn"], DamId = dam.Id
+            }, "Birth");
+        }
+    }
+
+    /// <summary>The animal joins the herd with its first event, on its entry date.</summary>
+    private static void Join(FarmState s, Animal animal, string entryType)
+    {
+        s.Animals.Add(animal);
+        s.Events.Add(JObject.FromObject(new
+        {
+            Type = entryType, AnimalId = animal.Id, animal.AnimalName, EventId = FarmState.NextId(s.Events, "EventId"),
+            StartDateTime = animal.EntryDate, ReportingDateTime = FarmState.Now, animal.LactationNumber, EntryStatus = animal.Status, Deletable = false, Editable = false
+        }));
+        s.Touch("Search", "ReportsBrowse", "RfIdTags");
+    }
+
     public static Reply AddAnimal(Call c, string sex)
     {
         var s = c.S;
@@ -374,13 +405,7 @@ public static class AnimalHandlers
             RfidTag = (string)body.SelectToken("RfidTag.TagNumber"), RenrevelTag = (string)body.SelectToken("RenrevelTag.TagNumber"), Orn = (string)body["ORN"],
             SireId = (int?)body["Sire"], DamId = (int?)body["DamCow"]
         };
-        s.Animals.Add(animal);
-        s.Events.Add(JObject.FromObject(new
-        {
-            Type = "HerdEntry", AnimalId = animal.Id, AnimalName = name, EventId = FarmState.NextId(s.Events, "EventId"),
-            StartDateTime = FarmState.Now, ReportingDateTime = FarmState.Now, animal.LactationNumber, EntryStatus = animal.Status, Deletable = false, Editable = false
-        }));
-        s.Touch("Search", "ReportsBrowse", "RfIdTags");
+        Join(s, animal, "HerdEntry");
         return new Reply(200, new { Succeeded = true, Failures = new object[0], Id = animal.Id });
     }
 

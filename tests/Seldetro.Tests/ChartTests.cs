@@ -48,6 +48,9 @@ namespace Seldetro.Tests
             OpenCowChart();
             Assert.Equal("CowChartView_Health", Text("leftText"));
             Assert.Contains("\"ActivityChange\" 960 points", Chart);
+            // Tapping the open tab keeps its chart.
+            Do("tap tabItemGraph");
+            Assert.Contains("\"ActivityChange\" 960 points", Chart);
 
             // The shift yield: a series a shift, one point a day for 30 days.
             PickChart("rightImage", 3);

@@ -118,6 +118,10 @@ namespace Seldetro.Tests
                 WaitFor(() => Row("cows_event_list", "301") != null, "the newborn in the calving's row");
                 Do($"row cows_event_list {Row("cows_event_list", "301")} expandButton");
                 Assert.Single(Phone.Screen().Split('\n'), line => line.Contains("checked \"F\" \"301\" \"Alive\""));
+
+                // The live calf with her number joins the herd: the animal list under the card shows her.
+                Do("home");
+                WaitFor(() => Row("report_list_container", "301") != null, "the calf in the animal list");
             });
         }
 

@@ -158,10 +158,6 @@ namespace Seldetro.Core.ViewModels.Cards.CowCard
         {
             if (tabId == CardTabs.Chart)
             {
-                // Chart data is cleared before the suspend-mode check, so even a refused switch
-                // leaves the chart empty.
-                CardChartVm.ClearChartData();
-
                 if (AppServices.BizModelRepository.IsSuspendMode)
                 {
                     AppServices.BizModelRepository.ShowSuspendModeMessage();
@@ -172,9 +168,11 @@ namespace Seldetro.Core.ViewModels.Cards.CowCard
                 }
             }
 
-            // Choosing the tab that is already selected does not reload it.
+            // Choosing the tab that is already selected does not reload it, so its chart is kept.
             if (SelectedTab != tabId)
             {
+                // Chart data is cleared only when the chart tab is opened and loaded.
+                if (tabId == CardTabs.Chart) CardChartVm.ClearChartData();
                 SelectedTab = tabId;
                 await InitCurrentTab().ConfigureAwait(false);
             }

@@ -52,11 +52,13 @@ namespace Seldetro.Droid.Views.Frags.Cards
             // Without this the fragment's OnCreateOptionsMenu and OnPrepareOptionsMenu are never
             // called.
             HasOptionsMenu = true;
-            // A card opened on its chart after its view model loaded it (the stand-in's navigation
-            // initializes before showing; MvvmCross shows the card while it loads): making the chart
-            // pages clears the chart's view model (ViewCreated), so once they exist it loads again.
+            // A card made on its chart after its view model loaded it (its load can end before the
+            // view is made, and a card shown again from the back stack makes its view again): making
+            // the chart pages clears the chart's view model (ViewCreated), so once they exist it loads
+            // again, unless the card reloads it itself on coming back from a sub-page
+            // (NavigatedToSubPage).
             var tabs = ViewModel as ITabsContainer<CardTabs>;
-            var loadedChart = RootView == null && ViewModel.EntityName != null && tabs?.SelectedTab == CardTabs.Chart
+            var loadedChart = ViewModel.EntityName != null && tabs?.SelectedTab == CardTabs.Chart
                 ? tabs.Tabs[CardTabs.Chart] as BaseChartViewModel : null;
             
             // RootView must be set before the lookups below and before SetAdapter and
@@ -69,7 +71,7 @@ namespace Seldetro.Droid.Views.Frags.Cards
             
             SetAdapter();
             SetBackgroundImage();
-            if (loadedChart != null)
+            if (loadedChart?.NavigatedToSubPage == false)
                 RootView.Post(() => loadedChart.RefreshChartData().SafeFireAndForget());
             
             return RootView;

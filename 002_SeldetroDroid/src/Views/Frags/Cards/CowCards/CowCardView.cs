@@ -78,6 +78,7 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
 
             _moreActionsItem = menu.FindItem(Resource.Id.moreAction);
             _subMenu = _moreActionsItem?.SubMenu;
+            CheckIfCardHasOptionMenuAndRemoveIfNecessary();
 
             base.OnCreateOptionsMenu(menu, inflater);
         }
@@ -134,14 +135,14 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
         }
 
         /// <summary>
-        /// Culled animals get no action menu; this runs after the view model initializes, so it
-        /// relies on the menu having been created by then.
+        /// Culled animals get no action menu; this runs when the view model has initialized and when
+        /// the menu is created, whichever comes last finds both.
         /// </summary>
         public void CheckIfCardHasOptionMenuAndRemoveIfNecessary()
         {
             if (ViewModel?.EntityInfo != null && ViewModel.EntityInfo.IsCulled)
             {
-                _moreActionsItem.SetVisible(false);
+                _moreActionsItem?.SetVisible(false);
             }
         }
         
