@@ -443,13 +443,15 @@ namespace Android.Support.V4.App
                         AddFragment(op.Fragment, op.ContainerId, op.Tag);
                         break;
                     case OpKind.Replace:
-                        foreach (var old in _added.Where(f => f.Id == op.ContainerId && op.ContainerId != 0).ToList())
+                        // A fragment that replaces itself stays as it is, its view kept (Android drops that op).
+                        foreach (var old in _added.Where(f => f.Id == op.ContainerId && op.ContainerId != 0 && f != op.Fragment).ToList())
                         {
                             record.Removed.Add(old);
                             RemoveFragment(old, record.IsAddToBackStack);
                         }
 
-                        AddFragment(op.Fragment, op.ContainerId, op.Tag);
+                        if (!_added.Contains(op.Fragment))
+                            AddFragment(op.Fragment, op.ContainerId, op.Tag);
                         break;
                     case OpKind.Remove:
                         record.Removed.Add(op.Fragment);
