@@ -359,21 +359,29 @@ public static class AnimalHandlers
         foreach (var calf in calving["Newborns"]?.OfType<JObject>() ?? Enumerable.Empty<JObject>())
         {
             var name = ((string)calf["AnimalName"])?.Trim();
-            var group = s.GroupById((int?)calf["DestinationGroup"]);
-            if ((string)calf["Condition"] != "Alive" || string.IsNullOrEmpty(name) || group == null || s.Animals.Any(a => a.AnimalName == name))
+            var groupId = (int?)calf["DestinationGroup"] ?? 0;
+            if ((string)calf["Condition"] != "Alive" || Refusal(s, name, groupId) != null)
                 continue;
             var sex = (string)calf["Sex"] ?? "Female";
             Join(s, new Animal
             {
-                Id = FarmState.NextId(s.Animals.Select(a => a.Id)), AnimalName = name, Sex = sex, GroupId = group.Id,
+                AnimalName = name, Sex = sex, GroupId = groupId,
                 Status = sex == "Male" ? "None" : "Heifer", BirthDate = born, EntryDate = born, Orn = (string)calf["Orn"], DamId = dam.Id
             }, "Birth");
         }
     }
 
-    /// <summary>The animal joins the herd with its first event, on its entry date.</summary>
+    /// <summary>Why an animal of that number can't join the herd in that group, or null.</summary>
+    private static (string Key, string Field)? Refusal(FarmState s, string name, int groupId) =>
+        string.IsNullOrEmpty(name) ? ("AnimalIDCantBeEmpty", "AnimalName")
+        : s.Animals.Any(a => a.AnimalName == name) ? ("AnimalIdAlreadyInUse", "AnimalName")
+        : s.GroupById(groupId) == null ? ("GroupNotExist", "Group")
+        : null;
+
+    /// <summary>The animal joins the herd under the next id, with its first event on its entry date.</summary>
     private static void Join(FarmState s, Animal animal, string entryType)
     {
+        animal.Id = FarmState.NextId(s.Animals.Select(a => a.Id));
         s.Animals.Add(animal);
         s.Events.Add(JObject.FromObject(new
         {
@@ -389,16 +397,12 @@ public static class AnimalHandlers
         var body = c.BodyObject;
         var name = ((string)body["AnimalName"])?.Trim();
         var groupId = (int?)body.SelectToken("Group.Id") ?? s.Groups.FirstOrDefault(g => g.IsDefault)?.Id ?? 0;
-        if (string.IsNullOrEmpty(name))
-            return Failure("AnimalIDCantBeEmpty", "AnimalName");
-        if (s.Animals.Any(a => a.AnimalName == name))
-            return Failure("AnimalIdAlreadyInUse", "AnimalName");
-        if (s.Groups.All(g => g.Id != groupId))
-            return Failure("GroupNotExist", "Group");
+        if (Refusal(s, name, groupId) is { } refusal)
+            return Failure(refusal.Key, refusal.Field);
         var lactation = (int?)body["Lactation"] ?? 0;
         var animal = new Animal
         {
-            Id = FarmState.NextId(s.Animals.Select(a => a.Id)), AnimalName = name, Sex = sex, GroupId = groupId,
+            AnimalName = name, Sex = sex, GroupId = groupId,
             Status = sex == "Male" ? "None" : lactation > 0 ? "Open" : "Heifer",
             LactationNumber = sex == "Male" ? 0 : lactation,
             BirthDate = Epoch(body["BirthDate"]), EntryDate = FarmState.Now, LastCalvingDate = Epoch(body["CalvingDate"]),
