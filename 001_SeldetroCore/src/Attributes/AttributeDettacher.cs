@@ -45,7 +45,13 @@ namespace Seldetro.Core.Attributes
         public string GetUrl([CallerMemberName] string callerName = "")
         {
             var url = string.Empty;
-            if (_attributesDictionary.Value.TryGetValue(callerName, out var val))
+            ApiBaseAttribute val;
+            bool found;
+            lock (_attributesDictionary)
+            {
+                found = _attributesDictionary.Value.TryGetValue(callerName, out val);
+            }
+            if (found)
             {
                 url = GetUrlFrom(val);
             }
@@ -55,7 +61,7 @@ namespace Seldetro.Core.Attributes
                 {
                     var tt = _toDetach.GetMethod(callerName);
                     var at = GetAttributeType(tt);
-                    // The write is locked, but TryGetValue reads run without the lock.
+                    // Both reads and writes of the dictionary are locked.
                     lock (_attributesDictionary)
                     {
                         _attributesDictionary.Value[callerName] = at;
@@ -89,7 +95,13 @@ namespace Seldetro.Core.Attributes
             string apiUrlType;
 
             // Cached attributes skip reflection on repeat calls.
-            if (_attributesDictionary.Value.TryGetValue(callerName, out var val))
+            ApiBaseAttribute val;
+            bool cached;
+            lock (_attributesDictionary)
+            {
+                cached = _attributesDictionary.Value.TryGetValue(callerName, out val);
+            }
+            if (cached)
             {
                 apiUrlType = GetApiType(val);
                 return new ApiData(string.Format(_baseUrl?.Invoke() + GetUrlFrom(val), args), 
