@@ -72,9 +72,8 @@ namespace Seldetro.Core.Helpers
             {
                 if (String.IsNullOrEmpty(header))
                 {
-                    // This runs only when header is null or empty, so it passes that same value to
-                    // GetTranslation.
-                    header = TextSourceValueConverter.Instance.GetTranslation(header);
+                    // This runs only when header is null or empty, so a default title is used.
+                    header = TextSourceValueConverter.Instance.GetTranslation("General_EditDetailsErrorTitle");
                 }
 
                 ErrorTypes? error = null;
