@@ -42,7 +42,7 @@ namespace Seldetro.Core.Models.Infra
 			{
 				if (itemToCompar.Caption == Caption)
 				{
-					return itemToCompar.Model.Equals(Model);
+					return Model.Equals(itemToCompar.Model);
 				}
 				return false;
 			}
