@@ -318,8 +318,8 @@ namespace Seldetro.Core.Models.Reports
         }
 
         /// <summary>
-        /// The value holds minutes. Example: 90 gives "01:30". The "hh" format shows only the hours
-        /// part of the TimeSpan, so 1500 minutes (1 day 1 hour) shows as "01:00".
+        /// The value holds minutes. Example: 90 gives "01:30". The hours include whole days, so
+        /// 1500 minutes (1 day 1 hour) shows as "25:00".
         /// </summary>
         private string ConvertToIntDuration()
         {
@@ -330,7 +330,7 @@ namespace Seldetro.Core.Models.Reports
 
             TimeSpan t = TimeSpan.FromMinutes(intValue);
 
-            return t.ToString(@"hh\:mm");
+            return string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}", Math.Abs((long)t.TotalHours), Math.Abs(t.Minutes));
         }
         
 
