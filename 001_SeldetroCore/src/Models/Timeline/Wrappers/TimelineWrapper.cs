@@ -160,7 +160,7 @@ namespace Seldetro.Core.Models.Timeline.Wrappers
                 var breedingEvent = new TimelineBreedingEvent
                 {
                     EventDate = data.BreedingDate.Value.Date,
-                    Number = data.BreedingNumber.Value
+                    Number = data.BreedingNumber.GetValueOrDefault()
                 };
 
                 // An empty result means no check yet. "positive" and "negative" are compared
