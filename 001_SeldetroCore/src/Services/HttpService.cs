@@ -163,15 +163,27 @@ namespace Seldetro.Core.Services
                         // The semaphore lets one refresh run at a time when several calls receive
                         // 401 together.
                         await _semaphore.WaitAsync();
-                        var refreshToken = await _loginService.ValidateAndRefreshToken(true);
-                        _semaphore.Release();
+                        bool refreshToken;
+                        try
+                        {
+                            refreshToken = await _loginService.ValidateAndRefreshToken(true);
+                        }
+                        finally
+                        {
+                            _semaphore.Release();
+                        }
 
                         if (refreshToken)
                         {
                             // The retry goes out as a new message, because an HttpRequestMessage
                             // can be sent only once; BuildHttpRequest runs again so the refreshed
                             // token goes into the Authorization header.
-                            httpResponse = await httpClient.SendAsync(CloneHttpRequestMessage(httpRequest, apiData));
+                            var retryRequest = CloneHttpRequestMessage(httpRequest, apiData);
+                            if (requestBody != null)
+                            {
+                                retryRequest.Content = new StringContent(requestBody, Encoding.UTF8, JsonMediaType);
+                            }
+                            httpResponse = await httpClient.SendAsync(retryRequest);
                         }
                     }
 
@@ -205,8 +217,8 @@ namespace Seldetro.Core.Services
 
         private HttpRequestMessage CloneHttpRequestMessage(HttpRequestMessage httpRequest, ApiData apiData)
         {
-            // The content object is carried over as it is, not re-serialized, so the retry sends
-            // the same body.
+            // The content object is carried over as it is; callers that resend a body replace it
+            // with fresh content built from the same serialized text.
             var result = new HttpRequestMessage(httpRequest.Method, httpRequest.RequestUri)
             {
                 Content = httpRequest.Content
