@@ -151,7 +151,7 @@ namespace Seldetro.Core.Services
                 var resultLinesTrimmed = result.Item1?.TrimEnd('\n', '\r');
 
                 // if this is the command. wait for results.
-                while (string.IsNullOrEmpty(resultLinesTrimmed) || resultLinesTrimmed.Equals("v\r\n".TrimEnd('\n', '\r')))
+                while (result.Item2 == BluetoothError.None && (string.IsNullOrEmpty(resultLinesTrimmed) || resultLinesTrimmed.Equals("v\r\n".TrimEnd('\n', '\r'))))
                 {
                     await Task.Delay(10);
                     result = await ReadDataAsync();
