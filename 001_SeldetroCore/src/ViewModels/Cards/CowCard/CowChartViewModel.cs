@@ -118,10 +118,10 @@ namespace Seldetro.Core.ViewModels.Cards.CowCard
                 {
                     await AddEventGraph(eventGraphModels, AnnotationWrappers.Value);
 
-                    // Series[0] is assumed to exist here. Only its first and last values bound the
+                    // The first series may be missing here. Only its first and last values bound the
                     // edge ranges.
-                    var startPoint = CowGraphResult?.Series[0]?.Values.FirstOrDefault();
-                    var endPoint = CowGraphResult?.Series[0]?.Values.LastOrDefault();
+                    var startPoint = CowGraphResult?.Series?.FirstOrDefault()?.Values.FirstOrDefault();
+                    var endPoint = CowGraphResult?.Series?.FirstOrDefault()?.Values.LastOrDefault();
 
                     // Annotations within 3 days of the first point are end-aligned, and those
                     // within 3 days of the last point are start-aligned. This keeps labels near
