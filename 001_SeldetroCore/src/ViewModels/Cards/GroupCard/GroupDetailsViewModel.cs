@@ -40,6 +40,7 @@ namespace Seldetro.Core.ViewModels.Cards.GroupCard
         private bool _disabledView;
         private bool _resetView;
         private IDialogViewModel _currentDialogViewModel;
+        private bool _lastSaveSucceeded;
 
         public GroupDetailsViewModel(GroupCardViewModel parentGroupCard)
         {
@@ -205,26 +206,36 @@ namespace Seldetro.Core.ViewModels.Cards.GroupCard
                                                                       // rather than from the loop variable.
                                                                       var bull = (w as PropertyImageWrapper<SireModel>)?.Data;
 
-                                                                      CurrentDialogViewModel = new YesNoDialogViewModel(() =>
+                                                                      CurrentDialogViewModel = new YesNoDialogViewModel(async () =>
                                                                                                                         {
                                                                                                                             // Matches by Id, so if the list was rebuilt the
                                                                                                                             // matching instance is still found. If no match is
                                                                                                                             // found, nothing is removed but the save still runs.
                                                                                                                             var bullToDelete = GroupDetails.AssignedBulls.FirstOrDefault(b => b.Id == bull?.Id);
 
+                                                                                                                            var assignedBulls = GroupDetails.AssignedBulls;
+                                                                                                                            var bullIndex = -1;
+
                                                                                                                             if (bullToDelete != null)
                                                                                                                             {
+                                                                                                                                bullIndex = assignedBulls.IndexOf(bullToDelete);
                                                                                                                                 GroupDetails.AssignedBulls.Remove(bullToDelete);
                                                                                                                             }
 
                                                                                                                             // The remove action supplies its own analytics
                                                                                                                             // event, so the generic edit event is not tracked
                                                                                                                             // for it.
-                                                                                                                            return SaveDetailsAsync(w,
+                                                                                                                            await SaveDetailsAsync(w,
                                                                                                                                                     customAnalytic: () => AppServices.AnalyticBizModelProvider.TrackEvent("group_card",
                                                                                                                                                                                                                           "remove_bull_click",
                                                                                                                                                                                                                           "remove_bull_from_group",
                                                                                                                                                                                                                           _parentGroupCard.IsFinishingEntity));
+
+                                                                                                                            // Puts the sire back when the server did not accept the change.
+                                                                                                                            if (!_lastSaveSucceeded && bullToDelete != null && !assignedBulls.Contains(bullToDelete))
+                                                                                                                            {
+                                                                                                                                assignedBulls.Insert(Math.Max(0, Math.Min(bullIndex, assignedBulls.Count)), bullToDelete);
+                                                                                                                            }
                                                                                                                         })
                                                                                       {
                                                                                           DialogTitle = TextSource["RemovingBullDialog_Title"],
@@ -258,6 +269,8 @@ namespace Seldetro.Core.ViewModels.Cards.GroupCard
             try
             {
                 IsLoading = true;
+
+                _lastSaveSucceeded = false;
 
                 // When offline, shows an error and returns without contacting the server;
                 // IsLoading is still reset in finally.
@@ -308,6 +321,8 @@ namespace Seldetro.Core.ViewModels.Cards.GroupCard
                     // the saved state.
                     if (updateResult.SucessWithData)
                     {
+                        _lastSaveSucceeded = true;
+
                         // Wait for it to finish so the group name updates
                         await _parentGroupCard.GetEntityInfo();
 
