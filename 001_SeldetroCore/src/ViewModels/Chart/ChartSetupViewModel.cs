@@ -192,13 +192,6 @@ namespace Seldetro.Core.ViewModels.Chart
                     return;
                 }
 
-                // When the reply has no failures OnSave runs here and again below, so the refresh
-                // message is published and the close requested twice.
-                if ( result.Data != null && result.Data.Failures.Count == 0 )
-                {
-                    await OnSave();
-                }
-
                 TrackChartEvent( "save" );
                 CloseMenu = true;
                 await OnSave();
@@ -216,7 +209,7 @@ namespace Seldetro.Core.ViewModels.Chart
 
             TrackChartEvent( "cancel" );
             // Cancel always sends needRefresh false, as the original setup is back in place.
-            RaiseLocalSetupModelMessage( false );
+            AppServices.MvxMessenger.Publish( new RefreshMessage( this , false ) );
 
             await base.OnCancel();
         }
