@@ -81,12 +81,12 @@ namespace Seldetro.Core.ViewModels.Chart.CowCharts
                     }
                 };
 
-                // Wrappers are added in the order listed above; events get no wrapper in this
-                // chart.
+                // Wrappers are added in the order listed above, then the events one.
                 foreach (var i in dict)
                 {
                     GetSetupInfoWrapper(result, i.Key, i.Value.Title, i.Value.IconName, i.Value.Color);
                 }
+                GetSetupInfoWrapper(result, ProtectedSetupModel.Events, GetTextSource("CowChartView_LegendEvents"), "events", "#FF000000");
             }
 
             return result;
