@@ -36,10 +36,9 @@ namespace Seldetro.Core.ViewModels.Chart.CowCharts
         {
             var result = new List<SetupInfoWrapper>();
             var shiftMilkSetupModel = ProtectedSetupModel;
-            if (shiftMilkSetupModel == null)
+            if (shiftMilkSetupModel?.Series == null)
                 return result;
 
-            // Series is iterated without a null check, unlike the selected-series string.
             foreach (var series in shiftMilkSetupModel.Series)
             {
                 // IndexOf finds the first equal item, so the colour follows list position; with
@@ -66,7 +65,7 @@ namespace Seldetro.Core.ViewModels.Chart.CowCharts
             var legendItems = new List<ChartLegendItem>();
 
             var shiftMilkSetupModel = ProtectedSetupModel;
-            if (shiftMilkSetupModel != null)
+            if (shiftMilkSetupModel?.Series != null)
             {
                 // Only selected series appear, but colours use the index in the full list, so
                 // hiding one does not shift the others' colours.
