@@ -98,7 +98,14 @@ namespace Seldetro.Core.ViewModels
                 _isFirstTime = false;
                 return;
             }
-            await Refresh();
+            try
+            {
+                await Refresh();
+            }
+            catch (Exception ex)
+            {
+                AppServices.LogService.LogInfoAndBreak(ex.ToString());
+            }
         }
 
         public override void OnNavigateFrom()
@@ -112,7 +119,14 @@ namespace Seldetro.Core.ViewModels
 
         private async void ReportsChanged()
         {
-            await RefreshDashboard();
+            try
+            {
+                await RefreshDashboard();
+            }
+            catch (Exception ex)
+            {
+                AppServices.LogService.LogInfoAndBreak(ex.ToString());
+            }
         }
 
         private async Task RefreshDashboard()
@@ -133,7 +147,14 @@ namespace Seldetro.Core.ViewModels
 
         private async void OnKpiChanged()
         {
-            await KpiChanged();
+            try
+            {
+                await KpiChanged();
+            }
+            catch (Exception ex)
+            {
+                AppServices.LogService.LogInfoAndBreak(ex.ToString());
+            }
         }
 
 
