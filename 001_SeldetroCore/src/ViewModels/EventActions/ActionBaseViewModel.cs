@@ -219,7 +219,7 @@ namespace Seldetro.Core.ViewModels.EventActions
                     // never lies after the allowed maximum.
                     if (DateTime.Today.Date > MaxDate)
                     {
-                        StartDate = MaxDate.Value;
+                        StartDate = MaxDate.Value.Date;
                     }
                     else
                     {
