@@ -88,11 +88,18 @@ namespace Seldetro.Core.ViewModels.EventActions
         }
 
         /// <summary>
-        /// async void event handler; an exception thrown by RefreshData here is not caught.
+        /// async void event handler; an exception thrown by RefreshData here is caught and logged.
         /// </summary>
         private async void CacheService_SireListChanged()
         {
-            await RefreshData();
+            try
+            {
+                await RefreshData();
+            }
+            catch (Exception e)
+            {
+                AppServices.LogService.HandleException(e);
+            }
         }
 
         private async Task RefreshData()
