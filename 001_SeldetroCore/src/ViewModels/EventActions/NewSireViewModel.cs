@@ -156,10 +156,15 @@ namespace Seldetro.Core.ViewModels.EventActions
                     }
                 }
             }
+            catch ( Exception ex )
+            {
+                HasError = true;
+                AppServices.LogService.HandleException( ex );
+            }
             finally
             {
                 IsLoading = false;
-                // Closing runs in finally, so a thrown save with no error flag still closes the
+                // Closing runs in finally, so only a save that ends with no error flag closes the
                 // screen.
                 if ( !HasError )
                 {
