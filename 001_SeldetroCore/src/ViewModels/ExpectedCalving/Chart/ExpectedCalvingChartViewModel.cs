@@ -70,7 +70,7 @@ namespace Seldetro.Core.ViewModels.ExpectedCalving.Chart
             }
 
             if (CurrentChartSetting != null)
-                _chartSettings.AddOrUpdate(GraphType.ExpectedCalving, CurrentChartSetting);
+                _chartSettings?.AddOrUpdate(GraphType.ExpectedCalving, CurrentChartSetting);
             else
                 BuildLegend();
         }
