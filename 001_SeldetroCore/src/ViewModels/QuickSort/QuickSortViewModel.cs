@@ -142,8 +142,9 @@ namespace Seldetro.Core.ViewModels.QuickSort
             };
 
             // Preselection runs before the change handlers are attached, so setting Text and
-            // SelectedItem here does not hide the keyboard or trigger validation.
+            // SelectedItem here does not hide the keyboard; validation is run explicitly instead.
             SetupAnimalSelection();
+            ValidSaveCommand();
             AnimalSelectionEnabled = true;
 
             // These handlers must be detached in OnDestroy, which also disposes the search model.
@@ -253,9 +254,9 @@ namespace Seldetro.Core.ViewModels.QuickSort
             {
                 IsLoading = true;
 
-                // Save is enabled only when an animal is selected, but SortingPenSelectedItem can
-                // still be null here; any exception is logged.
-                var setSortingResult = await AppServices.DataService.SetQuickSortForAnimal(SelectedAnimalSortingAutoCompleteSearchModel.SelectedItem.Model.EntityId, SortingPenSelectedItem.Model.PenId);
+                // Save is enabled only when an animal is selected; with no pen chosen no pen is
+                // sent. Any exception is logged.
+                var setSortingResult = await AppServices.DataService.SetQuickSortForAnimal(SelectedAnimalSortingAutoCompleteSearchModel.SelectedItem.Model.EntityId, SortingPenSelectedItem?.Model.PenId);
                 // On error the screen stays open so the user can retry; Done is shown only on
                 // success.
                 if (setSortingResult.HasError)
