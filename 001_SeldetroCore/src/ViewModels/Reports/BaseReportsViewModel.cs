@@ -1294,7 +1294,7 @@ namespace Seldetro.Core.ViewModels.Reports
                     KeyType = ReportResponse.Meta.ReportKeyType,
                     ReportName = ReportResponse.Meta.ReportName,
                     Entitys =
-                        ReportItems.Select(
+                        ReportItems.Where(item => item.NavigationId.HasValue).Select(
                                            item =>
                                                new NavigationAnimalModel
                                                {
