@@ -41,8 +41,8 @@ namespace Seldetro.Core.ViewModels.Search
             {
                 SetProperty(ref _searchRequest, value);
                 // Every change of the text, including each keystroke and a clear to empty, runs a
-                // new search; earlier searches are not cancelled, so a slower earlier fetch can
-                // finish last and overwrite the list.
+                // new search; earlier searches are not cancelled, but a fetch whose text is no
+                // longer current leaves the list alone.
                 SearchCommand.Execute();
             }
         }
@@ -53,7 +53,7 @@ namespace Seldetro.Core.ViewModels.Search
         }
 
         public MvxAsyncCommand BackCommand => _backCommand = _backCommand ?? new MvxAsyncCommand(Back);
-        public MvxAsyncCommand SearchCommand => _searchCommand = _searchCommand ?? new MvxAsyncCommand(SearchItems);
+        public MvxAsyncCommand SearchCommand => _searchCommand = _searchCommand ?? new MvxAsyncCommand(SearchItems, null, true);
         public MvxAsyncCommand<SearchEntity> SelectItemCommand => _selectItemCommand = _selectItemCommand ?? new MvxAsyncCommand<SearchEntity>(SelectItem);
 
         private async Task SearchItems()
@@ -65,7 +65,10 @@ namespace Seldetro.Core.ViewModels.Search
                 return;
             }
 
+            var request = SearchRequest;
             WebResult<CollectionResult<SearchEntity>> searchResultRequest = await AppServices.DataService.GetSearchEntities();
+            if (request != SearchRequest)
+                return;
             // On a failed or empty fetch the previous results stay on screen unchanged.
             if (searchResultRequest.SucessWithData)
             {
