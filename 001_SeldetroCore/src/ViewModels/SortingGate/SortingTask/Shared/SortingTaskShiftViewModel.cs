@@ -69,11 +69,11 @@ namespace Seldetro.Core.ViewModels.SortingGate.SortingTask.Shared
             if (SchedulerHelper.GetServerNowTime().Date == selectedDate.Value.Date)
             {
                 _isCurrendDayShift = true;
-                // Throws if no shift is flagged IsCurrent, since First has no default.
-                var currentShift = _originalShifts.First(s => s.IsCurrent);
+                // Falls back to the full list when no shift is flagged IsCurrent.
+                var currentShift = _originalShifts.FirstOrDefault(s => s.IsCurrent);
                 // Keeps the current shift and every shift after it by ShiftId, e.g. current 2 of
                 // 1..4 gives 2, 3, 4.
-                InitializeShiftsListSource(_originalShifts.Where(s => s.ShiftId >= currentShift.ShiftId).ToList());
+                InitializeShiftsListSource(currentShift == null ? _originalShifts : _originalShifts.Where(s => s.ShiftId >= currentShift.ShiftId).ToList());
             }
             else if(_isCurrendDayShift)
             {
