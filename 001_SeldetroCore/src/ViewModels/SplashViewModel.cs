@@ -106,12 +106,12 @@ namespace Seldetro.Core.ViewModels
                     if (!AppServices.NetworkService.IsConnected)
                         return;
 
-                    // A failed token refresh schedules login but does not return. Later steps can
-                    // overwrite the action, for example with main.
+                    // A failed token refresh schedules login and returns.
                     if (!await AppServices.LoginService.ValidateAndRefreshToken(false))
                     {
                         await AppServices.LoginService.Logout(false);
                         _navigateAction = NavigateToLoginViewModel;
+                        return;
                     }
 
                     await AppServices.LoginService.GetServerInfo();
