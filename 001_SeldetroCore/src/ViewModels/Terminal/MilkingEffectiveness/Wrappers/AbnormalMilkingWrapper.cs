@@ -88,8 +88,8 @@ namespace Seldetro.Core.ViewModels.Terminal.MilkingEffectiveness.Wrappers
 
         public void Dispose()
         {
-            // Throws if BuildItemList never ran, because the collection is still null.
-            AbnormalMilkingItemSource.Clear();
+            // The collection is still null if BuildItemList never ran.
+            AbnormalMilkingItemSource?.Clear();
             AbnormalMilkingItemSource = null;
         }
         #endregion
