@@ -667,10 +667,10 @@ public class MilkingPointViewModel : BaseViewModel<InitParamsWithType<MilkingPoi
     #region Utils
     
     /// <summary>
-    /// Resolves the shown cow number to an entity id by a substring match on the search titles. The
-    /// first match wins, so a cow number such as "12" can also match a title holding "112". The
-    /// result is null when CowNumber is empty, when the search fails or when nothing matches. The
-    /// search request is sent before CowNumber is checked.
+    /// Resolves the shown cow number to an entity id by an exact match on the entity names, so a
+    /// cow number such as "12" does not match "112". The result is null when CowNumber is empty,
+    /// when the search fails or when nothing matches. The search request is sent before CowNumber
+    /// is checked.
     /// </summary>
     private async Task<int?> GetAssignedAnimalId()
     {
@@ -679,9 +679,8 @@ public class MilkingPointViewModel : BaseViewModel<InitParamsWithType<MilkingPoi
         {
             return null;
         }
-        // Contains is case-sensitive here, and the first entity whose title holds the number is
-        // used.
-        var searchEntity = searchEntitiesResponse.Data.Result.FirstOrDefault(i => i.DisplayTitle.Contains(CowNumber));
+        // The comparison is case-sensitive here, and the first entity named by the number is used.
+        var searchEntity = searchEntitiesResponse.Data.Result.FirstOrDefault(i => i.EntityName.DisplayValue == CowNumber);
         return searchEntity?.EntityId;
     }
     
