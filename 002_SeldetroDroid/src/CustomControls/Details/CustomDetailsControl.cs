@@ -357,6 +357,7 @@ namespace Seldetro.Droid.CustomControls.Details
             AndroidBindingContext.ClearAllBindings();
             _btnCloseLayout = null;
             _actionLayout = null;
+            _isActionLayoutOpen = false;
             _btnSaveDetails = null;
             _detailsImageList = null;
             _actionControlPlaceHolder = null;
