@@ -150,8 +150,14 @@ namespace Seldetro.Droid.CustomControls.Dialogs
             /// <summary>
             /// HideRequested markers are not counted, so they never keep the overlay up.
             /// </summary>
-            public int QueueVisibleItemsCount =>
-                _progressDialogDictionary.Count(x => x.Value == RequestState.Show);
+            public int QueueVisibleItemsCount
+            {
+                get
+                {
+                    lock (_progressDialogDictionary)
+                        return _progressDialogDictionary.Count(x => x.Value == RequestState.Show);
+                }
+            }
 
             private readonly Dictionary<Type, RequestState> _progressDialogDictionary =
                 new Dictionary<Type, RequestState>();
@@ -160,35 +166,44 @@ namespace Seldetro.Droid.CustomControls.Dialogs
             {
                 // A type already marked Show stays as it is. A HideRequested marker is cancelled
                 // out instead of becoming Show.
-                if (ContainsType(viewModelType))
+                lock (_progressDialogDictionary)
                 {
-                    switch (GetStateForViewModelType(viewModelType))
+                    if (ContainsType(viewModelType))
                     {
-                        case RequestState.HideRequested:
-                            RemoveFromProgressQueue(viewModelType);
-                            break;
+                        switch (GetStateForViewModelType(viewModelType))
+                        {
+                            case RequestState.HideRequested:
+                                RemoveFromProgressQueue(viewModelType);
+                                break;
+                        }
                     }
-                }
-                else
-                {
-                    _progressDialogDictionary.Add(viewModelType, RequestState.Show);
+                    else
+                    {
+                        _progressDialogDictionary.Add(viewModelType, RequestState.Show);
+                    }
                 }
             }
 
             public void RemoveFromProgressQueue(Type viewModelType)
             {
-                if (ContainsType(viewModelType))
+                lock (_progressDialogDictionary)
                 {
-                    _progressDialogDictionary.Remove(viewModelType);
-                }
-                else
-                {
-                    _progressDialogDictionary.Add(viewModelType, RequestState.HideRequested);
+                    if (ContainsType(viewModelType))
+                    {
+                        _progressDialogDictionary.Remove(viewModelType);
+                    }
+                    else
+                    {
+                        _progressDialogDictionary.Add(viewModelType, RequestState.HideRequested);
+                    }
                 }
             }
 
-            public bool ContainsType(Type viewModelType) =>
-                _progressDialogDictionary.ContainsKey(viewModelType);
+            public bool ContainsType(Type viewModelType)
+            {
+                lock (_progressDialogDictionary)
+                    return _progressDialogDictionary.ContainsKey(viewModelType);
+            }
 
             public bool HideRequestedForType(Type vmType)=>
                 GetStateForViewModelType(vmType) == RequestState.HideRequested;
@@ -200,8 +215,11 @@ namespace Seldetro.Droid.CustomControls.Dialogs
                 if (viewModelType == null)
                     return RequestState.None;
 
-                _progressDialogDictionary.TryGetValue(viewModelType, out var result);
-                return result;
+                lock (_progressDialogDictionary)
+                {
+                    _progressDialogDictionary.TryGetValue(viewModelType, out var result);
+                    return result;
+                }
             }
 
             private enum RequestState
