@@ -42,6 +42,8 @@ namespace Seldetro.Droid.CustomControls.Dialogs
 
                 parentActivity.RunOnUiThread(() =>
                 {
+                    if (_loadDialog != null)
+                        return;
                     _loadDialog = new Dialog(parentActivity, Resource.Style.ActivityLoaderStyle);
 
                     var view = parentActivity.LayoutInflater.Inflate(Resource.Layout.layout_system_dialog_err, null);
@@ -73,7 +75,10 @@ namespace Seldetro.Droid.CustomControls.Dialogs
 
                     // No dialog is shown on an activity that is finishing.
                     if (parentActivity.IsFinishing)
+                    {
+                        _loadDialog = null;
                         return;
+                    }
                     // The handler is attached for each shown dialog and removed in Dismiss.
                     _closeImage.Click += CloseImage_Click;
                     _loadDialog.Show();
