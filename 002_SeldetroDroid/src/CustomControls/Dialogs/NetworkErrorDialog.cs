@@ -91,9 +91,8 @@ namespace Seldetro.Droid.CustomControls.Dialogs
                     return;
                 }
 
-                // Built only when none exists. An existing dialog is shown as is, on the activity
-                // it was built for.
-                if (_loadDialog == null)
+                // Built when none exists or the existing one belongs to another activity.
+                if (_loadDialog == null || _loadDialog.OwnerActivity != currentActivity)
                 {
                     CreateDialog(currentActivity);
                 }
