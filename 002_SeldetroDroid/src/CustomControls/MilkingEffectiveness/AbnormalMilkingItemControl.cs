@@ -134,9 +134,9 @@ namespace Seldetro.Droid.CustomControls.MilkingEffectiveness
 
         void CheckListViewLayoutHeight()
         {
-            // Negative heights (MATCH_PARENT -1, WRAP_CONTENT -2) count as unsized and are
-            // replaced. Null LayoutParameters make the comparison false, so nothing happens.
-            if (_cowListView.Visibility == ViewStates.Visible && _cowListView.LayoutParameters?.Height <= 0)
+            // The height is recomputed from the current cow count every time, so a new item or a
+            // changed count is picked up. Null LayoutParameters make the check false, so nothing happens.
+            if (_cowListView.Visibility == ViewStates.Visible && _cowListView.LayoutParameters != null)
             {
                 SetListHeight();
             }
