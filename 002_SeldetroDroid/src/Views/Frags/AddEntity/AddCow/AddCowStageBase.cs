@@ -68,6 +68,11 @@ namespace Seldetro.Droid.Views.Frags.AddEntity.AddCow
             if (!(ViewModel is AddCowViewModel viewModel) || viewModel.ErrorsList == null)
                 return;
 
+            foreach (var fieldView in TagForView.Values)
+            {
+                AppThemeUtil.SetErrorControl(fieldView, false);
+            }
+
             foreach (var error in viewModel.ErrorsList)
             {
                 // Errors for fields on the other page are skipped, so each page only marks its own
