@@ -76,7 +76,7 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
             menu.FindItem(Resource.Id.moreActions)?.SetVisible(false);
             menu.FindItem(Resource.Id.quickSort)?.SetVisible(false);
 
-            _moreActionsItem = menu.FindItem(Resource.Id.moreAction);
+            _moreActionsItem = menu.FindItem(Resource.Id.moreActions);
             _subMenu = _moreActionsItem?.SubMenu;
             CheckIfCardHasOptionMenuAndRemoveIfNecessary();
 
@@ -117,11 +117,12 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
                 var quickSortTitle = ViewModel.TextSource["QuickSort"];
 
                 // In case that user doesn't have rule to sort, we show quick sort menu item
-                if (ViewModel.SetupMenus.All(x => x.Title != quickSortTitle) && ViewModel.IsQuickSortAvailable)
+                if (ViewModel.SetupMenus?.All(x => x.Title != quickSortTitle) != false && ViewModel.IsQuickSortAvailable)
                 {
                     _subMenu.AddQuickSortOption(Context, quickSortTitle);
                 }
 
+                if (ViewModel?.SetupMenus != null)
                 foreach (var setupMenu in ViewModel?.SetupMenus)
                 {
                     var icon = AppThemeUtil.GetIcon(Context, setupMenu.IconName);
