@@ -280,7 +280,7 @@ namespace Android.App
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(intent);
     }
 
-    public class Dialog : Java.Lang.Object
+    public class Dialog : Java.Lang.Object, IDialogInterface
     {
         public Dialog(Context context) : this(context, 0)
         {

@@ -23,6 +23,10 @@ namespace Android.Content
         SingleTop = 536870912
     }
 
+    public interface IDialogInterface
+    {
+    }
+
     public abstract class Context : Java.Lang.Object
     {
         public const string InputMethodService = "input_method";

@@ -200,6 +200,9 @@ namespace Android.Support.V4.App
 
         public virtual void Dismiss() => DismissAllowingStateLoss();
 
+        /// <summary>The dialog's own dismissal (back, a touch outside, Dismiss) ends here, not in Dismiss, as on Android.</summary>
+        public virtual void OnDismiss(IDialogInterface dialog) => DismissAllowingStateLoss();
+
         public void DismissAllowingStateLoss()
         {
             if (Manager != null && Manager.IsAdded(this))
@@ -243,7 +246,7 @@ namespace Android.Support.V4.App
             Dialog = null;
         }
 
-        private void OnDialogDismissed(object sender, EventArgs e) => Dismiss();
+        private void OnDialogDismissed(object sender, EventArgs e) => OnDismiss(Dialog);
     }
 
     public abstract class FragmentManager : Java.Lang.Object

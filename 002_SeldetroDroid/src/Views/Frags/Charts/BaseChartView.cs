@@ -509,6 +509,7 @@ namespace Seldetro.Droid.Views.Frags.Charts
             TrackballBehavior = null;
             Chart?.Behaviors?.Clear();
             Chart?.Series?.Clear();
+            CurrentSeries.Clear();
             Chart?.Annotations?.Clear();
             ((NumericalAxis)Chart?.SecondaryAxis)?.StripLines.Clear();
         }
@@ -579,6 +580,12 @@ namespace Seldetro.Droid.Views.Frags.Charts
         {
             IsShow = false;
             base.Dismiss();
+        }
+
+        public override void OnDismiss(IDialogInterface dialog)
+        {
+            IsShow = false;
+            base.OnDismiss(dialog);
         }
     }
 
