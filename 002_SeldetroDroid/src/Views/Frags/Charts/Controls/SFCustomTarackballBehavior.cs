@@ -31,9 +31,9 @@ namespace Seldetro.Droid.Views.Frags.Charts.Controls
             foreach (var legendItem in dataPoints)
             {
                 var (displayText, date, seriesNames, isHealthLine) = ChartHelper.GetPointMetaData(legendItem, dataPoints);
-                // A point with no metadata stops the loop, so points after it are not reported.
+                // A point with no metadata is skipped; the points after it are still reported.
                 if (displayText == null && date == default && seriesNames == default && !isHealthLine)
-                    return;
+                    continue;
 
                 TrackballMove?.Invoke(displayText, date, seriesNames, isHealthLine);
             }
