@@ -194,12 +194,18 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
 
         private ViewAnnotation GetAnnotation(PointModel pointModel, bool isMultiple = false)
         {
-            var y = GetAnnotationYCoordinate(isMultiple);
+            var orientation = Context?.Resources?.Configuration?.Orientation == Orientation.Landscape
+                ? Orientation.Landscape
+                : Orientation.Portrait;
+
+            var y = GetAnnotationYCoordinate(isMultiple, orientation);
 
             var annotation = new ViewAnnotation
             {
                 CoordinateUnit = ChartCoordinateUnit.Axis,
-                X1 = pointModel.Date.AddHours(PortraitModeAnnotationSpaceHoursDifference),
+                X1 = pointModel.Date.AddHours(orientation == Orientation.Portrait
+                    ? PortraitModeAnnotationSpaceHoursDifference
+                    : LandscapeModeAnnotationSpaceHoursDifference),
                 Y1 = y,
                 VerticalAlignment = ChartAnnotationAlignment.Center
             };
@@ -324,10 +330,9 @@ namespace Seldetro.Droid.Views.Frags.Charts.CowCharts
                 return defaultMaximumValue;
             }
 
-            // With needUpdate false, the totals are built once and reused on every later call, so
-            // a changed series set is not reflected until the dictionary is rebuilt with
-            // needUpdate true.
-            SetupSeriesMaximumsDictionary(model.Series, false);
+            // With needUpdate true, the totals are rebuilt from the current series on every call,
+            // so a changed series set is always reflected.
+            SetupSeriesMaximumsDictionary(model.Series, true);
 
             // The largest per-date stacked total decides whether the axis grows, e.g. shifts of 40
             // and 50 kg on one day give 90, which exceeds 85, so the maximum becomes 90 + 15 =
