@@ -31,8 +31,8 @@ namespace Seldetro.Droid.Views.Frags.Terminal.MilkingEffectiveness
         private SfLinearGauge _linearGauge;
         
         /// <summary>
-        /// The gauge is built here and again in OnViewCreated, so annotations and scales are added
-        /// twice to the same gauge.
+        /// The gauge is built here and again in OnViewCreated; each build replaces the scales and
+        /// annotations of the previous one.
         /// </summary>
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -52,6 +52,8 @@ namespace Seldetro.Droid.Views.Frags.Terminal.MilkingEffectiveness
 
         private void InitializeGauge()
         {
+            _linearGauge.Scales.Clear();
+            _linearGauge.Annotations.Clear();
             _linearGauge.SetBackgroundColor(Color.White);
             _linearGauge.SetOrientation(SfLinearGauge.Orientation.Horizontal);
 
