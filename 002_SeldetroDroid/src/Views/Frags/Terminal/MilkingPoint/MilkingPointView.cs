@@ -30,6 +30,7 @@ namespace Seldetro.Droid.Views.Frags.Terminal.MilkingPoint
         private IMenuItem _moreActionsItem;
         private ISubMenu _subMenu;
         private MenuInflater _menuInflater;
+        private bool _gateActionsAdded;
         
         /// <summary>
         /// Menu order values double as item ids and tell the back-gate actions apart on selection.
@@ -66,6 +67,7 @@ namespace Seldetro.Droid.Views.Frags.Terminal.MilkingPoint
         {
             _sideMenu = menu;
             _menuInflater = inflater;
+            _gateActionsAdded = false;
             
             // Sort is never offered here; quick sort stays hidden until the back-gate state is
             // known.
@@ -93,15 +95,15 @@ namespace Seldetro.Droid.Views.Frags.Terminal.MilkingPoint
                 return base.OnOptionsItemSelected(item);
             }
             
-            // Every leaf item other than quick sort must carry one of the back-gate orders; any
-            // other order throws.
+            // Leaf items carrying one of the back-gate ids run the matching command; any other
+            // item is left to the base handling.
             if (!item.HasSubMenu)
             {
-                MvxAsyncCommand command = item.Order switch
+                MvxAsyncCommand command = item.ItemId switch
                 {
                     OpenBackGateOrder => ViewModel.OpenBackGateCommand,
                     CloseBackGateOrder => ViewModel.CloseBackGateCommand,
-                    _ => throw new ArgumentOutOfRangeException(nameof(item.Order))
+                    _ => null
                 };
 
                 command?.Execute();
@@ -141,8 +143,13 @@ namespace Seldetro.Droid.Views.Frags.Terminal.MilkingPoint
                 return;
             }
             
-            // Inflates the actions menu again on every change that enables the back gate, adding a
-            // new set of items to the same menu each time.
+            // Inflates the actions menu once per created options menu.
+            if (_gateActionsAdded)
+            {
+                return;
+            }
+
+            _gateActionsAdded = true;
             _menuInflater.Inflate(Resource.Menu.all_terminals_actions_menu, _sideMenu);
             _moreActionsItem = _sideMenu.FindItem(Resource.Id.actionbar_more);
             _subMenu = _moreActionsItem?.SubMenu;
