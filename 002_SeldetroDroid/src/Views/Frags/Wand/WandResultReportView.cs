@@ -173,6 +173,8 @@ namespace Seldetro.Droid.Views.Frags.Wand
                 return;
 
             _moreActionsItem?.SetVisible(true);
+            if (_subMenu == null)
+                return;
 
             // Clearing first stops repeated updates from adding the same devices more than once.
             _subMenu?.Clear();
@@ -219,10 +221,11 @@ namespace Seldetro.Droid.Views.Frags.Wand
                 return base.OnOptionsItemSelected(item);
             }
 
-            // Any other leaf item is treated as a device entry whose Order indexes
+            // A leaf item from the device submenu is treated as a device entry whose Order indexes
             // PairedWandDevicesList. With a quick-sort entry present, that entry also has no
             // submenu but was already handled above.
-            if (!item.HasSubMenu)
+            if (!item.HasSubMenu && _subMenu?.FindItem(item.ItemId) != null
+                && item.Order >= 0 && item.Order < (ViewModel.PairedWandDevicesList?.Count ?? 0))
             {
                 var targetAdr = ViewModel.PairedWandDevicesList[item.Order].Address;
                 if (_selectedMenuItem != null)
@@ -243,10 +246,6 @@ namespace Seldetro.Droid.Views.Frags.Wand
 
         private void SetMenuItemTextColor(IMenuItem setupItem, int color)
         {
-            // The bound list can come before the menu exists; OnCreateOptionsMenu colours it then.
-            if (setupItem == null)
-                return;
-
             // The current title is recoloured by wrapping its text in a span that covers the whole
             // string, from 0 to its length.
             var s = new SpannableString(setupItem.ToString());
