@@ -519,9 +519,10 @@ namespace Seldetro.Droid.Views
             }
             else
             {
-                // On close, both the item list and the adapter source are emptied so that stale
+                // On close, the entity item list and the adapter source are emptied so that stale
                 // suggestions do not show on the next open.
-                _searchItems.Clear();
+                if (_searchType == SearchType.Regular)
+                    _searchItems = new List<SearchEntity>();
                 _toolBarSearchAdapter.ClearItemSource();
                 _toolbar.ContentInsetStartWithNavigation = _toolBarContentInsetStartWithNavigation;
                 SupportActionBar.SetBackgroundDrawable(_toolBarColorDrawable);
