@@ -1,3 +1,4 @@
+using Android.Content;
 using Android.OS;
 using Android.Support.V4.App;
 using Seldetro.Core.ViewModels;
@@ -29,8 +30,8 @@ namespace Seldetro.Droid.CustomControls.Dialogs
         }
 
         /// <summary>
-        /// Set by the Show overrides and cleared by Dismiss. A dismissal by any other path leaves
-        /// it true.
+        /// Set by the Show overrides and cleared by Dismiss, or by OnDismiss when the dialog is
+        /// closed another way (back key, outside touch).
         /// </summary>
         public bool IsShow { get; set; }
 
@@ -50,6 +51,12 @@ namespace Seldetro.Droid.CustomControls.Dialogs
         {
             IsShow = false;
             base.Dismiss();
+        }
+
+        public override void OnDismiss(IDialogInterface dialog)
+        {
+            IsShow = false;
+            base.OnDismiss(dialog);
         }
     }
 }
