@@ -381,7 +381,7 @@ namespace Seldetro.Core.ViewModels.Cards
 				{
 					// Only settings that were actually built are cached. Types without a setup
 					// model stay out, so they take the AddLegendItems path every time.
-					_chartSettings.AddOrUpdate(graphType, CurrentChartSetting);
+					_chartSettings?.AddOrUpdate(graphType, CurrentChartSetting);
 				}
 				else
 				{
