@@ -271,7 +271,8 @@ namespace Seldetro.Core.ViewModels.Chart
             // Only the shift milk chart copies row state back here; other charts are expected to
             // bind rows to the model's series.
             if ( _currentChartSetting.ChartGraphType != GraphType.ShiftMilkGraph
-                || !( _currentChartSetting.ProtectedSetupModel is ShiftMilkSetupModel shiftMilkSetupModel ) )
+                || !( _currentChartSetting.ProtectedSetupModel is ShiftMilkSetupModel shiftMilkSetupModel )
+                || shiftMilkSetupModel.Series == null )
             {
                 return;
             }
