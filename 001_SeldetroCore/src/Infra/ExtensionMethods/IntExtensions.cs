@@ -6,8 +6,8 @@ namespace Seldetro.Core.Infra.ExtensionMethods
     public static class IntExtensions
     {
         /// <summary>
-        /// Zero or negative gives an empty string. Hours wrap at a day, e.g. 1500 minutes gives "1"
-        /// hour and "0" minutes is omitted, since TimeSpan.Hours drops the days.
+        /// Zero or negative gives an empty string. The hours include whole days, e.g. 1500 minutes
+        /// gives "25" hours and "0" minutes is omitted.
         /// </summary>
         public static string MinuetsToText(this int minuets)
         {
@@ -17,11 +17,11 @@ namespace Seldetro.Core.Infra.ExtensionMethods
             {
                 TimeSpan time = TimeSpan.FromMinutes(minuets);
 
-                if (time.Hours > 0)
+                if (time.TotalHours >= 1)
                 {
                     // The trailing space separates hours from minutes but remains when minutes are
                     // zero.
-                    result = $"{time.Hours}{TextSourceValueConverter.Instance.GetTranslation("Hours_Short")} ";
+                    result = $"{(int)time.TotalHours}{TextSourceValueConverter.Instance.GetTranslation("Hours_Short")} ";
                 }
 
                 if (time.Minutes > 0)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Seldetro.Core.Infra.Attributes;
 using Seldetro.Core.Models.Enums;
 
@@ -28,14 +29,14 @@ namespace Seldetro.Core.Models.Events.System
 
         /// <summary>
         /// Duration is treated as minutes. For example, 135 gives "02:15". Zero or a negative value
-        /// gives an empty text. The "hh" format drops whole days, so 1500 minutes shows as "01:00".
+        /// gives an empty text. The hours include whole days, so 1500 minutes shows as "25:00".
         /// </summary>
         public void SetDisplayTexts()
         {
             if(Duration > 0)
             {
                 var timeSpan = TimeSpan.FromMinutes(Duration);
-                DurationText = timeSpan.ToString(@"hh\:mm");
+                DurationText = string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}", (long)timeSpan.TotalHours, timeSpan.Minutes);
             }
             else
             {
