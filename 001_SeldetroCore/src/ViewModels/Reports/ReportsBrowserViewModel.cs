@@ -341,12 +341,19 @@ namespace Seldetro.Core.ViewModels.Reports
 
         private async void ReportsChanged()
         {
-           WebResult<List<ReportHeaderModel>> reportsResult = await AppServices.DataService.GetAllReports(false);
-           // Unlike RefreshReports, this does not clear Groups or show loading, so the current
-           // list stays until the new one is built.
-           if (!reportsResult.HasError && reportsResult.HasData)
+            try
             {
-               await BuildReports(reportsResult.Data);
+               WebResult<List<ReportHeaderModel>> reportsResult = await AppServices.DataService.GetAllReports(false);
+               // Unlike RefreshReports, this does not clear Groups or show loading, so the current
+               // list stays until the new one is built.
+               if (!reportsResult.HasError && reportsResult.HasData)
+                {
+                   await BuildReports(reportsResult.Data);
+                }
+            }
+            catch (Exception exception)
+            {
+                AppServices.LogService.HandleException(exception);
             }
         }
         public override void OnNavigateFrom()
