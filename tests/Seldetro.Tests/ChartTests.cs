@@ -58,7 +58,10 @@ namespace Seldetro.Tests
             Assert.Contains("\"Shift2\" 30 points", Chart);
             Assert.Equal("CowChartView_ShiftYield", Text("leftText"));
 
-            // A shift hidden, then the farm server's default: every shift again.
+            // A shift unticked and cancelled stays ticked; then hidden, then the farm server's default: every shift again.
+            Do("tap chart_setup_imag");
+            Do("row series_setup_list 2");
+            Do("tap cancel_action_btn");
             Do("tap chart_setup_imag");
             Do("row series_setup_list 2");
             Do("tap apply_action_btn");
@@ -77,6 +80,7 @@ namespace Seldetro.Tests
                 OpenCowChart();
                 Do("tap chart_setup_imag");
                 WaitFor(() => Phone.Screen().Contains("#1 [setup_check_box] checked \"CowChartView_MilkChangePercentage\""), "the health chart's series");
+                Assert.Contains("\"CowChartView_LegendEvents\"", Phone.Screen());
                 Do("row series_setup_list 1");
                 Do("tap apply_action_btn");
                 WaitForChart("HealthChartView", "\"ActivityChange\" 960 points");
