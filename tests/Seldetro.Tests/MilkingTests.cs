@@ -229,6 +229,8 @@ namespace Seldetro.Tests
 
             Assert.Contains("#1 \"MilkingEffectiveness_MilkedCows\" \"2\"", Phone.Screen());
             Assert.Contains("\"MilkingEffectiveness_TotalCows: 5\"", Phone.Screen());
+            // The milked cows' gauge is built once, not once more when its view is created.
+            Assert.Single(((Com.Syncfusion.Gauges.SfLinearGauge.SfLinearGauge)Phone.Find("linear_gauge")).Scales);
             Do("row abnormal_list 1 arrow");
             Assert.Contains("#1 \"MilkingEffectiveness_PreventMilking\" \"1\" [arrow] \"104\"", Phone.Screen());
             Do("row KpiList 2");
