@@ -143,7 +143,7 @@ namespace Android.Content.Res
         public Orientation Orientation { get; set; } = Orientation.Portrait;
     }
 
-    /// <summary>Opens files of 002_SeldetroDroid/Assets (the folder beside Resources).</summary>
+    /// <summary>Opens files of Seldetro.Droid/Assets (the folder beside Resources).</summary>
     public class AssetManager : Java.Lang.Object
     {
         public Stream Open(string fileName)

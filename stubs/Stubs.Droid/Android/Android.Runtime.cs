@@ -38,7 +38,7 @@ namespace Android.Runtime
     /// Where resources come from. <see cref="ResourceType"/> is the app's R class (Seldetro.Droid.Resource, with
     /// nested Id, Layout, String, Color...); when not set, a loaded type named Resource with a nested Layout class
     /// is taken, preferably from an assembly that holds activities. <see cref="ResourcesDirectory"/> holds layout/, values/, menu/; when not set, a
-    /// Resources folder next to the running program, or 002_SeldetroDroid/Resources found upward from it.
+    /// Resources folder next to the running program, or Seldetro.Droid/Resources found upward from it.
     /// </summary>
     public static class ResourceIdManager
     {
@@ -93,7 +93,7 @@ namespace Android.Runtime
 
             for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                var candidate = Path.Combine(dir.FullName, "002_SeldetroDroid", "Resources");
+                var candidate = Path.Combine(dir.FullName, "Seldetro.Droid", "Resources");
                 if (Directory.Exists(candidate))
                 {
                     return candidate;
