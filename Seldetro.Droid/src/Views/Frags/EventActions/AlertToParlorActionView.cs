@@ -28,9 +28,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions
             base.OnCreateView(inflater, container, savedInstanceState);
             
             _rootView = this.BindingInflate(Resource.Layout.fragment_alert_to_parlor, null);
-            // Looked up by a literal id rather than a Resource.Id name; if resources are
-            // regenerated this lookup can return null.
-            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(2131230971);
+            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(Resource.Id.changedTag_date_picker);
             return _rootView;
         }
     }

@@ -28,9 +28,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions
             base.OnCreateView(inflater, container, savedInstanceState);
 
             _rootView = this.BindingInflate(ResId, null);
-            // Literal id lookup; if it does not match the layout, StartDateTimeControl ends up
-            // null.
-            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(2131230757);
+            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(Resource.Id.abortion_date_picker);
             _abortionGroupComobox = _rootView.FindViewById<MvxAppCompatSpinner>(Resource.Id.abortionComboBox);
             
             return _rootView;

@@ -38,11 +38,11 @@ namespace Seldetro.Droid.Views.Frags.EventActions.Tags
             base.OnCreateView(inflater, container, savedInstanceState);
 
             _rootView = this.BindingInflate(Resource.Layout.fragment_assign_renrevel, null);
-            _selectTagAutoComplete = _rootView.FindViewById<CustomAutoCompleteTextView>(2131230858);
-            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(2131230859);
+            _selectTagAutoComplete = _rootView.FindViewById<CustomAutoCompleteTextView>(Resource.Id.assignTagAutoComplete);
+            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(Resource.Id.assignTag_date_picker);
             // Must be set before the posted animation callback runs; if it is still null then, no
             // animation plays.
-            _nfcGifImage = _rootView.FindViewById<Felipecsl.GifImageViewLib.GifImageView>(2131231246);
+            _nfcGifImage = _rootView.FindViewById<Felipecsl.GifImageViewLib.GifImageView>(Resource.Id.gifImageView);
 
             return _rootView;
         }

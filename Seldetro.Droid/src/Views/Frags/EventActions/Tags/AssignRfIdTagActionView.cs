@@ -27,11 +27,11 @@ namespace Seldetro.Droid.Views.Frags.EventActions.Tags
             base.OnCreateView(inflater, container, savedInstanceState);
 
             _rootView = this.BindingInflate(Resource.Layout.fragment_assign_rfid, null);
-            _selectTagAutoComplete = _rootView.FindViewById<CustomAutoCompleteTextView>(2131230858);
+            _selectTagAutoComplete = _rootView.FindViewById<CustomAutoCompleteTextView>(Resource.Id.assignTagAutoComplete);
             // Limits the tag entry to 15 characters. SetFilters replaces any filters set in the
             // layout.
             _selectTagAutoComplete.SetFilters(new IInputFilter[] { new InputFilterLengthFilter(15) });
-            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(2131230859);
+            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(Resource.Id.assignTag_date_picker);
             return _rootView;
         }
 

@@ -26,7 +26,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions.Tags
             base.OnCreateView(inflater, container, savedInstanceState);
 
             _rootView = this.BindingInflate(Resource.Layout.fragment_remove_renrevel, null);
-            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(2131231560);
+            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(Resource.Id.removeTag_date_picker);
 
             return _rootView;
         }

@@ -26,8 +26,7 @@ namespace Seldetro.Droid.Views.Frags.EventActions.Tags
             base.OnCreateView(inflater, container, savedInstanceState);
 
             _rootView = this.BindingInflate(Resource.Layout.fragment_remove_rfid, null);
-            // Literal id lookup shared with the RENREVEL remove screen.
-            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(2131231560);
+            StartDateTimeControl = _rootView.FindViewById<CustomDateTimePickerControl>(Resource.Id.removeTag_date_picker);
             
             return _rootView;
         }
