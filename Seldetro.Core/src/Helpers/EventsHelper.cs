@@ -805,12 +805,12 @@ namespace Seldetro.Core.Helpers
             {
                 weightByLbs = value;
                 // For example, 100 lbs becomes Math.Round(100 / 2.2046…, 2) = 45.36 kg.
-                weightByKg = Math.Round(value / 2.204619884490967, 2);
+                weightByKg = Math.Round(value / AppConsts.Conversion.KgToLbs, 2);
             }
             else
             {
                 // For example, 50 kg becomes Math.Round(50 * 2.2046…, 2) = 110.23 lbs.
-                weightByLbs = Math.Round(value * 2.204619884490967, 2);
+                weightByLbs = Math.Round(value * AppConsts.Conversion.KgToLbs, 2);
                 weightByKg = value;
             }
 

@@ -337,7 +337,7 @@ namespace Seldetro.Core.Services
             {
                 // 429 means too many attempts; the lock message is shown, and AccessToken is then
                 // left unchanged, unlike other failures, which clear it.
-                if(resultLoginToken.StatusCode.HasValue && resultLoginToken.StatusCode.Value == (HttpStatusCode)429)
+                if(resultLoginToken.StatusCode.HasValue && resultLoginToken.StatusCode.Value == (HttpStatusCode)AppConsts.ResponseStatusCode.TooManyRequests)
                 {
                     ShowErrorUserLockFor15Minutes();
                 }

@@ -1,6 +1,7 @@
 using System.Windows.Input;
 using Seldetro.Core.Converters;
 using Seldetro.Core.Enums;
+using Seldetro.Core.Infra;
 using Seldetro.Core.Models.Infra.Interface;
 using Seldetro.Core.Models.Reports.Enums;
 using Newtonsoft.Json;
@@ -27,7 +28,7 @@ namespace Seldetro.Core.Models.Reports
 
             get
             {
-                if (Key == 42029)
+                if (Key == AppConsts.Reports.ExpectedCalving)
                 {
                     return RowCountType.ExpectedCalving;
                 }

@@ -63,7 +63,7 @@ namespace Seldetro.Core.ViewModels.Reports
 
             // This one report key opens the expected calving screen. Every other key opens the
             // generic report screen.
-            if (report.Key == 42029)
+            if (report.Key == AppConsts.Reports.ExpectedCalving)
             {
                 await AppServices.NavigationService.NavigateToView<InitParams>(ViewModelType.ExpectedCalvingViewModel, new InitParams { EntityId = report.Key });
             }

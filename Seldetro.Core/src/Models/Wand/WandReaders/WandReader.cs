@@ -59,7 +59,7 @@ namespace Seldetro.Core.Models.Wand.WandReaders
 
             var wandType = WandDeviceHelper.GetWandType(WandDeviceHelper.CurrentWandDevice?.Name);
             // Agrident wands are refused before connecting unless the subclass uses read mode 3.
-            if (wandType == WandType.Agrident && ReadMode != 3)
+            if (wandType == WandType.Agrident && ReadMode != (int)WandReadMode.ReadEidOnly)
             {
                 return BluetoothError.UnsupportedAction;
             }

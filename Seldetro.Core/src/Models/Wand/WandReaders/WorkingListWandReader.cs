@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Seldetro.Core.Enums;
 using Seldetro.Core.Helpers;
 using Seldetro.Core.Infra;
 using Seldetro.Core.Interfaces;
@@ -23,7 +24,7 @@ namespace Seldetro.Core.Models.Wand.WandReaders
 
         private ConcurrentBag<WorkingListAnimalData> _animalsData = new ConcurrentBag<WorkingListAnimalData>();
 
-        protected override int ReadMode { get; } = 3;
+        protected override int ReadMode { get; } = (int)WandReadMode.ReadEidOnly;
 
         protected override Func<string, Task> OnReadIncoming => Wand_OnReadIncoming;
 
@@ -35,7 +36,7 @@ namespace Seldetro.Core.Models.Wand.WandReaders
             _workingListId = workingListId;
             // Refreshes the cached list every 600000 ms (10 minutes) from the moment the reader is
             // constructed.
-            _fetchDataTimer = new Timer(600000d);
+            _fetchDataTimer = new Timer(AppConsts.Wand.FetchWorkingListInterval);
             _fetchDataTimer.Elapsed += FetchDataTimer_Elapsed;
             _fetchDataTimer.Enabled = true;
         }

@@ -1,5 +1,6 @@
 using Seldetro.Core.Attributes;
 using Seldetro.Core.Enums;
+using Seldetro.Core.Infra;
 using Seldetro.Core.Interfaces;
 using Seldetro.Core.Models.Infra;
 using System;
@@ -26,7 +27,7 @@ namespace Seldetro.Core.ViewModels.Wand.Dialogs
         {
             _timeoutAction = timeoutAction;
             // 30000 ms gives 30 seconds; System.Timers raises Elapsed on a thread-pool thread.
-            _timeoutTimer = new Timer(30000);
+            _timeoutTimer = new Timer(AppConsts.Wand.WandScanningTimeout);
             _timeoutTimer.Elapsed += _timeoutTimer_Elapsed;
             _timeoutTimer.Enabled = true;
         }
