@@ -59,14 +59,14 @@ namespace Seldetro.Core.Attributes
             {
                 try
                 {
-                    var tt = _toDetach.GetMethod(callerName);
-                    var at = GetAttributeType(tt);
+                    var method = _toDetach.GetMethod(callerName);
+                    var attribute = GetApiAttribute(method);
                     // Both reads and writes of the dictionary are locked.
                     lock (_attributesDictionary)
                     {
-                        _attributesDictionary.Value[callerName] = at;
+                        _attributesDictionary.Value[callerName] = attribute;
                     }
-                    url = GetUrlFrom(at);
+                    url = GetUrlFrom(attribute);
                 }
                 catch (Exception e)
                 {
@@ -114,8 +114,8 @@ namespace Seldetro.Core.Attributes
 
             try
             {
-                var tt = _toDetach.GetMethod(callerName);
-               val = GetAttributeType(tt);
+                var method = _toDetach.GetMethod(callerName);
+               val = GetApiAttribute(method);
                 lock (_attributesDictionary)
                 {
                     // Only the first result stored for a name is kept if two threads race.
@@ -146,12 +146,12 @@ namespace Seldetro.Core.Attributes
         /// </summary>
         public static ApiData GetApiData(string baseUrl, [CallerMemberName] string caller = null)
         {
-            ApiBaseAttribute at = null;
+            ApiBaseAttribute attribute = null;
             try
             {
                 if (caller != null)
                 {
-                    at = GetAttributeType(typeof(T).GetMethod(caller));
+                    attribute = GetApiAttribute(typeof(T).GetMethod(caller));
                 }
             }
             catch (Exception e)
@@ -160,8 +160,8 @@ namespace Seldetro.Core.Attributes
             }
 
 
-            var apiUrlType = GetApiType(at);
-            return new ApiData(baseUrl + GetUrlFrom(at), at.NeedsAuthentication, at.HandleUnauthorized, at.UseRefreshToken, apiUrlType, at.SpecialApiLogging);
+            var apiUrlType = GetApiType(attribute);
+            return new ApiData(baseUrl + GetUrlFrom(attribute), attribute.NeedsAuthentication, attribute.HandleUnauthorized, attribute.UseRefreshToken, apiUrlType, attribute.SpecialApiLogging);
         }
 
         public static string GetUrlWith(string baseUrl, [CallerMemberName] string caller = null)
@@ -171,7 +171,7 @@ namespace Seldetro.Core.Attributes
             {
                 if (caller != null)
                 {
-                    url = GetUrlFrom(GetAttributeType(typeof(T).GetMethod(caller)));
+                    url = GetUrlFrom(GetApiAttribute(typeof(T).GetMethod(caller)));
                 }
             }
             catch (Exception e)
@@ -182,11 +182,11 @@ namespace Seldetro.Core.Attributes
             return baseUrl + url;
         }
 
-        private static ApiBaseAttribute GetAttributeType(MemberInfo mIfo)
+        private static ApiBaseAttribute GetApiAttribute(MemberInfo member)
         {
             // Only the first custom attribute is used, so the API attribute must come first on the
             // method.
-            return mIfo.GetCustomAttributes().FirstOrDefault() as ApiBaseAttribute;
+            return member.GetCustomAttributes().FirstOrDefault() as ApiBaseAttribute;
         }
 
         private static string GetUrlFrom(ApiBaseAttribute apiBase)
