@@ -24,20 +24,17 @@ namespace Seldetro.Core.Helpers
 
         public static string GetUrl_V2(string target)
         {
-            string baseUrl = LoginServiceInstance.BaseUrl;
-            return baseUrl + "/v2" + target;
+            return LoginServiceInstance.BaseUrl + "/v2" + target;
         }
 
         public static string GetUrl_V3(string target)
         {
-            string baseUrl = LoginServiceInstance.BaseUrl;
-            return baseUrl + "/v3" + target;
+            return LoginServiceInstance.BaseUrl + "/v3" + target;
         }
 
         public static string GetUrl_V4(string target)
         {
-            string baseUrl = LoginServiceInstance.BaseUrl;
-            return baseUrl + "/v4" + target;
+            return LoginServiceInstance.BaseUrl + "/v4" + target;
         }
 
         public static Dictionary<string, string> GetReportQueryParameters(int limit, string filter = null, string sort = null)

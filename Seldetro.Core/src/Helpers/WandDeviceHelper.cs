@@ -66,8 +66,7 @@ namespace Seldetro.Core.Helpers
 
         public static bool IsWandByName(string name)
         {
-            var type = GetWandType(name);
-            return type != WandType.Unknown;
+            return GetWandType(name) != WandType.Unknown;
         }
 
         /// <summary>

@@ -327,8 +327,7 @@ namespace Seldetro.Core.Services
 
         private string GetCorrelationId()
         {
-            var correlationId = Guid.NewGuid().ToString();
-            return correlationId;
+            return Guid.NewGuid().ToString();
         }
 
         private string GetHeaderValue(HttpRequestHeaders headers, string key)

@@ -277,9 +277,7 @@ namespace Seldetro.Core.Services
                 tempUsrLangCode = "en-us";
             }
 
-            var twoDigitLangCode = tempUsrLangCode.Substring(0, 2);
-
-            return twoDigitLangCode;
+            return tempUsrLangCode.Substring(0, 2);
         }
 
 

@@ -36,8 +36,7 @@ namespace Seldetro.Core.Services.ApiServices
             var query = new Dictionary<string, string> { ["projection"] = "resetsetup" };
             // Unlike ResetSetup, GetSetup passes no item key, so the two parse the response
             // differently: this one reads the "Result" item.
-            var result = ApiHelper.HttpServiceInstance.GetAsync<T>(_dettacher.GetApiData(nameof(ResetSetup), (int)graphType), query, "Result");
-            return result;
+            return ApiHelper.HttpServiceInstance.GetAsync<T>(_dettacher.GetApiData(nameof(ResetSetup), (int)graphType), query, "Result");
         }
 
         /// <summary>
@@ -47,8 +46,7 @@ namespace Seldetro.Core.Services.ApiServices
         public Task<WebResult<object>> ResetSetupAsObject(GraphType graphType)
         {
             var query = new Dictionary<string, string> { ["projection"] = "resetsetup" };
-            var result = ApiHelper.HttpServiceInstance.GetAsync<object>(_dettacher.GetApiData(nameof(ResetSetupAsObject), (int)graphType), query);
-            return result;
+            return ApiHelper.HttpServiceInstance.GetAsync<object>(_dettacher.GetApiData(nameof(ResetSetupAsObject), (int)graphType), query);
         }
     }
 }

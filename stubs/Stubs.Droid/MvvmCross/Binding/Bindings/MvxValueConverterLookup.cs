@@ -89,8 +89,7 @@ namespace MvvmCross.Binding.Bindings
                                                   && typeof(IMvxValueConverter).IsAssignableFrom(t)
                                                   && t.GetConstructor(Type.EmptyTypes) != null))
             {
-                var converterType = type;
-                Func<IMvxValueConverter> factory = () => (IMvxValueConverter)Activator.CreateInstance(converterType);
+                Func<IMvxValueConverter> factory = () => (IMvxValueConverter)Activator.CreateInstance(type);
                 foreach (var name in Names(type.Name))
                 {
                     if (!_factories.ContainsKey(name))
