@@ -45,13 +45,7 @@ namespace Seldetro.Core.Attributes
         public string GetUrl([CallerMemberName] string callerName = "")
         {
             var url = string.Empty;
-            ApiBaseAttribute val;
-            bool found;
-            lock (_attributesDictionary)
-            {
-                found = _attributesDictionary.Value.TryGetValue(callerName, out val);
-            }
-            if (found)
+            if (TryGetCachedAttribute(callerName, out var val))
             {
                 url = GetUrlFrom(val);
             }
@@ -95,13 +89,7 @@ namespace Seldetro.Core.Attributes
             string apiUrlType;
 
             // Cached attributes skip reflection on repeat calls.
-            ApiBaseAttribute val;
-            bool cached;
-            lock (_attributesDictionary)
-            {
-                cached = _attributesDictionary.Value.TryGetValue(callerName, out val);
-            }
-            if (cached)
+            if (TryGetCachedAttribute(callerName, out var val))
             {
                 apiUrlType = GetApiType(val);
                 return new ApiData(string.Format(_baseUrl?.Invoke() + GetUrlFrom(val), args), 
@@ -180,6 +168,17 @@ namespace Seldetro.Core.Attributes
             }
 
             return baseUrl + url;
+        }
+
+        /// <summary>
+        /// Reads the cache under the same lock as its writes.
+        /// </summary>
+        private bool TryGetCachedAttribute(string callerName, out ApiBaseAttribute attribute)
+        {
+            lock (_attributesDictionary)
+            {
+                return _attributesDictionary.Value.TryGetValue(callerName, out attribute);
+            }
         }
 
         private static ApiBaseAttribute GetApiAttribute(MemberInfo member)
