@@ -178,12 +178,7 @@ namespace Seldetro.Core.Services
                             // The retry goes out as a new message, because an HttpRequestMessage
                             // can be sent only once; BuildHttpRequest runs again so the refreshed
                             // token goes into the Authorization header.
-                            var retryRequest = CloneHttpRequestMessage(httpRequest, apiData);
-                            if (requestBody != null)
-                            {
-                                retryRequest.Content = new StringContent(requestBody, Encoding.UTF8, JsonMediaType);
-                            }
-                            httpResponse = await httpClient.SendAsync(retryRequest);
+                            httpResponse = await httpClient.SendAsync(CloneHttpRequestMessage(httpRequest, apiData, requestBody));
                         }
                     }
 
@@ -215,13 +210,13 @@ namespace Seldetro.Core.Services
             return result;
         }
 
-        private HttpRequestMessage CloneHttpRequestMessage(HttpRequestMessage httpRequest, ApiData apiData)
+        private HttpRequestMessage CloneHttpRequestMessage(HttpRequestMessage httpRequest, ApiData apiData, string requestBody)
         {
-            // The content object is carried over as it is; callers that resend a body replace it
-            // with fresh content built from the same serialized text.
+            // The body gets fresh content from the same serialized text, since the sent content
+            // may be disposed; a request without a body gets none.
             var result = new HttpRequestMessage(httpRequest.Method, httpRequest.RequestUri)
             {
-                Content = httpRequest.Content
+                Content = requestBody == null ? null : new StringContent(requestBody, Encoding.UTF8, JsonMediaType)
             };
 
             BuildHttpRequest(result, apiData);
