@@ -98,10 +98,9 @@ namespace Seldetro.Tests
             Phone.RunUntilIdle();
         }
 
-        /// <summary>Opens heifer 201's details (farm.json's farm) and swipes open the editor of detail m of the first section.</summary>
+        /// <summary>Opens the details of the open card (heifer 201's, farm.json's farm) and swipes open the editor of detail m of the first section.</summary>
         private void EditDetail(int m)
         {
-            OpenCardFromAnimalList(7);
             Do("tap tabItemDetails");
             WaitFor(() => (Phone.Find("swipeContainer") as ViewGroup)?.ChildCount > 0, "the details");
             Do($"swipe swipeContainer 1 details_Value_container {m} left");
@@ -113,6 +112,7 @@ namespace Seldetro.Tests
             var heifer = _farm.State.Animals.Single(a => a.AnimalName == "201");
             try
             {
+                OpenCardFromAnimalList(7);
                 EditDetail(5);
                 InRow("type details_edit_txt GM-201X");
                 InRow("tap btn_save_details");
@@ -128,6 +128,18 @@ namespace Seldetro.Tests
         [Fact]
         public void AnEmptyAnimalNameIsRefusedAndCancelKeepsTheDetail()
         {
+            OpenCardFromAnimalList(7);
+            // Details that no longer load (the heifer gone from the farm server) are disabled, also when their page is made again.
+            _farm.Restoring(() =>
+            {
+                _farm.State.Animals.RemoveAll(a => a.AnimalName == "201");
+                Do("tap tabItemDetails");
+                WaitFor(() => Phone.Screen().Contains("[swipeContainer] SwipeLinearLayout 0 rows disabled"), "the details disabled");
+                Do("tap tabItemEvents");
+                Do("tap tabItemDetails");
+                Assert.False(Phone.Find("swipeContainer").Enabled);
+                Do("tap tabItemEvents");
+            });
             EditDetail(1);
             InRow("type details_edit_txt ");
             InRow("tap btn_save_details");

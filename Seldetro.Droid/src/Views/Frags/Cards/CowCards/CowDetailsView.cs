@@ -109,8 +109,11 @@ namespace Seldetro.Droid.Views.Frags.Cards.CowCards
             _swipeList.ControlOpen -= SwipeListOnControlOpen;
             ParentActivity.SearchOpen -= ParentActivityOnSearchOpen;
             
-            // The view references are dropped so the fragment does not hold a destroyed view tree.
+            // The view references are dropped so the fragment does not hold a destroyed view tree,
+            // and the state goes back to that of a newly inflated tree, so binding applies the
+            // view model's value to the next one.
             _rootView = null;
+            _disabledView = false;
             _swipeList = null;
             base.OnDestroyView();
         }
