@@ -80,11 +80,10 @@ namespace Seldetro.Core.ViewModels.AddEntity.MilkingPointPair
         {
             IsLoading = true;
             var res = await AppServices.DataService.AssignCow(_parlorId, NotPairedMilkingPointItemId, new AssignCowToMilkingPointModel() { CowId = SelectedCowAutoCompleteSearchModel.SelectedItem.Model.EntityId });
-            // If the assign call returns null, IsLoading stays true. Clearing the flag only inside
-            // this branch leaves the spinner showing with no error.
+            // IsLoading is cleared before res is read, so a null result also ends the spinner.
+            IsLoading = false;
             if (res != null)
             {
-                IsLoading = false;
                 if (!res.HasError)
                     await OnSuccessSave();
                 else if (!string.IsNullOrEmpty(res.ErrorMessage))
@@ -100,7 +99,7 @@ namespace Seldetro.Core.ViewModels.AddEntity.MilkingPointPair
         {
             IsLoading = true;
             var res = await AppServices.DataService.RunEntranceId(_parlorId, NotPairedMilkingPointItemId, new EntranceIdActionModel() { Action = EntranceIdAction.EntranceIdInsert, CowId = SelectedCowAutoCompleteSearchModel.SelectedItem.Model.EntityId });
-            // Unlike AssignCow, IsLoading is cleared before res is read. A null result would throw
+            // As in AssignCow, IsLoading is cleared before res is read. A null result would throw
             // on res.HasError instead of being skipped.
             IsLoading = false;
             if (!res.HasError)
