@@ -71,10 +71,9 @@ namespace Seldetro.Core.ViewModels.Chart.BranchCharts
 
             if (ProtectedSetupModel != null && ProtectedSetupModel.Series != null)
             {
-                // Both entries share one label and colour, so in the settings list they are told
-                // apart only by position.
+                // Both entries share one colour; the variability row carries its legend's label.
                 GetSetupInfoWrapper(result, ProtectedSetupModel.Series.AverageDailyRumination, GetTextSource("CowChartSetupView_SeriesAverageDailyRumination"), "graph_series_area", "#D9BDD7");
-                GetSetupInfoWrapper(result, ProtectedSetupModel.Series.VariabilityOfDailyRumination, GetTextSource("CowChartSetupView_SeriesAverageDailyRumination"), "graph_series_area", "#D9BDD7");
+                GetSetupInfoWrapper(result, ProtectedSetupModel.Series.VariabilityOfDailyRumination, GetTextSource("GroupChartView_LegendRuminationVariability"), "graph_series_area", "#D9BDD7");
 
             }
 
