@@ -26,10 +26,10 @@ namespace Seldetro.Core.ViewModels.Chart.CowCharts
             if (series == null)
                 return null;
 
-            // Joins each item's string form with a trailing comma; an empty list gives an empty
-            // string, not null.
-            return series.Aggregate(string.Empty,
-                (current, seriesItem) => current + $"{seriesItem},");
+            // Joins each selected item's name with a trailing comma; nothing selected gives an
+            // empty string, not null.
+            return series.Where(x => x.IsSelected).Aggregate(string.Empty,
+                (current, seriesItem) => current + $"{seriesItem.Name},");
         }
 
         public override List<SetupInfoWrapper> GetSeriesInfoWrapper()
